@@ -1,0 +1,18 @@
+using AnimeVision.Generic;
+using AnimeVision.Script;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using Microsoft.Win32;
+using System.Windows;
+using System.Windows.Controls;
+using System.Xml.XPath;
+
+namespace AnimeVision.Forms
+{
+    /// <summary>
+    /// Logica di interazione per frmMain.xaml
+    /// </summary>
+    public partial class frmMain : Window
+    {
+    }
+}

@@ -1,0 +1,18 @@
+namespace AnimeVision.Generic
+{
+    public struct Sequel
+    {
+        public int Seq;
+        public int N;
+    }
+    public enum Filtro
+    {
+        Titolo, NPuntate, Genere, Dimensioni, Anno, Locazione, Plot, Director, Studio, Fansubs, NSequel, LastDateViewed, Demographic, SongTitle, Singer, Rating, Sequels, Duration, Incomplete, NumberLocations, NumberVisions
+    }
+    public enum ReportType
+    {
+        DateViewed,
+        AnimeViewingReport,
+        AnimeByRating
+    }
+}

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.IO;
+using AnimeVision.Libraries.Mobile.Structures;
+using AnimeVision.Forms;
+using System.Windows.Threading;
+using System.Windows;
+using System.Net;
+
+namespace AnimeVision.Libraries.Mobile
+{
+    public static class Synchronizer
+    {
+        /// <summary>
+        /// Metodo di sincronizzazione da file.
+        /// </summary>
+        /// <param name="Filename">Percorso del file da cui importare la sincronizzazione.</param>
+        public static void SynchronizeFromFile(string Filename)
+        {
+            List<MobileAnime> lst = ExportImport.ImportAll(Filename);
+            SynchronizeFrom(lst);
+        }
+
+        /// <summary>
+        /// Metodo che applica i dati ricevuti dall'esterno.
+        /// </summary>
+        /// <param name="lst">Lista degli anime ricevuta da applicare.</param>
+        private static void SynchronizeFrom(List<MobileAnime> lst)
+        {
+            App.DB.Anime_Visionis.DeleteAllOnSubmit(App.DB.Anime_Visionis);
+
+            Anime An;
+            Anime_Visioni ms;
+            Anime_Visioni_Puntate msp;
+
+            foreach (MobileAnime an in lst)
+            {
+                An = App.Animes.Search(an.Titolo);
+
+                foreach (MobileVision dsp in an.Visions)
+                {
+                    ms = new Anime_Visioni();
+                    ms.Titolo = dsp.Titolo;
+
+                    foreach (MobileVisionEpisode d in dsp.Episodi)
+                    {
+                        msp = new Anime_Visioni_Puntate();
+                        msp.IDPuntata = d.ID;
+                        msp.Data = d.DataVisione;
+                        ms.Anime_Visioni_Puntates.Add(msp);
+                    }
+
+                    An.Anime_Visionis.Add(ms);
+
+                    App.DB.SubmitChanges();
+
+                    if (dsp.Id == an.CurrentVision && an.CurrentVision.HasValue == true)
+                    {
+                        An.CurrentVisione = ms.IDVisione;
+                        App.DB.SubmitChanges();
+                    }
+                }
+            }
+
+            //Aggiungo al windows dispatcher lo stato di reload che è originalmente ricevuto da un link di rete
+            //e non nel thread principale
+            App.frmBase.Dispatcher.Invoke(DispatcherPriority.Render, rw, null);
+        }
+
+        #region Dispatcher calls
+        private static DispatcherOperationCallback rw = delegate { App.frmBase.LoadAnime(false, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true); return null; };
+        #endregion // Dispatcher calls
+
+        /// <summary>
+        /// Metodo di sincronizzazione su file.
+        /// </summary>
+        /// <param name="Filename">Percorso completo del file su cui sincronizzare le informazioni.</param>
+        public static void SynchronizeToFile(string Filename)
+        {
+            ExportImport.ExportAll(Filename);
+        }
+
+        public static void SynchronizeFromNet(string Url, string Username, string Password)
+        {
+            WebClient myWebClient = new WebClient();
+
+            if (Username != "")
+            {
+                myWebClient.Credentials = new NetworkCredential(Username, Password);
+            }
+
+            MemoryStream byteArray = new MemoryStream(myWebClient.DownloadData(Url));
+
+            List<MobileAnime> lst = ExportImport.ImportAll(byteArray);
+            SynchronizeFrom(lst);
+        }
+
+        public static void SynchronizeToNet(string Url, string Username, string Password)
+        {
+            WebClient myWebClient = new WebClient();
+
+            if (Username != "")
+            {
+                myWebClient.Credentials = new NetworkCredential(Username, Password);
+            }
+
+            MemoryStream ms = new MemoryStream();
+            ms = (MemoryStream)ExportImport.ExportAll(ms);
+
+            FileStream fs = File.Open(App.AppPath + @"\net.asa", FileMode.Create);
+            fs.Write(ms.ToArray(), 0, Convert.ToInt32(ms.Length));
+            fs.Close();
+
+            myWebClient.UploadFile(Url, App.AppPath + @"\net.asa");
+
+            File.Delete(App.AppPath + @"\net.asa");
+        }
+    }
+}

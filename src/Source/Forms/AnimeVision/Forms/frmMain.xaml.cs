@@ -1,0 +1,312 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+using System.Drawing.Imaging;
+using Microsoft.Win32;
+using System.Windows.Media.Imaging;
+using System.Windows.Controls;
+using System.Collections.Generic;
+using AnimeVision.Generic;
+using AnimeVision.Forms;
+using AnimeVision.Entities;
+using VisioniDB;
+using VisionForms = System.Windows.Forms;
+namespace AnimeVision.Forms
+{
+    public partial class frmMain : Window
+    {
+          private void DeleteAllVisions(object sender, RoutedEventArgs e)
+          {
+              if (MessageBox.Show("Are you sure you want to delete all the visions associated to this anime?", 
+                                   "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+              {
+                  var allVisions = from av in App.DB.Anime_Visionis
+                                   where av.IDAnime == App.Animes.Search(this.SelectedAnime).ID
+                                   select av;
+                  App.DB.Anime_Visionis.DeleteAllOnSubmit(allVisions);
+                  App.DB.SubmitChanges();
+                  // Reload the updated records
+                  LoadAnime(false, true, false, false, false, false, false, false, false, false, true, false, false, false, false, false, true);
+                  // Reload the current anime
+                  ApriAnime(SelectedAnime);
+              }
+          }
+        private ContextMenu ApriSaveMenu()
+        {
+            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
+            m1.Header = "Clear"; 
+            m1.Click += ClearImage;
+            m2.Header = "Save as...";
+            m2.Click += SalvaImmagine_Click;
+            ContextMenu cm = new ContextMenu();
+            cm.Items.Add(m1);
+            cm.Items.Add(m2);
+            return cm;
+        }
+        private void ClearImage(object sender, RoutedEventArgs e)
+        {
+            imgAnime.Source = null;
+        }
+        private void SalvaImmagine_Click(object sender, RoutedEventArgs e)
+        {
+            SaveFileDialog dSave = new SaveFileDialog();
+            dSave.Title = "Save the cover image of this anime as...";
+            dSave.Filter = "Joint Photographic Experts Group - JPEG (*.JPEG, *.JPG)| *.jpg; *.jpeg";
+            bool d = Convert.ToBoolean(dSave.ShowDialog());
+            if (d)
+            {
+                BitmapImage s = (BitmapImage)imgAnime.Source;
+                MemoryStream img = (MemoryStream)s.StreamSource;
+                FileStream str = new FileStream(dSave.FileName, FileMode.Create);
+                str.Write(img.ToArray(), 0, Convert.ToInt32(img.Length));
+                str.Close();
+            }
+        }
+
+        // Context Menus
+        private ContextMenu CreaFilterContextMenu(object itm, bool Singer, bool Demo)
+        {
+            MenuItem mi = new MenuItem();
+            mi.Header = "Filter by selection";
+            mi.Tag = itm;
+            if (Singer)
+                mi.Click += new RoutedEventHandler(FilterSinger);
+            else if 
+               (Demo)
+                mi.Click += new RoutedEventHandler(FilterDemo);
+            else
+                mi.Click += new RoutedEventHandler(Filter_Click);
+            ContextMenu cm = new ContextMenu();
+            cm.Items.Add(mi);
+            return cm;
+        }
+        private ContextMenu CreaSingerContextMenu(object itm)
+        {
+            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
+            m1.Header = "Filter by selection";
+            m1.Tag = itm;
+            m1.Click += new RoutedEventHandler(FilterSingerList);
+            m2.Header = "Delete selection";
+            m2.Tag = itm;
+            m2.Click += new RoutedEventHandler(cmdDelS_Click);
+            ContextMenu cm = new ContextMenu();
+            cm.Items.Add(m1);
+            cm.Items.Add(m2);
+            return cm;
+        }
+        private void FilterSingerList(object sender, RoutedEventArgs e)
+        {
+            MenuItem mi = (MenuItem)sender;
+            ListBoxItem itm = (ListBoxItem)mi.Tag;
+            string val = itm.Content.ToString();
+            App.frmFiltri.ClearFiltri();
+            App.frmFiltri.AddFiltro("Singer", val, true, false, true);
+        }
+        private ContextMenu CreaSongContextMenu(object itm)
+        {
+            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
+            m1.Header = "Filter by selection";
+            m1.Tag = itm;
+            m1.Click += new RoutedEventHandler(FilterSongs);
+            m2.Header = "Delete selection";
+            m2.Tag = itm;
+            m2.Click += new RoutedEventHandler(cmdDeleteSongs_Click);
+            ContextMenu cm = new ContextMenu();
+            cm.Items.Add(m1);
+            cm.Items.Add(m2);
+            return cm;
+        }
+        private ContextMenu CreaGenresContextMenu(object itm)
+        {
+            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
+            m1.Header = "Filter by selection";
+            m1.Tag = itm;
+            m1.Click += new RoutedEventHandler(Filter_Click);
+            m2.Header = "Delete selection";
+            m2.Tag = itm;
+            m2.Click += new RoutedEventHandler(cmdDel_Click);
+            ContextMenu cm = new ContextMenu();
+            cm.Items.Add(m1);
+            cm.Items.Add(m2);
+            return cm;
+        }
+        private ContextMenu CreaDirectorsContextMenu(object itm)
+        {
+            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
+            m1.Header = "Filter by selection";
+            m1.Tag = itm;
+            m1.Click += new RoutedEventHandler(Filter_Click);
+            m2.Header = "Delete selection";
+            m2.Tag = itm;
+            m2.Click += new RoutedEventHandler(cmdDDel_Click);
+            ContextMenu cm = new ContextMenu();
+            cm.Items.Add(m1);
+            cm.Items.Add(m2);
+            return cm;
+        }
+        private ContextMenu CreaStudiosContextMenu(object itm)
+        {
+            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
+            m1.Header = "Filter by selection";
+            m1.Tag = itm;
+            m1.Click += new RoutedEventHandler(Filter_Click);
+            m2.Header = "Delete selection";
+            m2.Tag = itm;
+            m2.Click += new RoutedEventHandler(cmdSDel_Click);
+            ContextMenu cm = new ContextMenu();
+            cm.Items.Add(m1);
+            cm.Items.Add(m2);
+            return cm;
+        }
+        // Filtri
+        private void FilterDemo(object sender, RoutedEventArgs e)
+        {
+            MenuItem mnu = (MenuItem)sender;
+            ComboBox cmb = (ComboBox)mnu.Tag;
+            App.frmFiltri.ClearFiltri();
+            string sel = cmb.SelectedItem == null ? cmb.Text : cmb.SelectedItem.ToString();
+            App.frmFiltri.AddFiltro("Demographic", sel, true, false, true);
+        }
+        private void FilterSinger(object sender, RoutedEventArgs e)
+        {
+            MenuItem mnu = (MenuItem)sender;
+            ComboBox cmb = (ComboBox)mnu.Tag;
+            App.frmFiltri.ClearFiltri();
+            string sel = cmb.SelectedItem == null ? cmb.Text : cmb.SelectedItem.ToString();
+            if (!string.IsNullOrEmpty(sel.Trim()))
+                App.frmFiltri.AddFiltro("Singer", sel, true, false, true);
+            else
+                MessageBox.Show("Please select a singer before trying to filter the database.", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
+        }
+        private void FilterSongs(object sender, RoutedEventArgs e)
+        {
+            MenuItem mnu = (MenuItem)sender;
+            ContentControl lbl = (ContentControl)mnu.Tag;
+            App.frmFiltri.ClearFiltri();
+            string val = lbl.Content.ToString();
+            // Mi prendo solo il titolo originale
+            string ValoreFiltro = val.Substring(val.IndexOf("|") + 1, val.Length - val.IndexOf("|") - 1).Trim();
+              App.frmFiltri.AddFiltro("Song Title", ValoreFiltro, true, false, true);
+        }
+        private void Filter_Click(object sender, RoutedEventArgs e)
+        {
+            MenuItem mnu = (MenuItem)sender;
+            ApplicaFiltro(mnu.Tag);
+        }
+
+        // Statistiche
+        private static void YearEpisodeStatistics(List<Anime> lst)
+        {
+            int Anno = DateTime.Now.Year;
+            App.frmStats.lblSerieThisYear.Content = Anno + " Series :";
+            App.frmStats.lblSerieLastYear.Content = (Anno - 1) + " Series :";
+            App.frmStats.lblSerieTwoYearsAgo.Content = (Anno - 2) + " Series :";
+            int a = lst.Count(l => l.StartRun.Year == Anno);
+            int b = lst.Count(l => l.StartRun.Year == Anno - 1);
+            int c = lst.Count(l => l.StartRun.Year == Anno - 2);
+            int d = lst.Count(l => l.StartRun.Year < Anno - 2);
+            int e = lst.Count(l => l.PuntateTotali == 12);
+            int f = lst.Count(l => l.PuntateTotali == 13);
+            int g = lst.Count(l => l.PuntateTotali == 24);
+            int h = lst.Count(l => l.PuntateTotali == 26);
+            int i = lst.Count(l => l.PuntateTotali != 26 && l.PuntateTotali != 24 && l.PuntateTotali != 13 && l.PuntateTotali != 12);
+            if (lst.Count != 0)
+            {
+                App.frmStats.txtThis.Content = a + " (" + (a * 100 / lst.Count) + "% of all)";
+                App.frmStats.txtLast.Content = b + " (" + (b * 100 / lst.Count) + "% of all)";
+                App.frmStats.txtTwoLast.Content = c + " (" + (c * 100 / lst.Count) + "% of all)";
+                App.frmStats.txtPrevious.Content = d + " (" + (d * 100 / lst.Count) + "% of all)";
+                App.frmStats.txt12Episodes.Content = e + " (" + (e * 100 / lst.Count) + "% of all)";
+                App.frmStats.txt13Episodes.Content = f + " (" + (f * 100 / lst.Count) + "% of all)";
+                App.frmStats.txt24Episodes.Content = g + " (" + (g * 100 / lst.Count) + "% of all)";
+                App.frmStats.txt26Episodes.Content = h + " (" + (h * 100 / lst.Count) + "% of all)";
+                App.frmStats.txtOtherEpisodes.Content = i + " (" + (i * 100 / lst.Count) + "% of all)";
+            }
+            else
+            {
+                App.frmStats.txtThis.Content = a + " (0% of all)";
+                App.frmStats.txtLast.Content = b + " (0% of all)";
+                App.frmStats.txtTwoLast.Content = c + " (0% of all)";
+                App.frmStats.txtPrevious.Content = d + " (0% of all)";
+                App.frmStats.txt12Episodes.Content = e + " (0% of all)";
+                App.frmStats.txt13Episodes.Content = f + " (0% of all)";
+                App.frmStats.txt24Episodes.Content = g + " (0% of all)";
+                App.frmStats.txt26Episodes.Content = h + " (0% of all)";
+                App.frmStats.txtOtherEpisodes.Content = i + " (0% of all)";
+            }
+        }
+        private static void BaseStatistics(List<Anime> lst, List<Anime> AnimeFiniti, List<Anime> AnimeOnGoing, List<Anime> AnimeInVisione, List<Anime> AnimeDaVedere)
+        {
+            App.frmStats.txtSTotalePuntate.Content = lst.Sum(a => a.PuntateTotali);
+            App.frmStats.txtSSerieTotali.Content = lst.Count() + " (" + lst.Sum(a => a.Dimensioni) + " MB)";
+            App.frmStats.txtSSerieViste.Content = AnimeFiniti.Count + " (" + AnimeFiniti.Sum(a => a.Dimensioni) + " MB)";
+            App.frmStats.txtSSerieInVisione.Content = AnimeInVisione.Count + AnimeOnGoing.Count + " (" + (AnimeOnGoing.Sum(a => a.Dimensioni) + AnimeInVisione.Sum(a => a.Dimensioni)) + " MB)";
+            App.frmStats.txtSSerieDaVedere.Content = AnimeDaVedere.Count + " (" + AnimeDaVedere.Sum(a => a.Dimensioni) + " MB)";
+            if (lst.Count > 0)
+            {
+                App.frmStats.txtAvarageDuration.Content = Convert.ToInt32(lst.Average(a => a.Duration)) + " minutes";
+                App.frmStats.txtAvarageDuration.ToolTip = lst.FindAll(a => a.Duration == Convert.ToInt32(lst.Average(b => b.Duration))).Count() + " series";
+                App.frmStats.txtTotalDuration.Content = Convert.ToInt32(lst.Sum(a => a.Duration * a.PuntateTotali) / 60) + " hours";
+                App.frmStats.txtMaxDuration.Content = lst.Max(a => a.Duration) + " minutes";
+                App.frmStats.txtMaxDuration.ToolTip = lst.FindAll(a => a.Duration == lst.Max(b => b.Duration)).Count() + " series";
+            }
+            else
+            {
+                App.frmStats.txtAvarageDuration.Content = "0 minutes";
+                App.frmStats.txtTotalDuration.Content = "0 hours";
+                App.frmStats.txtMaxDuration.Content = "0 minutes";
+            }
+        }
+        private void LoadStudiosStatistics(List<Anime> lst)
+        {
+            var GruppoStudio =
+             from a in lst
+             from al in a.Anime_Studios
+             group al by al.Studio.Studios into g
+             let c = g.Count()
+             orderby c descending
+             select new { Name = g.Key, Count = c };
+            //Studi
+            int Studios = GruppoStudio.Count();
+            var tmpStudios = GruppoStudio.ToArray();
+            AggiornaPannello(App.frmStats.lblFirstStudio, App.frmStats.txtFirstStudio, 0, Studios > 0 ? tmpStudios[0].Name + " (" + tmpStudios[0].Count + " Series)" : "", Studios);
+            AggiornaPannello(App.frmStats.lblSecondStudio, App.frmStats.txtSecondStudio, 1, Studios > 1 ? tmpStudios[1].Name + " (" + tmpStudios[1].Count + " Series)" : "", Studios);
+            AggiornaPannello(App.frmStats.lblThirdStudio, App.frmStats.txtThirdStudio, 2, Studios > 2 ? tmpStudios[2].Name + " (" + tmpStudios[2].Count + " Series)" : "", Studios);
+        }
+        private void LoadDirectorsStatistics(List<Anime> lst)
+        {
+            var GruppoDirector =
+             from a in lst
+             from al in a.Anime_Directors
+             group al by al.Director.Direttore into g
+             let c = g.Count()
+             orderby c descending
+             select new { Name = g.Key, Count = c };
+            // Direttori
+            var tmpDirectors = GruppoDirector.ToArray();
+            int Directors = GruppoDirector.Count();
+            AggiornaPannello(App.frmStats.lblFirstDirector, App.frmStats.txtFirstDirector, 0, Directors > 0 ? tmpDirectors[0].Name + " (" + tmpDirectors[0].Count + ")" : "", Directors);
+            AggiornaPannello(App.frmStats.lblSecondDirector, App.frmStats.txtSecondDirector, 1, Directors > 1 ? tmpDirectors[1].Name + " (" + tmpDirectors[1].Count + ")" : "", Directors);
+            AggiornaPannello(App.frmStats.lblThirdDirector, App.frmStats.txtThirdDirector, 2, Directors > 2 ? tmpDirectors[2].Name + " (" + tmpDirectors[2].Count + ")" : "", Directors);
+        }
+
+        // Finestra Sequel
+        private static void AggiornaSequelWindow(Sequel[] Val, Label lbl, Label txt, int N, int Conf)
+        {
+            if (Val.Count() > Conf)
+            {
+                lbl.Content = Val[N].Seq + " Sequel :";
+                txt.Content = Val[N].N + " Series";
+                lbl.Cursor = Cursors.Hand;
+            }
+            else
+            {
+                lbl.Cursor = Cursors.Arrow;
+                lbl.Content = "";
+                txt.Content = "";
+            }
+        }
+    }
+}

@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Controls;
+using System.Windows.Input;
+using AnimeVision.Generic;
+
+namespace AnimeVision.Forms
+{
+    /// <summary>
+    /// Logica di interazione per frmScheduler.xaml
+    /// </summary>
+    public partial class frmScheduler : System.Windows.Window
+    {
+        private Int32 Index;
+        public frmScheduler()
+        {
+
+            InitializeComponent();
+        }
+
+        private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            e.Cancel = true;
+        }
+
+        public void CaricaConfig()
+        {
+            if (AnimeVision.Properties.Settings.Default.WatchMode)
+                cmdNormal.IsChecked = true;
+            else
+                cmdWatched.IsChecked = true;
+            chkOngoing.IsChecked = AnimeVision.Properties.Settings.Default.OngoingInclude;
+        }
+
+        private void Window_LocationChanged(object sender, EventArgs e)
+        {
+            AnimeVision.Properties.Settings.Default.PosSchY = base.Top;
+            AnimeVision.Properties.Settings.Default.PosSchX = base.Left;
+            AnimeVision.Properties.Settings.Default.Save();
+        }
+
+        public void AttivaPanel(DateTime dat, Int32 PuntateViste, List<Anime> anm,
+            Int32 Con, Label lblTit, Label lblEpN, Label lblT, Button cmdView)
+        {
+            lblTit.Content = anm[Con].Titolo;
+            lblTit.ToolTip = anm[Con].Titolo;
+
+            if(Convert.ToBoolean(cmdNormal.IsChecked))
+                lblEpN.Content = "Episode " + (PuntateViste + 1).ToString() +
+                    " on " + anm[Con].PuntateTotali.ToString();
+            else
+                lblEpN.Content = "All episodes!!!";
+
+            var dif = DateTime.Now - dat;
+            var ts = TimeSpan.Parse(dif.ToString());
+            TimeSpan ts2;
+
+            int days;
+            int hours;
+
+            if (ts.Days == 0 && ts.Hours == 0)
+            {
+                lblT.Content = "Less than an hour ago!";
+            }
+            else
+            {
+                days = ts.Days;
+                ts2 = new TimeSpan(ts.Days, 0, 0, 0);
+                hours = ts.Subtract(ts2).Hours;
+                lblT.Content = days + " days and " + hours + " hours";
+            }
+            lblTit.Cursor = Cursors.Hand;
+            
+            if (PuntateViste < anm[Con].PuntateTotali)
+            {
+                cmdView.Visibility = System.Windows.Visibility.Visible;
+                cmdView.IsEnabled = true;
+            }
+            else
+            {
+                cmdView.IsEnabled = false;
+                cmdView.Visibility = System.Windows.Visibility.Visible;
+            }
+        }
+
+        private static void Svuota(Label lblTit, Label lblEpN, Label lblT, Button cmdView)
+        {
+            lblTit.Content = ""; lblEpN.Content = "";
+            cmdView.Visibility = System.Windows.Visibility.Hidden;
+            lblT.Content = "";
+            lblTit.Cursor = Cursors.Arrow;
+            lblTit.ToolTip = null;
+        }
+        private void ImpostaScheduler(object sender, System.Windows.RoutedEventArgs e)
+        {
+            CheckBox Sended = ((CheckBox)sender);
+            Anime AnimeM = App.Animes.Search(Sended.Content.ToString());
+            AnimeM.Scheduler = !Sended.IsChecked.Value;
+            App.DB.SubmitChanges();
+            CaricaScheduler(true, true);
+        }
+
+        private void ClickVisionaAnime(object sender, System.Windows.RoutedEventArgs e)
+        {
+            var Sended = (Button)sender;
+            var AnimeToSee = (Label)Sended.Tag;
+            VisioneAnime(AnimeToSee.Content.ToString());
+        }
+        private void VisioneAnime(String Titolo)
+        {
+            Anime AnimeM = App.Animes.Search(Titolo);
+            Anime_Visioni Vision = App.Visioni.Search(AnimeM, AnimeM.CurrentVisione.Value);
+            App.Visioni.AddEpisode(Vision, Vision.Anime_Visioni_Puntates.Count > 0 ? Vision.Anime_Visioni_Puntates.Max(a => a.IDPuntata) + 1 : 1);
+            App.frmBase.LoadAnime(false, true, false, false, false, false, false, false, false, false, true, false, false, false, false, false, true);
+            App.frmBase.ReloadVisioniPiuMeno(AnimeM, Vision);
+        }
+
+        private void CambiaOpzioneOngoing(object sender, System.Windows.RoutedEventArgs e)
+        {
+            Functions.CambiaSetting("OngoingInclude", chkOngoing.IsChecked.Value);
+            CaricaScheduler(true, true);
+        }
+
+        private void CambiaOpzioneWatchmode(object sender, System.Windows.RoutedEventArgs e)
+        {
+            var Sender = (RadioButton)sender;
+            Functions.CambiaSetting("WatchMode", System.Convert.ToBoolean(Sender.Tag));
+            chkOngoing.IsEnabled = System.Convert.ToBoolean(Sender.Tag);
+            CaricaScheduler(true, true);
+        }
+
+        private void cmdSucc_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            Index += 3;
+            CaricaScheduler(false, false);
+        }
+
+        private void cmdPrev_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            Index -= 3;
+            CaricaScheduler(false, false);
+        }
+
+        private void lstExclude_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            if (lstExclude.SelectedIndex != -1)
+            {
+                CheckBox SelItem = (CheckBox)this.lstExclude.SelectedItem;
+                App.frmBase.ApriAnime(SelItem.Content.ToString());
+            }
+        }
+
+        private void LabelTitleClick(object sender, MouseButtonEventArgs e)
+        {
+            var Sender = (Label)sender;
+            App.frmBase.ApriAnime(Sender.Content.ToString());
+        }
+
+        private void cmdSelectAll_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            foreach(CheckBox chk in lstExclude.ItemsSource)
+            {
+                chk.IsChecked = true;
+            }
+        }
+
+        private void cmdDeselectAll_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            foreach(CheckBox chk in lstExclude.ItemsSource)
+            {
+                chk.IsChecked = false;
+            }
+        }
+        public void Window_Loaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+            cmdView1.Tag = this.lblTit1;
+            cmdView2.Tag = this.lblTit2;
+            cmdView3.Tag = this.lblTit3;
+            cmdWatched.Tag = false;
+            cmdNormal.Tag = true;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace AnimeVision.Libraries.Mobile.Structures
+{
+    [Serializable]
+    public class MobileLocation
+    {
+        public string Locazione;
+        public string Descrizione;
+    }
+}
