@@ -1,4 +1,3 @@
-using MyLibrary;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;

@@ -1,7 +1,5 @@
 using AnimeVision.Generic;
 using AnimeVision.Script;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;

@@ -15,4 +15,13 @@ namespace AnimeVision.Generic
         AnimeViewingReport,
         AnimeByRating
     }
+    /// <summary>
+    /// Operatori di confronto dei filtri: indici di cmbOperatore ("=", ">", "<")
+    /// </summary>
+    public static class ConfrontoOperande
+    {
+        public const int EQUAL = 0;
+        public const int HIGHER = 1;
+        public const int LOWER = 2;
+    }
 }

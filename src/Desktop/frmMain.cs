@@ -60,7 +60,7 @@ namespace AnimeVision.Forms {
         
         #region Handler
         private void LoadFanSubbers() {
-            IParallelEnumerable<string> f = App.DB.Fansubbers.OrderBy(l => l.Nome).Select(l => l.Nome).AsParallel();
+            ParallelQuery<string> f = App.DB.Fansubbers.OrderBy(l => l.Nome).Select(l => l.Nome).AsParallel();
             lstFansubbers.ItemsSource = null;
             List<System.Windows.Controls.CheckBox> c = new List<System.Windows.Controls.CheckBox>();
             foreach (string r in f) {
@@ -85,7 +85,7 @@ namespace AnimeVision.Forms {
         private void ApriWebsiteFansub(object sender, MouseButtonEventArgs e) {
             try {
                 System.Windows.Controls.CheckBox chk = ((System.Windows.Controls.CheckBox)(sender));
-                IParallelEnumerable<string> r = (from f in App.DB.Fansubbers
+                ParallelQuery<string> r = (from f in App.DB.Fansubbers
                                                  where
                                                      (f.Nome == chk.Content.ToString())
                                                  select f.URL).AsParallel();
@@ -102,7 +102,7 @@ namespace AnimeVision.Forms {
         #region Function
         private void AggiornaFanSubbers(Anime ris, string ToSelect) {
             var a = ((List<System.Windows.Controls.CheckBox>)(lstFansubbers.ItemsSource));
-            IParallelEnumerable<System.Windows.Controls.CheckBox> q = a.Where(it => it.IsChecked == true).AsParallel();
+            ParallelQuery<System.Windows.Controls.CheckBox> q = a.Where(it => it.IsChecked == true).AsParallel();
             foreach (System.Windows.Controls.CheckBox it in q) {
                 it.Checked -= FansubberCheck;
                 it.Unchecked -= FansubberUnCheck;
@@ -111,7 +111,7 @@ namespace AnimeVision.Forms {
                 it.Unchecked += FansubberUnCheck;
             }
             a = a.OrderBy(c => c.Content.ToString()).ToList();
-            IParallelEnumerable<string> n = (from f in App.DB.Fansubbers
+            ParallelQuery<string> n = (from f in App.DB.Fansubbers
                                              from r in App.DB.Anime_Fansubbers
                                              where
                                                  (r.IDAnime == ris.ID

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Configuration;
 using System.Net;
@@ -14,7 +15,7 @@ using System.Windows.Threading;
 #region SharpZip
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.GZip;
 using AnimeVision.Entities;
 
@@ -25,7 +26,7 @@ namespace AnimeVision.Generic
     /// <summary>
     /// Struttura contenenti le funzioni generali utile al programma
     /// </summary>
-    class Functions
+    static class Functions
     {
         #region declaration
         public static char[] sep01 = new char[] { '|' };
@@ -118,7 +119,7 @@ namespace AnimeVision.Generic
             }
         }
 
-        private static bool IsWebAddress(string Url)
+        internal static bool IsWebAddress(string Url)
         {
             Uri uri;
             return Uri.TryCreate(Url, UriKind.Absolute, out uri)
@@ -173,7 +174,7 @@ namespace AnimeVision.Generic
         /// </summary>
         /// <param name="Data">Data da interpretare</param>
         /// <returns>Data modificata</returns>
-        public static DateTime ParseDateTime(string Data)
+        public static DateTime ParseDateTime(this string Data)
         {
             System.Globalization.CultureInfo MyCultureInfo = System.Globalization.CultureInfo.CreateSpecificCulture("it-IT");
             DateTime MyTestDate = System.Convert.ToDateTime(DateTime.Parse(Data, MyCultureInfo, System.Globalization.DateTimeStyles.None));

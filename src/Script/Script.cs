@@ -108,7 +108,7 @@ namespace AnimeVision.Script
         /// </summary>
         /// <param name="data">Dato da mettere nella variabile</param>
         /// <param name="Var">Variabile da cambiare</param>
-        internal Oggetto ChangeOrCreateVariable(object data, string Var, bool Deletable)
+        internal Oggetto ChangeOrCreateVariable(object data, string Var, bool Deletable = false)
         {
             Oggetto obj = FindObject(Var);
             if (obj != null)

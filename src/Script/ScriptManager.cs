@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows;
 using System.IO;
 using System.Windows.Shapes;
-using AnimeVision.Database;
 using AnimeVision.Generic;
 
 namespace AnimeVision.Script

@@ -2,10 +2,8 @@ using System.Windows;
 
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using AnimeVision.Database;
 using System.Windows.Threading;
 using System.Windows.Automation.Peers;
-using AnimeVision.CustomControl;
 using AnimeVision.Generic;
 
 namespace AnimeVision.Script

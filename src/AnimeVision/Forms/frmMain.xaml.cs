@@ -1,15 +1,14 @@
 using System.Collections.Generic;
 using System.Data.Linq;
 using System.Data.Linq.SqlClient;
+using System.Linq;
 using System.Threading;
 using System.Windows;
 using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.Win32;
 using System.Windows.Controls;
 using AnimeVision.Generic;
-using AnimeVision.Generic.Child;
 using AnimeVision.Script;
-using AnimeVision.Generic.Extension;
 using System.Timers;
 using System.Windows.Threading;
 
@@ -23,7 +22,7 @@ namespace AnimeVision.Forms
         public List<Report> Reports;
         public System.Timers.Timer CheckUpdates;
 
-        public frmMain() { InitializeComponent(); }
+        public frmMain() { InitializeComponent(); InitializeControls(); }
 
         private void AggiornaPannello(Label lbl, Label txt, int Count, string Content, int Max)
         {
@@ -64,6 +63,33 @@ namespace AnimeVision.Forms
             men.Items.Add(m4);
             men.Items.Add(m3);
             return men;
+        }
+
+        private void ViewAnEpisodeCX(object sender, RoutedEventArgs e)
+        {
+            VisionaPuntate(1);
+        }
+
+        private void ViewASeries(object sender, RoutedEventArgs e)
+        {
+            VisionaPuntate(int.MaxValue);
+        }
+
+        /// <summary>
+        /// Segna come viste fino a Numero puntate della visione corrente della serie selezionata
+        /// </summary>
+        private void VisionaPuntate(int Numero)
+        {
+            Anime AnimeCorrente = App.Animes.Search(SelectedAnime);
+            if (AnimeCorrente.CurrentVisione == null)
+            {
+                MessageBox.Show("This anime has no current vision, please add one before viewing its episodes.", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
+            }
+            Anime_Visioni Visione = App.Visioni.Search(AnimeCorrente, AnimeCorrente.CurrentVisione.Value);
+            for (int i = 0; i < Numero && Visione.Anime_Visioni_Puntates.Count < AnimeCorrente.PuntateTotali; i++)
+                App.Visioni.AddEpisode(Visione, Visione.Anime_Visioni_Puntates.Count > 0 ? Visione.Anime_Visioni_Puntates.Max(a => a.IDPuntata) + 1 : 1);
+            ReloadVisioniPiuMeno(AnimeCorrente, Visione);
         }
 
         private void GenerateReportAnime(object sender, RoutedEventArgs e)

@@ -1,5 +1,4 @@
 using System;
-using AnimeVision.Scraper;
 using AnimeVision.Generic;
 using System.Linq;
 using System.Xml.Schema;

@@ -60,5 +60,13 @@ namespace AnimeVision.Entities
             }
             return false;
         }
+        /// <summary>
+        /// Elimina i cantanti non più collegati ad alcuna canzone
+        /// </summary>
+        public void ClearSingersWithoutLinks()
+        {
+            App.DB.SongAuthors.DeleteAllOnSubmit(App.DB.SongAuthors.Where(s => !s.Anime_Songs_Authors.Any()));
+            App.DB.SubmitChanges();
+        }
     }
 }

@@ -53,7 +53,7 @@ namespace AnimeVision.Entities
         #region Entita Puntata
         public Anime_Visioni Search(Anime a, int ID)
         {
-            System.Linq.IParallelEnumerable<Anime_Visioni> vis = (from Anime_Visioni g in a.Anime_Visionis where g.IDVisione == ID select g).AsParallel();
+            System.Linq.ParallelQuery<Anime_Visioni> vis = (from Anime_Visioni g in a.Anime_Visionis where g.IDVisione == ID select g).AsParallel();
             
             Anime_Visioni r;
             
@@ -66,7 +66,7 @@ namespace AnimeVision.Entities
 
         public Anime_Visioni_Puntate SearchEpisode(Anime_Visioni v, int IDP)
         {
-            System.Linq.IParallelEnumerable<Anime_Visioni_Puntate> vis = (from Anime_Visioni_Puntate avv in v.Anime_Visioni_Puntates where avv.IDPuntata == IDP select avv).AsParallel();
+            System.Linq.ParallelQuery<Anime_Visioni_Puntate> vis = (from Anime_Visioni_Puntate avv in v.Anime_Visioni_Puntates where avv.IDPuntata == IDP select avv).AsParallel();
 
             if (vis.Count() > 0)
                     return vis.Single();

@@ -155,6 +155,36 @@ namespace AnimeVision.Forms
             }
         }
 
+        private void cmbTipoReport_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            txtParam1.ItemsSource = null;
+            txtParam3.ItemsSource = null;
+            switch (cmbTipoReport.SelectedIndex)
+            {
+                case (int)ReportType.DateViewed:
+                    SetParamEnabled(true, true, false, false, 2, true);
+                    lblParam1.Content = "From :";
+                    lblParam2.Content = "To :";
+                    break;
+                case (int)ReportType.AnimeViewingReport:
+                    SetParamEnabled(true, false, false, false, 1, false);
+                    lblParam1.Content = "Anime :";
+                    txtParam1.ItemsSource = App.DB.Animes.OrderBy(a => a.Titolo).Select(a => a.Titolo).ToList();
+                    break;
+                case (int)ReportType.AnimeByRating:
+                    SetParamEnabled(true, true, true, false, 3, true);
+                    lblParam1.Content = "Minimum :";
+                    lblParam2.Content = "Maximum :";
+                    lblParam3.Content = "Order :";
+                    txtParam3.ItemsSource = new string[] { "Ascending", "Descending" };
+                    break;
+                default:
+                    SetParamEnabled(false, false, false, false, 0, false);
+                    SetVisibilityParam(Visibility.Collapsed, Visibility.Collapsed, Visibility.Collapsed, Visibility.Collapsed);
+                    break;
+            }
+        }
+
         private void SetVisibilityParam(Visibility vs1, Visibility vs2, Visibility vs3, Visibility vs4)
         {
             txtParam1.Visibility = vs1;

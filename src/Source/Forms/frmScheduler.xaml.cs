@@ -13,6 +13,7 @@ namespace AnimeVision.Forms
     public partial class frmScheduler : System.Windows.Window
     {
         private Int32 Index;
+        private List<Anime> AnimeScheduler = new List<Anime>();
         public frmScheduler()
         {
 
@@ -82,6 +83,66 @@ namespace AnimeVision.Forms
                 cmdView.IsEnabled = false;
                 cmdView.Visibility = System.Windows.Visibility.Visible;
             }
+        }
+
+        /// <summary>
+        /// Carica lo scheduler: le serie della visione corrente, tre alla volta a partire da Index
+        /// </summary>
+        /// <param name="Ricarica">Rilegge le serie dal database e riparte dalle prime tre</param>
+        /// <param name="RicaricaLista">Ricarica la lista delle serie escluse dallo scheduler</param>
+        public void CaricaScheduler(bool Ricarica, bool RicaricaLista)
+        {
+            if (RicaricaLista)
+            {
+                var Lista = new List<CheckBox>();
+                foreach (Anime a in App.DB.Animes.OrderBy(a => a.Titolo))
+                {
+                    var chk = new CheckBox();
+                    chk.Content = a.Titolo;
+                    chk.IsChecked = !a.Scheduler;
+                    chk.Checked += ImpostaScheduler;
+                    chk.Unchecked += ImpostaScheduler;
+                    Lista.Add(chk);
+                }
+                lstExclude.ItemsSource = Lista;
+            }
+
+            if (Ricarica)
+            {
+                Index = 0;
+                bool Normale = AnimeVision.Properties.Settings.Default.WatchMode;
+                bool Ongoing = AnimeVision.Properties.Settings.Default.OngoingInclude;
+                AnimeScheduler = (from a in App.DB.Animes.ToList()
+                                  where a.Scheduler && a.CurrentVisione != null
+                                  let v = App.Visioni.Search(a, a.CurrentVisione.Value)
+                                  where v != null && v.Anime_Visioni_Puntates.Count > 0
+                                     && (!Normale || (v.Anime_Visioni_Puntates.Count < a.PuntateTotali && (Ongoing || !a.Ongoing)))
+                                  orderby v.Anime_Visioni_Puntates.Max(p => p.Data) descending
+                                  select a).ToList();
+            }
+
+            Label[] Titoli = { lblTit1, lblTit2, lblTit3 }, Episodi = { lblEpN1, lblEpN2, lblEpN3 }, Tempi = { lblT1, lblT2, lblT3 };
+            Button[] Visiona = { cmdView1, cmdView2, cmdView3 };
+            bool Abilitato = AnimeVision.Properties.Settings.Default.SchedulerEnable;
+            for (int i = 0; i < 3; i++)
+            {
+                if (Abilitato && Index + i < AnimeScheduler.Count)
+                {
+                    Anime a = AnimeScheduler[Index + i];
+                    var Puntate = App.Visioni.Search(a, a.CurrentVisione.Value).Anime_Visioni_Puntates;
+                    AttivaPanel(Puntate.Max(p => p.Data), Puntate.Count, AnimeScheduler, Index + i, Titoli[i], Episodi[i], Tempi[i], Visiona[i]);
+                }
+                else
+                    Svuota(Titoli[i], Episodi[i], Tempi[i], Visiona[i]);
+            }
+            cmdPrev.IsEnabled = Abilitato && Index > 0;
+            cmdSucc.IsEnabled = Abilitato && Index + 3 < AnimeScheduler.Count;
+            if (!Abilitato)
+                lblAvviso.Text = "The scheduler is disabled";
+            else if (AnimeScheduler.Count == 0)
+                lblAvviso.Text = "No anime to watch";
+            else
+                lblAvviso.Text = (Index + 1) + " - " + Math.Min(Index + 3, AnimeScheduler.Count) + " of " + AnimeScheduler.Count;
         }
 
         private static void Svuota(Label lblTit, Label lblEpN, Label lblT, Button cmdView)

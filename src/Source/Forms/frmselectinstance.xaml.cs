@@ -87,7 +87,7 @@ namespace AnimeVision.Forms
         {
             try
             {
-                Task t = Task.Create(o =>
+                Task t = Task.Factory.StartNew(o =>
                     {
                         SqlDataSourceEnumerator instance = SqlDataSourceEnumerator.Instance;
 
@@ -106,7 +106,7 @@ namespace AnimeVision.Forms
                             this.Height = 213;
                             return null;
                         }), null);
-                    });
+                    }, null);
                 lblSearching.Visibility = Visibility.Visible;
                 this.Height = 231;
             }

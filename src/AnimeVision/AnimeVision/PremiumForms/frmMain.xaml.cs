@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using SpecialList;
 using AnimeVision.Generic;
 using System.Windows.Threading;
 using System.Linq.Expressions;

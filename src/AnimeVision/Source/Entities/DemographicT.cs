@@ -38,5 +38,14 @@ namespace AnimeVision.Entities
 			App.DB.SubmitChanges();
 			return g;
 		}
+
+		/// <summary>
+		/// Elimina le demographic non più usate da alcun anime
+		/// </summary>
+		public void ClearRecordWithoutLinks()
+		{
+			App.DB.Demographics.DeleteAllOnSubmit(App.DB.Demographics.Where(d => !d.Animes.Any()));
+			App.DB.SubmitChanges();
+		}
 	}
 }

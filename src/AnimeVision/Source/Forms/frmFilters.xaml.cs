@@ -321,7 +321,7 @@ namespace AnimeVision.Forms
             else
                 cmdDelete.IsEnabled = false;
         }
-        public void AddFiltro(string ft, string Valore, Boolean Reload, Boolean NOT, Boolean AND, int Operatore)
+        public void AddFiltro(string ft, string Valore, Boolean Reload, Boolean NOT, Boolean AND, int Operatore = 0)
         {
             if (!string.IsNullOrEmpty(Valore.Trim()))
             {

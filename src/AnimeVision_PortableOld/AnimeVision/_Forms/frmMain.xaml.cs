@@ -116,9 +116,9 @@ namespace AnimeVision.Forms
 				if (AggiornaBaseStats)
 				{
 					App.frmStats.txtSPuntateRimanenti.Content = (from a in l
-					select a.animem.PuntateTotali - a.punt).Sum<int>();
+					select a.animem.PuntateTotali - a.punt).Sum();
 					App.frmStats.txtSPuntateViste.Content = (from a in l
-					select a.punt).Sum<int>();
+					select a.punt).Sum();
 					if (App.DB.Anime_Visioni_Puntates.Count<Anime_Visioni_Puntate>() > 0)
 					{
             TimeSpan ts = DateTime.Now - (from a in App.DB.Anime_Visioni_Puntates
@@ -128,12 +128,12 @@ namespace AnimeVision.Forms
 						if (days != 0.0)
 						{
 							App.frmStats.txtEpisodePerDay.Content = (Convert.ToDouble((from a in l
-							select a.punt).Sum<int>()) / days).ToString("F4");
+							select a.punt).Sum()) / days).ToString("F4");
               App.frmStats.txtEpisodePerDay.ToolTip = "From " + (from a in App.DB.Anime_Visioni_Puntates select a.Data).Min().ToShortDateString() + " to " + DateTime.Now.ToShortDateString()
                         + " (" + ts.Days + " days and " + ts.Hours + " hours and " + ts.Minutes + " minutes)";
               App.frmStats.txtAllVisions.Content = (Convert.ToDouble((from a in l
 							select (from b in a.animem.Anime_Visionis
-							select b.Anime_Visioni_Puntates.Count<Anime_Visioni_Puntate>()).Sum<int>()).Sum<int>()) / days).ToString("F4");
+							select b.Anime_Visioni_Puntates.Count<Anime_Visioni_Puntate>()).Sum()).Sum()) / days).ToString("F4");
 							App.frmStats.txtAllVisions.ToolTip = App.frmStats.txtEpisodePerDay.ToolTip;
 						}
 						else
@@ -151,7 +151,7 @@ namespace AnimeVision.Forms
 						App.frmStats.txtAllVisions.Content = "0";
 						App.frmStats.txtAllVisions.ToolTip = null;
 					}
-					this.BaseStatistics(AllAnime, Vista, OnGoing, Incorso, DaVedere);
+					BaseStatistics(AllAnime, Vista, OnGoing, Incorso, DaVedere);
 					string DBPath = File.Exists(AnimeVision.Properties.Settings.Default.DBPath) ? AnimeVision.Properties.Settings.Default.DBPath : (App.AppPath + "\\DB\\Data.mdf");
 					FileInfo info = new FileInfo(DBPath);
 					App.frmStats.txtDatabaseSize.Content = Convert.ToInt32((info.Length / 0x400L) / 0x400L).ToString() + " MB";
@@ -162,7 +162,7 @@ namespace AnimeVision.Forms
 				}
 				if (UpdateYearStats)
 				{
-					this.YearEpisodeStatistics(AllAnime);
+					YearEpisodeStatistics(AllAnime);
 				}
 				if (UpdateStudioStats)
 				{
@@ -174,7 +174,7 @@ namespace AnimeVision.Forms
 				}
 				if (UpdateSequelStats)
 				{
-					this.SequelStatistics(AllAnime);
+					SequelStatistics(AllAnime);
 				}
 				if (UpdateDemoStats)
 				{

@@ -9,7 +9,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shell;
-using AnimeVision.Database;
 using AnimeVision.Generic;
 using AnimeVision.Properties;
 using AnimeVision.Script;
@@ -74,7 +73,7 @@ namespace AnimeVision.Forms
             imgAnime.ContextMenu = ApriSaveMenu();
             #endregion
             #region Impostazione Filtri
-            cmbSinger.ContextMenu = CreaFilterContextMenu(cmbSinger, true);
+            cmbSinger.ContextMenu = CreaFilterContextMenu(cmbSinger, true, false);
             cmbDemographic.ContextMenu = CreaFilterContextMenu(cmbDemographic, false, true);
             #endregion
             chkLoad.IsChecked = Settings.Default.OnLoad;
@@ -363,7 +362,7 @@ namespace AnimeVision.Forms
             AggiornaStudios(ris);
             AggiornaLocazioni(ris);
             AggiornaDirectors(ris);
-            AggiornaFanSubbers(ris);
+            AggiornaFanSubbers(ris, "");
             AggiornaSongs(ris);
             LoadWebsites(ris);
 

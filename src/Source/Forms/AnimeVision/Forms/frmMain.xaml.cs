@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using AnimeVision.Generic;
 using AnimeVision.Forms;
 using AnimeVision.Entities;
-using VisioniDB;
 using VisionForms = System.Windows.Forms;
 namespace AnimeVision.Forms
 {
@@ -193,7 +192,7 @@ namespace AnimeVision.Forms
         private void Filter_Click(object sender, RoutedEventArgs e)
         {
             MenuItem mnu = (MenuItem)sender;
-            ApplicaFiltro(mnu.Tag);
+            ApplicaFiltro(mnu.Tag, null);
         }
 
         // Statistiche
