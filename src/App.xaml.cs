@@ -56,7 +56,7 @@ namespace AnimeVision
 
         public static string AppURL
         {
-            get { return "http://updates.example/"; }
+            get { return AnimeVision.Properties.Settings.Default.AppURL; }
         }
 
         private void Application_Startup(object sender, StartupEventArgs e)
@@ -115,8 +115,21 @@ namespace AnimeVision
                 Functions.UpdateObjectOnTheFly(frmSplash.lblCaricamento);
 
                 //Apertura del database
+                string DBPath = AnimeVision.Properties.Settings.Default.DBPath.Replace("|DataDirectory|", AppPath.TrimEnd('\\'));
                 DB = new DBDataContext();
-                DB.Connection.ConnectionString = @"Data Source=" + AnimeVision.Properties.Settings.Default.Instance + ";AttachDbFilename=" + AnimeVision.Properties.Settings.Default.DBPath + ";Integrated Security=True;Connect Timeout=10;User Instance=True";
+                DB.Connection.ConnectionString = @"Data Source=" + AnimeVision.Properties.Settings.Default.Instance + ";AttachDbFilename=" + DBPath + ";Integrated Security=True;Connect Timeout=10;User Instance=True";
+
+                //Al primo avvio il database viene creato dalla mappatura delle classi Linq-to-Sql
+                if (!DB.DatabaseExists())
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(DBPath));
+                    using (DBDataContext Nuovo = new DBDataContext(DB.Connection.ConnectionString))
+                    {
+                        Nuovo.CreateDatabase();
+                    }
+                    DB.Versions.InsertOnSubmit(new Version { Rev = 1 });
+                    DB.SubmitChanges();
+                }
                 DB.Connection.Open();
 
                 //Caricamento della revisione del database
