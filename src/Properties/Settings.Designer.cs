@@ -288,7 +288,7 @@ namespace AnimeVision.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute(@"False")]
+        [global::System.Configuration.DefaultSettingValueAttribute(@"True")]
         public bool WatchMode {
             get {
                 return ((bool)(this["WatchMode"]));
