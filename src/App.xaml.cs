@@ -120,7 +120,7 @@ namespace AnimeVision
                 DB.Connection.ConnectionString = @"Data Source=" + AnimeVision.Properties.Settings.Default.Instance + ";AttachDbFilename=" + DBPath + ";Integrated Security=True;Connect Timeout=10;User Instance=True";
 
                 //Al primo avvio il database viene creato dalla mappatura delle classi Linq-to-Sql
-                if (!DB.DatabaseExists())
+                if (!File.Exists(DBPath))
                 {
                     Directory.CreateDirectory(Path.GetDirectoryName(DBPath));
                     using (DBDataContext Nuovo = new DBDataContext(DB.Connection.ConnectionString))
