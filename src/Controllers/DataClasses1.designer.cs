@@ -415,7 +415,7 @@ namespace AnimeVision
 			}
 		}
 
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Location_Anime_Location", Storage="_Anime_Locations", OtherKey="IDLocation")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Location_Anime_Location", Storage="_Anime_Locations", OtherKey="IDLocation", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Location> Anime_Locations
 		{
 			get
@@ -991,7 +991,7 @@ namespace AnimeVision
 			}
 		}
 
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Director_Anime_Director", Storage="_Anime_Directors", OtherKey="ID_Director")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Director_Anime_Director", Storage="_Anime_Directors", OtherKey="ID_Director", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Director> Anime_Directors
 		{
 			get

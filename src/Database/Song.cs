@@ -391,7 +391,7 @@ namespace AnimeVision
             }
         }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name = "Anime_Song_Anime_Songs_Author", Storage = "_Anime_Songs_Authors", OtherKey = "IDAnime,IDSong")]
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name = "Anime_Song_Anime_Songs_Author", Storage = "_Anime_Songs_Authors", OtherKey = "IDAnime,IDSong", DeleteRule = "CASCADE")]
         public EntitySet<Anime_Songs_Author> Anime_Songs_Authors
         {
             get

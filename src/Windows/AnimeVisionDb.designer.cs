@@ -62,7 +62,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Studio_Anime_Studio", Storage="_Anime_Studios", OtherKey="ID_Studio")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Studio_Anime_Studio", Storage="_Anime_Studios", OtherKey="ID_Studio", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Studio> Anime_Studios
 		{
 			get
@@ -187,7 +187,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Visioni_Anime_Visioni_Puntate", Storage="_Anime_Visioni_Puntates", OtherKey="IDAnime,IDVisione")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Visioni_Anime_Visioni_Puntate", Storage="_Anime_Visioni_Puntates", OtherKey="IDAnime,IDVisione", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Visioni_Puntate> Anime_Visioni_Puntates
 		{
 			get
@@ -695,7 +695,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Fansubber_Anime_Fansubber", Storage="_Anime_Fansubbers", OtherKey="IDFansubber")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Fansubber_Anime_Fansubber", Storage="_Anime_Fansubbers", OtherKey="IDFansubber", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Fansubber> Anime_Fansubbers
 		{
 			get
@@ -827,7 +827,7 @@ namespace AnimeVision
 			}
 		}
 
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="IRCServer_Fansubber", Storage="_Fansubbers", OtherKey="IRCServer")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="IRCServer_Fansubber", Storage="_Fansubbers", OtherKey="IRCServer", DeleteRule="SET NULL")]
 		public EntitySet<Fansubber> Fansubbers
 		{
 			get

@@ -492,7 +492,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Generi", Storage="_Anime_Generis", OtherKey="IDAnime")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Generi", Storage="_Anime_Generis", OtherKey="IDAnime", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Generi> Anime_Generis
 		{
 			get
@@ -505,7 +505,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Image", Storage="_Anime_Images", OtherKey="IDAnime")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Image", Storage="_Anime_Images", OtherKey="IDAnime", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Image> Anime_Images
 		{
 			get
@@ -518,7 +518,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Location", Storage="_Anime_Locations", OtherKey="IDAnime")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Location", Storage="_Anime_Locations", OtherKey="IDAnime", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Location> Anime_Locations
 		{
 			get
@@ -531,7 +531,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Director", Storage="_Anime_Directors", OtherKey="ID_Anime")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Director", Storage="_Anime_Directors", OtherKey="ID_Anime", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Director> Anime_Directors
 		{
 			get
@@ -544,7 +544,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Studio", Storage="_Anime_Studios", OtherKey="ID_Anime")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Studio", Storage="_Anime_Studios", OtherKey="ID_Anime", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Studio> Anime_Studios
 		{
 			get
@@ -557,7 +557,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Visioni", Storage="_Anime_Visionis", OtherKey="IDAnime")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Visioni", Storage="_Anime_Visionis", OtherKey="IDAnime", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Visioni> Anime_Visionis
 		{
 			get
@@ -570,7 +570,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Fansubber", Storage="_Anime_Fansubbers", OtherKey="IDAnime")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Fansubber", Storage="_Anime_Fansubbers", OtherKey="IDAnime", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Fansubber> Anime_Fansubbers
 		{
 			get
@@ -583,7 +583,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Website", Storage="_Anime_Websites", OtherKey="IDAnime")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Website", Storage="_Anime_Websites", OtherKey="IDAnime", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Website> Anime_Websites
 		{
 			get
@@ -596,7 +596,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Song", Storage="_Anime_Songs", OtherKey="IDAnime")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Anime_Anime_Song", Storage="_Anime_Songs", OtherKey="IDAnime", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Song> Anime_Songs
 		{
 			get

@@ -76,7 +76,7 @@ namespace AnimeVision
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Demographic_Anime", Storage="_Animes", OtherKey="Demographic")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Demographic_Anime", Storage="_Animes", OtherKey="Demographic", DeleteRule="CASCADE")]
 		public EntitySet<Anime> Animes
 		{
 			get

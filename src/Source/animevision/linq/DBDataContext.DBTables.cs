@@ -73,7 +73,7 @@ namespace AnimeVision {
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Generi_Anime_Generi", Storage="_Anime_Generis", OtherKey="IDGenere")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Generi_Anime_Generi", Storage="_Anime_Generis", OtherKey="IDGenere", DeleteRule="CASCADE")]
 		public EntitySet<Anime_Generi> Anime_Generis
 		{
 			get
