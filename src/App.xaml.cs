@@ -234,10 +234,6 @@ namespace AnimeVision
                 Functions.UpdateObjectOnTheFly(frmSplash.lblCaricamento);
                 frmSplash.Hide();
                 frmBase.Show();
-                frmStats.Show();
-                frmUsefulLinks.Show();
-                frmSchedule.Show();
-                frmFiltri.Show();
                 if (AnimeVision.Properties.Settings.Default.Trayicon)
                 {
                     nf.Visible = true;

@@ -213,7 +213,11 @@ namespace AnimeVision.Forms
                     ris.PuntateTotali,
                     ")"
                 });
-                if (corrente.Anime_Visioni_Puntates.Count<Anime_Visioni_Puntate>() == corrente.Anime.PuntateTotali)
+                if (corrente.Anime_Visioni_Puntates.Count<Anime_Visioni_Puntate>() == 0)
+                {
+                    this.txtVisionStatistic.Text = "";
+                }
+                else if (corrente.Anime_Visioni_Puntates.Count<Anime_Visioni_Puntate>() == corrente.Anime.PuntateTotali)
                 {
                     TimeSpan visZone = (from a in corrente.Anime_Visioni_Puntates
                                         select a.Data).Max<System.DateTime>() - (from a in corrente.Anime_Visioni_Puntates
@@ -426,7 +430,7 @@ namespace AnimeVision.Forms
             if (this.SelectedAnime != null)
             {
                 this.ApriAnime(this.SelectedAnime);
-                this.ActivateVisione(ris, null, this.SelectedVisione);
+                this.ActivateVisione(AnimeVision.App.Animes.Search(this.SelectedAnime), null, this.SelectedVisione);
             }
         }
         private void cmdpiu_Click(object sender, System.Windows.RoutedEventArgs e)

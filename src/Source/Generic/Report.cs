@@ -172,7 +172,8 @@ namespace AnimeVision.Generic
                 }
 
                 s.Append("<tr><td colspan=\"3\"><div class=\"titles\">Statistics</div></td></tr>");
-                s.Append("<tr><td colspan=\"3\"><div>TimeFrame : " + ((a.Anime_Visioni_Puntates.Max(a1 => a1.Data) - a.Anime_Visioni_Puntates.Min(a1 => a1.Data)).Days + 1) + " Days</div></td></tr>");
+                if (a.Anime_Visioni_Puntates.Count > 0)
+                    s.Append("<tr><td colspan=\"3\"><div>TimeFrame : " + ((a.Anime_Visioni_Puntates.Max(a1 => a1.Data) - a.Anime_Visioni_Puntates.Min(a1 => a1.Data)).Days + 1) + " Days</div></td></tr>");
 
                 s.Append("</table><br /></div></td></tr>");
             }
