@@ -44,6 +44,13 @@ namespace AnimeVision.Tests
             Assert.Equal(new[] { 1, 2, 4 }, Applica(true, Filtro(Generic.Filtro.Titolo, "naruto", AND: false), Filtro(Generic.Filtro.Titolo, "mushi", AND: false)));
         }
 
+        [Fact]
+        public void OrListsASeriesMatchedTwiceOnce()
+        {
+            var Trovati = AnimeVision.Generic.Filtri.ApplyFilters(Catalogo, new List<AppFilter> { Filtro(Generic.Filtro.Titolo, "naruto", AND: false), Filtro(Generic.Filtro.Titolo, "shippuden", AND: false) }, true);
+            Assert.Equal(new[] { 1, 2 }, Trovati.Select(a => a.ID).OrderBy(i => i).ToArray());
+        }
+
         [Theory]
         [InlineData(ConfrontoOperande.EQUAL, new[] { 4 })]
         [InlineData(ConfrontoOperande.HIGHER, new[] { 1, 2 })]

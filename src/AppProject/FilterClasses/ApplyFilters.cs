@@ -20,7 +20,7 @@ namespace AnimeVision.Generic
             if (fil.AND)
                 lst = man;
             else
-                OR.AddRange(man);
+                OR.AddRange(man.Except(OR));
         }
         public static List<Anime> ApplyFilters(List<Anime> lst, List<AppFilter> Filtri, bool OREnabled)
         {

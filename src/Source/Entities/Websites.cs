@@ -5,7 +5,7 @@ using LLinq = System.Linq;
 namespace AnimeVision.Entities {
     public class Websites {
         public Anime_Website Search(Anime a, string URL) {
-            LLinq.ParallelQuery<Anime_Website> ap = from g in App.DB.Anime_Websites.AsParallel() where g.Website == URL select g;
+            LLinq.ParallelQuery<Anime_Website> ap = (from g in a.Anime_Websites where g.Website == URL select g).AsParallel();
             return (ap.Count() > 0) ? ap.Single() : null;
         }
 
