@@ -99,7 +99,8 @@ namespace AnimeVision.Script
             if (LoadEnable)
             {
                 Procedure Procedura = FindProcedure("load");
-                Procedura.Execute(this);
+                if (Procedura != null)
+                    Procedura.Execute(this);
             }
         }
 
@@ -133,7 +134,8 @@ namespace AnimeVision.Script
             if (Running)
             {
                 Procedure Procedura = FindProcedure("shutdown");
-                Procedura.Execute(this);
+                if (Procedura != null)
+                    Procedura.Execute(this);
             }
 
             foreach (KeyValuePair<string, Oggetto> obj in Ambiente)

@@ -63,7 +63,7 @@ namespace AnimeVision.Script
             Script s = GetScript(Name);
             if (s != null)
             {
-                s.Stop(LoadEnable);
+                s.Stop(false);
                  ScriptLoaded.Remove(s);
             }
          }

@@ -109,7 +109,7 @@ namespace AnimeVision.Script
             else
             {
             System.Windows.Controls.ListBoxItem itm = new System.Windows.Controls.ListBoxItem();
-            itm.Content = Parametri[1];
+            itm.Content = cont;
             
             _in.Items.Add(itm);
 

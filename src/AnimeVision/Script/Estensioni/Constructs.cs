@@ -82,7 +82,7 @@ namespace AnimeVision.Script {
 			Procedure elseP = s.FindProcedure(Parametri[4]);
 
 			bool ok = false;
-			if(Var1 != null && (Var1.GetType() == typeof(string) || Var1.GetType() == typeof(int) || Var1.GetType() == typeof(bool) || Var1.GetType()== typeof(float))) {
+			if(Var1 != null && (Var1.GetType() == typeof(string) || Var1.GetType() == typeof(int) || Var1.GetType() == typeof(bool) || Var1.GetType()== typeof(float) || Var1.GetType() == typeof(double) || Var1.GetType() == typeof(long))) {
 				var v1 = (IComparable)Var1;
 				var v2 = (IComparable)Var2;
 				int r = v1.CompareTo(v2);
@@ -92,7 +92,7 @@ namespace AnimeVision.Script {
 					case "<": ok = r < 0; break;
 					case ">": ok = r > 0; break;
 				}
-			} else if(Var1 == Var2) {
+			} else if(Equals(Var1, Var2) == (Op != "!=")) {
 				ok = true;
 			} else {
 				ok = false;
