@@ -79,7 +79,7 @@ namespace AnimeVision.Forms
                     MessageBox.Show("There is already a fansubbing group with that name, please select another name", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
                 }
-                Regex reg = new Regex(@"^http\://[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,3}(/\S*)?$");
+                Regex reg = new Regex(@"^https?\://[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,3}(/\S*)?$");
                 if (reg.IsMatch(txtURLWebsite.Text) | string.IsNullOrEmpty(txtURLWebsite.Text))
                 {
                     IRCServer ircServer = App.IRCS.IfNotPresentAdd(cmbIRCServer.Text);

@@ -230,7 +230,7 @@ namespace AnimeVision.Forms
 
                 if (ok)
                 {
-                    var fs = File.Open(dialog.FileName, FileMode.Open);
+                    var fs = File.Open(dialog.FileName, FileMode.Open, FileAccess.Read);
 
                     var imageData = new byte[fs.Length];
 
@@ -382,9 +382,9 @@ namespace AnimeVision.Forms
                 Convert.ToInt32((string.IsNullOrEmpty(txtDimensioni.Text) ? "0" : (Convert.ToInt32(txtDimensioni.Text)/
                                                                                    (string.IsNullOrEmpty(txtPuntateTotali.Text)
                                                                                         ? 1
-                                                                                        : Convert.ToInt32(
+                                                                                        : Math.Max(1, Convert.ToInt32(
                                                                                                           txtPuntateTotali.
-                                                                                                              Text))).
+                                                                                                              Text)))).
                                                               ToString())).ToString();
 
             calc.ShowDialog();

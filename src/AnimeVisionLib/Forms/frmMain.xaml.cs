@@ -449,7 +449,7 @@ namespace AnimeVision.Forms
                 AnimeVision.App.Visioni.Delete(Visione);
                 if (AnimeCorrente.Anime_Visionis.Count > 0)
                 {
-                    AnimeCorrente.CurrentVisione = AnimeCorrente.Anime_Visionis.First().IDVisione;
+                    AnimeCorrente.CurrentVisione = AnimeCorrente.Anime_Visionis.Any(v => v.IDVisione == AnimeCorrente.CurrentVisione) ? AnimeCorrente.CurrentVisione : AnimeCorrente.Anime_Visionis.First().IDVisione;
                 }
                 else
                 {

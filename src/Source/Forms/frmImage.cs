@@ -182,7 +182,7 @@ namespace AnimeVision.Forms
                 bool? result = ofd.ShowDialog();
                 if (Convert.ToBoolean(result))
 				{
-					System.IO.FileStream fs2 = System.IO.File.Open(ofd.FileName, System.IO.FileMode.Open);
+					System.IO.FileStream fs2 = System.IO.File.Open(ofd.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 					byte[] img = new byte[fs2.Length];
 					fs2.Read(img, 0, (int)fs2.Length);
 					fs2.Close();

@@ -134,10 +134,10 @@ namespace AnimeVision.Generic
 
             var visusings = (from visus in App.DB.Anime_Visioni_Puntates
                    where visus.Data >= D1 && visus.Data <= D2
-                   select visus.Anime_Visioni.Anime).AsParallel().Distinct();
+                   select visus.Anime_Visioni.Anime).AsEnumerable().Distinct();
 
             var animes = (from anim in visusings
-                         select new { animem = anim, punt = anim.Anime_Visionis.SelectMany(aniv => aniv.Anime_Visioni_Puntates, (aniv, anivv) => new { aniv, anivv }).Where(b => (b.aniv.IDVisione == anim.CurrentVisione) && (b.anivv.Data >= D1) && (b.anivv.Data <= D2)).Select(i => i.anivv).Count() }).AsParallel();
+                         select new { animem = anim, punt = anim.Anime_Visionis.SelectMany(aniv => aniv.Anime_Visioni_Puntates, (aniv, anivv) => new { aniv, anivv }).Where(b => (b.aniv.IDVisione == anim.CurrentVisione) && (b.anivv.Data >= D1) && (b.anivv.Data <= D2)).Select(i => i.anivv).Count() }).AsEnumerable();
 
             animes = animes.OrderBy(a => a.animem.Titolo);
 

@@ -176,11 +176,12 @@ namespace AnimeVision.Forms
         {
             if (!String.IsNullOrEmpty(cmbSinger.Text))
             {
-                string SongName = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sep01)[1].Trim();
                 string SingerName = cmbSinger.Text;
+                bool NuovoCantante = chkDBChangeSong.IsChecked == true;
                 QuestionToSaveBeforeAddDeleteSong();
-                if (chkDBChangeSong.IsChecked == true)
-                    App.Cantanti.IfNotPresentAdd(cmbSinger.Text);
+                string SongName = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sep01)[1].Trim();
+                if (NuovoCantante)
+                    App.Cantanti.IfNotPresentAdd(SingerName);
                 var SongAuthor = App.Cantanti.Search(SingerName);
                 var Song = App.Canzoni.Search(App.Animes.Search(SelectedAnime), SongName);
                 App.Cantanti.LinkSongToSongAuthor(SongAuthor, Song);
@@ -224,8 +225,9 @@ namespace AnimeVision.Forms
         {
             ListBoxItem item = (ListBoxItem)lstSingers.SelectedItem;
             string SingerName = item.Content.ToString();
+            bool DaEliminare = chkDBChangeSong.IsChecked == true;
             QuestionToSaveBeforeAddDeleteSong();
-            if (chkDBChangeSong.IsChecked == true)
+            if (DaEliminare)
             {
                 var SongAuthor = App.Cantanti.Search(SingerName);
                 App.DB.SongAuthors.DeleteOnSubmit(SongAuthor);

@@ -139,11 +139,13 @@ namespace AnimeVision.Forms
 
         private void CheckUpdates_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            if (App.frmAggiornamenti.Visibility == Visibility.Hidden || App.frmAggiornamenti.Visibility == Visibility.Collapsed)
-            {
-                App.frmAggiornamenti.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal,
-                    new System.Windows.Threading.DispatcherOperationCallback(delegate { App.frmAggiornamenti.cmdCheck_Click(null, null); return null; }), null);
-            }
+            App.frmAggiornamenti.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal,
+                new System.Windows.Threading.DispatcherOperationCallback(delegate
+                {
+                    if (App.frmAggiornamenti.Visibility == Visibility.Hidden || App.frmAggiornamenti.Visibility == Visibility.Collapsed)
+                        App.frmAggiornamenti.cmdCheck_Click(null, null);
+                    return null;
+                }), null);
         }
         private void VisualizzaModuli(string Script)
         {

@@ -54,7 +54,7 @@ namespace AnimeVision.Forms
             dSave.Title = "Save the cover image of this anime as...";
             dSave.Filter = "Joint Photographic Experts Group - JPEG (*.JPEG, *.JPG)| *.jpg; *.jpeg";
             bool d = Convert.ToBoolean(dSave.ShowDialog());
-            if (d)
+            if (d && imgAnime.Source != null)
             {
                 BitmapImage s = (BitmapImage)imgAnime.Source;
                 MemoryStream img = (MemoryStream)s.StreamSource;
