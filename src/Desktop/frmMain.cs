@@ -24,7 +24,7 @@ namespace AnimeVision.Forms {
         #region Function
         private void cmdEditSongs_Click(System.Object sender, System.Windows.RoutedEventArgs e) {
             if ((String.IsNullOrEmpty(txtSTitle.Text) == false & String.IsNullOrEmpty(txtSongType.Text) == false)) {
-                string Oldtitle = ((System.Windows.Controls.ListBoxItem)(lstSongs.SelectedItem)).Content.ToString().Split(Generic.Functions.sep01)[1].Trim();
+                string Oldtitle = ((System.Windows.Controls.ListBoxItem)(lstSongs.SelectedItem)).Content.ToString().Split(Generic.Functions.sepBarra)[1].Trim();
                 Anime n = App.Animes.Search(SelectedAnime);
                 Anime_Song o = App.Canzoni.Search(n, txtSTitle.Text);
                 if (o == null | Oldtitle == txtSTitle.Text) {

@@ -28,7 +28,7 @@ namespace AnimeVision.Generic
             
             foreach (var f in Filtri)
             {
-                var datafine = f.Valore.Split(Functions.sep02);
+                var valori = f.Valore.Split(Functions.sepVirgola);
                 switch (f.Filter)
                 {
                     case Filtro.LastDateViewed:
@@ -36,21 +36,21 @@ namespace AnimeVision.Generic
                         ApplyORAND(ref lst, ref OR, f, ref man);
                         break;
                     case Filtro.Fansubs:
-                        foreach (var i in datafine)
+                        foreach (var i in valori)
                         {
                             man = ApplyFansubs(lst, i);
                             ApplyORAND(ref lst, ref OR, f, ref man);
                         }
                         break;
                     case Filtro.Studio:
-                        foreach (var i in datafine)
+                        foreach (var i in valori)
                         {
                             man = ApplyStudio(lst, i);
                             ApplyORAND(ref lst, ref OR, f, ref man);
                         }
                         break;
                     case Filtro.Director:
-                        foreach (var i in datafine)
+                        foreach (var i in valori)
                         {
                             man = ApplyDirector(lst, i);
                             ApplyORAND(ref lst, ref OR, f, ref man);
@@ -65,7 +65,7 @@ namespace AnimeVision.Generic
                         ApplyORAND(ref lst, ref OR, f, ref man);
                         break;
                     case Filtro.Genere:
-                        foreach (var i in datafine)
+                        foreach (var i in valori)
                         {
                             man = ApplyGenere(lst, i);
                             ApplyORAND(ref lst, ref OR, f, ref man);
@@ -84,7 +84,7 @@ namespace AnimeVision.Generic
                         ApplyORAND(ref lst, ref OR, f, ref man);
                         break;
                     case Filtro.Locazione:
-                        foreach (var i in datafine)
+                        foreach (var i in valori)
                         {
                             man = ApplyLocazione(lst, i);
                             ApplyORAND(ref lst, ref OR, f, ref man);

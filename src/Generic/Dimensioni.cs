@@ -8,10 +8,10 @@ namespace AnimeVision.Generic {
             set { id = value; }
         }
 
-        private WebClient wwb;
+        private WebClient webClient;
         public WebClient wb {
-            get { return wwb; }
-            set { wwb = value; }
+            get { return webClient; }
+            set { webClient = value; }
         }
 
         private int currentSize;

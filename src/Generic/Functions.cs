@@ -29,14 +29,14 @@ namespace AnimeVision.Generic
     static class Functions
     {
         #region declaration
-        public static char[] sep01 = new char[] { '|' };
-        public static char[] sep02 = new char[] { ',' };
-        public static char[] sep03 = new char[] { '\\' };
-        public static char[] sep04 = new char[] { '=' };
-        public static char[] sep05 = new char[] { '<' };
-        public static char[] sep06 = new char[] { '>' };
-        public static string[] sep07 = new string[] { Environment.NewLine }; //Per split che richiede string[]
-        public static char[] sep08 = new char[] { ';' };
+        public static char[] sepBarra = new char[] { '|' };
+        public static char[] sepVirgola = new char[] { ',' };
+        public static char[] sepBackslash = new char[] { '\\' };
+        public static char[] sepUguale = new char[] { '=' };
+        public static char[] sepMinore = new char[] { '<' };
+        public static char[] sepMaggiore = new char[] { '>' };
+        public static string[] sepNewLine = new string[] { Environment.NewLine }; //Per split che richiede string[]
+        public static char[] sepPuntoVirgola = new char[] { ';' };
         #endregion
 
         #region public functions
@@ -177,8 +177,7 @@ namespace AnimeVision.Generic
         public static DateTime ParseDateTime(this string Data)
         {
             System.Globalization.CultureInfo MyCultureInfo = System.Globalization.CultureInfo.CreateSpecificCulture("it-IT");
-            DateTime MyTestDate = System.Convert.ToDateTime(DateTime.Parse(Data, MyCultureInfo, System.Globalization.DateTimeStyles.None));
-            return MyTestDate;
+            return DateTime.Parse(Data, MyCultureInfo, System.Globalization.DateTimeStyles.None);
         }
 
         /// <summary>
@@ -225,7 +224,7 @@ namespace AnimeVision.Generic
             objGraphics.DrawImage(imgOriginal, new System.Drawing.Rectangle(new System.Drawing.Point(0, 0), objSize));
 
             System.IO.MemoryStream output = new System.IO.MemoryStream();
-            ((System.Drawing.Image)imgOut).Save(output, ImageFormat.Jpeg);
+            imgOut.Save(output, ImageFormat.Jpeg);
 
             imgOriginal.Dispose();
             imgOut.Dispose();

@@ -128,39 +128,38 @@ namespace AnimeVision.Generic
             s.Append("<tr><td colspan=\"3\"><div>");
             s.Append("From " + Param1 + " To " + Param2 + "</div></td></tr>");
 
-            System.Globalization.CultureInfo info = System.Globalization.CultureInfo.CreateSpecificCulture("it-IT");
             DateTime D1 = Functions.ParseDateTime(this.Param1);
             DateTime D2 = Functions.ParseDateTime(this.Param2);
 
-            var visusings = (from visus in App.DB.Anime_Visioni_Puntates
+            var animeViste = (from visus in App.DB.Anime_Visioni_Puntates
                    where visus.Data >= D1 && visus.Data <= D2
                    select visus.Anime_Visioni.Anime).AsEnumerable().Distinct();
 
-            var animes = (from anim in visusings
-                         select new { animem = anim, punt = anim.Anime_Visionis.SelectMany(aniv => aniv.Anime_Visioni_Puntates, (aniv, anivv) => new { aniv, anivv }).Where(b => (b.aniv.IDVisione == anim.CurrentVisione) && (b.anivv.Data >= D1) && (b.anivv.Data <= D2)).Select(i => i.anivv).Count() }).AsEnumerable();
+            var animes = (from anim in animeViste
+                         select new { anime = anim, punt = anim.Anime_Visionis.SelectMany(aniv => aniv.Anime_Visioni_Puntates, (aniv, anivv) => new { aniv, anivv }).Where(b => (b.aniv.IDVisione == anim.CurrentVisione) && (b.anivv.Data >= D1) && (b.anivv.Data <= D2)).Select(i => i.anivv).Count() }).AsEnumerable();
 
-            animes = animes.OrderBy(a => a.animem.Titolo);
+            animes = animes.OrderBy(a => a.anime.Titolo);
 
             foreach (var an in animes)
             {
-                s.Append("<tr><td><div class=\"animes\">" + an.animem.Titolo + "</div></td><td><div>" + an.punt + "</div></td><td><div>" + an.animem.Duration * an.punt + " Minutes</div></tr>");
+                s.Append("<tr><td><div class=\"animes\">" + an.anime.Titolo + "</div></td><td><div>" + an.punt + "</div></td><td><div>" + an.anime.Duration * an.punt + " Minutes</div></tr>");
             }
 
             if (animes.Count() > 0)
-                s.Append("<tr><td colspan=\"2\"><div>Total Number of Episodes : " + animes.Sum(a => a.punt).ToString() + "</div></td><td>" + animes.Sum(a => a.punt * a.animem.Duration).ToString() + " Minutes</td></tr>");
+                s.Append("<tr><td colspan=\"2\"><div>Total Number of Episodes : " + animes.Sum(a => a.punt).ToString() + "</div></td><td>" + animes.Sum(a => a.punt * a.anime.Duration).ToString() + " Minutes</td></tr>");
 
             s.Append("</table>");
         }
 
         private void ExecuteAnimeViewingReport(ref StringBuilder s)
         {
-            var animes = App.DB.Animes.Where(a => a.Titolo == this.Param1).Select(a => a.Anime_Visionis).Single();
+            var visioni = App.DB.Animes.Where(a => a.Titolo == this.Param1).Select(a => a.Anime_Visionis).Single();
 
             s.Append("<table class=\"maint\"><tr><td colspan=\"3\"><div>Anime Viewing Report</div></td></tr>");
             s.Append("<tr><td colspan=\"3\"><div>");
             s.Append("Anime : " + Param1 + "</div></td></tr>");
 
-            foreach (Anime_Visioni a in animes)
+            foreach (Anime_Visioni a in visioni)
             {
                 s.Append("<tr><td colspan=\"3\"><div><br /><table class=\"Internal\"><tr><td colspan=\"3\"><div class=\"titles\">" + a.Titolo + " Vision</div></td></tr>");
 

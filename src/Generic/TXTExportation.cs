@@ -50,7 +50,7 @@ namespace AnimeVision.Generic
 
             foreach (Anime a in Lista)
             {
-                var J =(from anmp in a.Anime_Visionis
+                var PuntateViste =(from anmp in a.Anime_Visionis
                         from anmpun in anmp.Anime_Visioni_Puntates
                         select new 
                         {
@@ -58,11 +58,11 @@ namespace AnimeVision.Generic
                             anmpun
                         }).Where(x=> x.anmp.IDVisione == a.CurrentVisione).Select(x=> x.anmpun);
 
-                int a2 = J.Count();
+                int Viste = PuntateViste.Count();
 
-                String b = a2.ToString() + "/" + a.PuntateTotali;
+                String Progresso = Viste.ToString() + "/" + a.PuntateTotali;
 
-                String s1 = Functions.CreaTab(a.Titolo, 45) + b;
+                String TitoloProgresso = Functions.CreaTab(a.Titolo, 45) + Progresso;
 
                 var query = from g in App.DB.Locations//ritorna tutte le location 
                             from r in App.DB.Anime_Locations//con tutti i riferimenti anime_locations.
@@ -78,9 +78,9 @@ namespace AnimeVision.Generic
 
                 }
                 s += a.NoteMasterizzazione;
-                String Obj = Functions.CreaTab(s1, 55) + s;
+                String Riga = Functions.CreaTab(TitoloProgresso, 55) + s;
 
-                tw.WriteLine(Obj);
+                tw.WriteLine(Riga);
 
             }
 

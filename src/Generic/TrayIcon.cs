@@ -50,30 +50,28 @@ namespace AnimeVision.Generic
 
         }
 
-        private static System.EventHandler sd;
-
         private static System.Windows.Forms.ContextMenu TrayMenu()
         {
             System.Windows.Forms.ContextMenu ctx = new System.Windows.Forms.ContextMenu();
-            System.Windows.Forms.MenuItem itm = new System.Windows.Forms.MenuItem();
-            itm.Text = "Show";
-            itm.Click += new EventHandler(Notify_Click);
+            System.Windows.Forms.MenuItem itmShow = new System.Windows.Forms.MenuItem();
+            itmShow.Text = "Show";
+            itmShow.Click += new EventHandler(Notify_Click);
 
-            System.Windows.Forms.MenuItem itm3 = new System.Windows.Forms.MenuItem();
-            itm3.Text = "Select Instance";
-            itm3.Click += new EventHandler(SelectInstance);
+            System.Windows.Forms.MenuItem itmSelectInstance = new System.Windows.Forms.MenuItem();
+            itmSelectInstance.Text = "Select Instance";
+            itmSelectInstance.Click += new EventHandler(SelectInstance);
 
-            System.Windows.Forms.MenuItem itm2 = new System.Windows.Forms.MenuItem();
-            itm2.Text = "Exit";
-            itm2.Click += new EventHandler(delegate(Object a, EventArgs b)
+            System.Windows.Forms.MenuItem itmExit = new System.Windows.Forms.MenuItem();
+            itmExit.Text = "Exit";
+            itmExit.Click += new EventHandler(delegate(Object a, EventArgs b)
             {
                 App.nf.Visible = false;
                 System.Windows.Application.Current.Shutdown();
             });
 
-            ctx.MenuItems.Add(itm);
-            ctx.MenuItems.Add(itm3);
-            ctx.MenuItems.Add(itm2);
+            ctx.MenuItems.Add(itmShow);
+            ctx.MenuItems.Add(itmSelectInstance);
+            ctx.MenuItems.Add(itmExit);
             return ctx;
         }
 

@@ -777,11 +777,11 @@ namespace AnimeVision.Forms
 
             var tmp = (ListBoxItem) lstModules.SelectedItem;
 
-            App.sc.StopScript(tmp.Content.ToString().Split(Functions.sep01)[0].Trim());
+            App.sc.StopScript(tmp.Content.ToString().Split(Functions.sepBarra)[0].Trim());
 
-            App.sc.RunScript(tmp.Content.ToString().Split(Functions.sep01)[0].Trim());
+            App.sc.RunScript(tmp.Content.ToString().Split(Functions.sepBarra)[0].Trim());
 
-            VisualizzaModuli(tmp.Content.ToString().Split(Functions.sep01)[0].Trim());
+            VisualizzaModuli(tmp.Content.ToString().Split(Functions.sepBarra)[0].Trim());
 
             stopWatch.Stop();
 

@@ -30,7 +30,7 @@ namespace AnimeVision.SQL
             tr = new StreamReader(File.Open(FileName, FileMode.Open, FileAccess.Read));
 
             // Qui leggo il file e tiro fuori le istruzioni :)
-            string[] v = tr.ReadToEnd().Split(Functions.sep08);
+            string[] v = tr.ReadToEnd().Split(Functions.sepPuntoVirgola);
 
             SQLInstruction sql;
 

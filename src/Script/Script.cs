@@ -63,7 +63,7 @@ namespace AnimeVision.Script
 
         public void IdentifyProcedures(String Script)
         {
-            string[] istruzioni = Script.Split(Functions.sep07, StringSplitOptions.RemoveEmptyEntries);
+            string[] istruzioni = Script.Split(Functions.sepNewLine, StringSplitOptions.RemoveEmptyEntries);
             string procedura = "";
 
             for (int i = 0; i < istruzioni.Length; i++)

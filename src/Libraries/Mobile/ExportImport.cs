@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using AnimeVision.Libraries.Mobile.Structures;
-using LLinq = System.Linq;
 
 namespace AnimeVision.Libraries.Mobile {
     static class ExportImport {
@@ -20,10 +19,8 @@ namespace AnimeVision.Libraries.Mobile {
                 mRetAnime.Add(MobileAnime.ExportAnime(a));
 
             XmlSerializer XMLS = new XmlSerializer(typeof(List<MobileAnime>));
-            XmlTextWriter XMLTW = new XmlTextWriter(str, System.Text.Encoding.UTF8);
 
             XMLS.Serialize(str, mRetAnime);
-            str = XMLTW.BaseStream;
             str.Seek(0, SeekOrigin.Begin);
             
             Byte[] buf = new Byte[str.Length];
@@ -70,7 +67,6 @@ namespace AnimeVision.Libraries.Mobile {
             str2.Seek(0, SeekOrigin.Begin);
             
             XmlSerializer XMLS = new XmlSerializer(typeof(List<MobileAnime>));
-            XmlTextWriter XMLTW = new XmlTextWriter(str2, Encoding.UTF8);
 
             return (List<MobileAnime>)XMLS.Deserialize(str2);
         }

@@ -31,8 +31,8 @@ namespace AnimeVision.Libraries.Mobile
             App.DB.Anime_Visionis.DeleteAllOnSubmit(App.DB.Anime_Visionis);
 
             Anime An;
-            Anime_Visioni ms;
-            Anime_Visioni_Puntate msp;
+            Anime_Visioni visione;
+            Anime_Visioni_Puntate puntata;
 
             foreach (MobileAnime an in lst)
             {
@@ -40,24 +40,24 @@ namespace AnimeVision.Libraries.Mobile
 
                 foreach (MobileVision dsp in an.Visions)
                 {
-                    ms = new Anime_Visioni();
-                    ms.Titolo = dsp.Titolo;
+                    visione = new Anime_Visioni();
+                    visione.Titolo = dsp.Titolo;
 
                     foreach (MobileVisionEpisode d in dsp.Episodi)
                     {
-                        msp = new Anime_Visioni_Puntate();
-                        msp.IDPuntata = d.ID;
-                        msp.Data = d.DataVisione;
-                        ms.Anime_Visioni_Puntates.Add(msp);
+                        puntata = new Anime_Visioni_Puntate();
+                        puntata.IDPuntata = d.ID;
+                        puntata.Data = d.DataVisione;
+                        visione.Anime_Visioni_Puntates.Add(puntata);
                     }
 
-                    An.Anime_Visionis.Add(ms);
+                    An.Anime_Visionis.Add(visione);
 
                     App.DB.SubmitChanges();
 
-                    if (dsp.Id == an.CurrentVision && an.CurrentVision.HasValue == true)
+                    if (dsp.Id == an.CurrentVision && an.CurrentVision.HasValue)
                     {
-                        An.CurrentVisione = ms.IDVisione;
+                        An.CurrentVisione = visione.IDVisione;
                         App.DB.SubmitChanges();
                     }
                 }
@@ -65,11 +65,11 @@ namespace AnimeVision.Libraries.Mobile
 
             //Aggiungo al windows dispatcher lo stato di reload che è originalmente ricevuto da un link di rete
             //e non nel thread principale
-            App.frmBase.Dispatcher.Invoke(DispatcherPriority.Render, rw, null);
+            App.frmBase.Dispatcher.Invoke(DispatcherPriority.Render, ricaricaAnime, null);
         }
 
         #region Dispatcher calls
-        private static DispatcherOperationCallback rw = delegate { App.frmBase.LoadAnime(false, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true); return null; };
+        private static DispatcherOperationCallback ricaricaAnime = delegate { App.frmBase.LoadAnime(false, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true); return null; };
         #endregion // Dispatcher calls
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace AnimeVision.Forms
         private void cmdDeleteModule_Click(object sender, RoutedEventArgs e)
         {
             ListBoxItem lbi = (ListBoxItem)lstModules.SelectedItem;
-            String nomescript = lbi.Content.ToString().Split(Functions.sep01)[0].Trim();
+            String nomescript = lbi.Content.ToString().Split(Functions.sepBarra)[0].Trim();
             App.sc.CloseScript(nomescript);
             if (MessageBox.Show("Do you want to permanently remove this module?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
@@ -101,7 +101,7 @@ namespace AnimeVision.Forms
         private void cmdEditModule_Click(object sender, RoutedEventArgs e)
         {
             ListBoxItem lbi = (ListBoxItem)lstModules.SelectedItem;
-            String nomescript = lbi.Content.ToString().Split(Functions.sep01)[0].Trim();
+            String nomescript = lbi.Content.ToString().Split(Functions.sepBarra)[0].Trim();
             Process.Start("notepad.exe", App.AppPath + @"\Script\" + nomescript + ".sap");
         }
 
@@ -272,7 +272,7 @@ namespace AnimeVision.Forms
             if (lstReport.SelectedIndex != -1)
             {
                 ListBoxItem lbi = (ListBoxItem)lstReport.SelectedItem;
-                Int32 ID = Convert.ToInt32(lbi.Content.ToString().Split(Functions.sep01)[0]);
+                Int32 ID = Convert.ToInt32(lbi.Content.ToString().Split(Functions.sepBarra)[0]);
 
                 Report r = Reports.Where(i => i.ID == ID).Single();
                 cmbTipoReport.SelectedIndex = Convert.ToInt32(r.Tipo);
@@ -295,7 +295,7 @@ namespace AnimeVision.Forms
         private void cmdREdit_Click(object sender, RoutedEventArgs e)
         {
             ListBoxItem lbi1 = (ListBoxItem)lstReport.SelectedItem;
-            Int32 ID = Convert.ToInt32(lbi1.Content.ToString().Split(Functions.sep01)[0]);
+            Int32 ID = Convert.ToInt32(lbi1.Content.ToString().Split(Functions.sepBarra)[0]);
 
             Report r = Reports.Where(i => i.ID == ID).Single();
             r.Tipo = (AnimeVision.Generic.ReportType)Enum.Parse(typeof(AnimeVision.Generic.ReportType), cmbTipoReport.SelectedItem.ToString().Replace(" ", ""));
@@ -312,7 +312,7 @@ namespace AnimeVision.Forms
             if (MessageBox.Show("Do you want to permanently remove this report?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
                 ListBoxItem lbi1 = (ListBoxItem)lstReport.SelectedItem;
-                Int32 ID = Convert.ToInt32(lbi1.Content.ToString().Split(Functions.sep01)[0]);
+                Int32 ID = Convert.ToInt32(lbi1.Content.ToString().Split(Functions.sepBarra)[0]);
 
                 Report r = Reports.Where(i => i.ID == ID).Single();
                 Reports.Remove(r);
@@ -347,7 +347,7 @@ namespace AnimeVision.Forms
                 Path = App.AppPath + "Reports\\Report.html";
             }
 
-            Int32 ID = Convert.ToInt32(lbi1.Content.ToString().Split(Functions.sep01)[0]);
+            Int32 ID = Convert.ToInt32(lbi1.Content.ToString().Split(Functions.sepBarra)[0]);
             Report r = Reports.Where(i => i.ID == ID).Single();
 
             PublishReport(r, Path);

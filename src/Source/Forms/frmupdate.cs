@@ -220,7 +220,7 @@ namespace AnimeVision.Forms
                         string Desk = tr.ReadLine();
                         string pth = tr.ReadLine();
                         Update up = new Update(Rev, Desk, pth);
-                        string[] arrFrom = tr.ReadLine().Split(Functions.sep02);
+                        string[] arrFrom = tr.ReadLine().Split(Functions.sepVirgola);
                         foreach (string ic in arrFrom)
                         {
                             up.InsertAllowedFrom(Convert.ToInt32(ic));

@@ -179,7 +179,7 @@ namespace AnimeVision.Forms
                 string SingerName = cmbSinger.Text;
                 bool NuovoCantante = chkDBChangeSong.IsChecked == true;
                 QuestionToSaveBeforeAddDeleteSong();
-                string SongName = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sep01)[1].Trim();
+                string SongName = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sepBarra)[1].Trim();
                 if (NuovoCantante)
                     App.Cantanti.IfNotPresentAdd(SingerName);
                 var SongAuthor = App.Cantanti.Search(SingerName);
@@ -200,8 +200,8 @@ namespace AnimeVision.Forms
         /// </summary>
         private void QuestionToSaveBeforeAddDeleteSong()
         {
-            string SongName = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sep01)[1].Trim();
-            string SongType = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sep01)[0].Trim();
+            string SongName = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sepBarra)[1].Trim();
+            string SongType = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sepBarra)[0].Trim();
             bool flag = true;
             if (!(SongName == txtSTitle.Text && SongType == txtSongType.Text))
             {
@@ -238,7 +238,7 @@ namespace AnimeVision.Forms
             else
             {
                 var SongAuthor = App.Cantanti.Search(SingerName);
-                string SongName = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sep01)[1].Trim();
+                string SongName = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sepBarra)[1].Trim();
                 var Song = App.Canzoni.Search(App.Animes.Search(SelectedAnime), SongName);
                 App.Cantanti.UnlinkSongToSongAuthor(SongAuthor, Song);
             }
@@ -263,7 +263,7 @@ namespace AnimeVision.Forms
         {
             if (lstSongs.SelectedIndex != -1)
             {
-                string Titolo = lstSongs.SelectedItem.ToString().Split(Functions.sep01)[1].Trim();
+                string Titolo = lstSongs.SelectedItem.ToString().Split(Functions.sepBarra)[1].Trim();
                 Anime An = App.Animes.Search(SelectedAnime);
                 Anime_Song val = App.Canzoni.Search(An, Titolo);
 
@@ -325,7 +325,7 @@ namespace AnimeVision.Forms
         {
             if (MessageBox.Show("Are you sure you want to delete this song?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
-                string song = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sep01)[1].Trim();
+                string song = ((ListBoxItem)lstSongs.SelectedItem).Content.ToString().Split(Functions.sepBarra)[1].Trim();
                 Anime An = App.Animes.Search(SelectedAnime);
                 App.Canzoni.Remove(An, song);
                 AggiornaSongsAfterOp();

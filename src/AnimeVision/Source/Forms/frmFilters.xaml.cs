@@ -19,10 +19,10 @@ namespace AnimeVision.Forms
         {
             Filtri = new List<AppFilter>();
             lstFiltri.Items.Clear();
-            var Fil = Properties.Settings.Default.Filtri.Split(scWavC.sep01);
+            var Fil = Properties.Settings.Default.Filtri.Split(scWavC.sepBarra);
             foreach (var fi in Fil)
             {
-                var cFil = fi.Split(scWavC.sep03);
+                var cFil = fi.Split(scWavC.sepBackslash);
                 AddFiltro(cFil[0], cFil[1].Trim(), false, Convert.ToBoolean(cFil[3]), Convert.ToBoolean(cFil[2]), Convert.ToInt32(cFil[4]));
             }
             App.frmBase.LoadAnime(false, true, false, false, false, false, true, true, true, true, false, false, true, true, true, true, true);
@@ -38,7 +38,7 @@ namespace AnimeVision.Forms
                     int op;
                     string[] cFil;
                     EstraiOpEVal(s, out cFil, out op);
-                    var Val = cFil[1].Split(scWavC.sep01);
+                    var Val = cFil[1].Split(scWavC.sepBarra);
                     Fil += cFil[0].Trim() + "\\" + Val[0] + "\\" + (Val[1].Trim() == "AND" ? "true" : "false") + "\\" + (s.Contains("!=")).ToString() + "\\" + op + "|";
                 }
                 Fil = Fil.Substring(0, Fil.Length - 1);
@@ -56,19 +56,19 @@ namespace AnimeVision.Forms
             if (fil.IndexOf("=") != -1)
             {
                 if (fil.IndexOf("!=") != -1)
-                    Val = fil.Replace("!", "").Split(scWavC.sep04);
+                    Val = fil.Replace("!", "").Split(scWavC.sepUguale);
                 else
-                    Val = fil.Split(scWavC.sep04);
+                    Val = fil.Split(scWavC.sepUguale);
                 Operatore = 0;
             }
             else if (fil.IndexOf("<") != -1)
             {
-                Val = fil.Split(scWavC.sep05);
+                Val = fil.Split(scWavC.sepMinore);
                 Operatore = 2;
             }
             else
             {
-                Val = fil.Split(scWavC.sep06);
+                Val = fil.Split(scWavC.sepMaggiore);
                 Operatore = 1;
             }
         }
@@ -496,7 +496,7 @@ namespace AnimeVision.Forms
             int op;
             EstraiOpEVal(s, out cFil, out op);
             string Filtr = cFil[0].Trim();
-            string Valore = cFil[1].Split(scWavC.sep01)[0].Trim();
+            string Valore = cFil[1].Split(scWavC.sepBarra)[0].Trim();
             Filtro ty = (Filtro)Enum.Parse(typeof(Filtro), cmbTipoFiltro.Items.IndexOf(Filtr).ToString());
             Filtri.Remove(Filtri.Find(delegate(AppFilter a) { return a.Filter == ty && a.Valore == Valore; }));
             lstFiltri.Items.RemoveAt(lstFiltri.SelectedIndex);
