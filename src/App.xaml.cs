@@ -79,7 +79,7 @@ namespace AnimeVision
                 }
 
                 MemoryStream ms = new MemoryStream();
-                ((System.Drawing.Image)AnimeVision.Properties.Resources.Hat.ToBitmap()).Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                AnimeVision.Properties.Resources.Hat.ToBitmap().Save(ms, System.Drawing.Imaging.ImageFormat.Png);
                 icona = System.Windows.Media.Imaging.BitmapFrame.Create(ms);
 
                 //Viene chiamata come metodo e non automaticamente per poter dare la possibilità di

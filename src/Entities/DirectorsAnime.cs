@@ -68,12 +68,10 @@ namespace AnimeVision.Entities {
 		/// <param name="Name">Name del direttore</param>
 		/// <returns>restituisce il Direttore o il null</returns>
 		public Director Search(string Name) {
-			var be = (from g in (from g in App.DB.Directors
-								 where g.Direttore == Name
-								 select g)
+			var be = (from g in App.DB.Directors
+					  where g.Direttore == Name
 					  select g).AsParallel();
-			var a = be.Count() > 0 ? be.Single() : null;
-			return a;
+			return be.Count() > 0 ? be.Single() : null;
 		}
 	}
 	public class AnimeCs {
@@ -83,12 +81,10 @@ namespace AnimeVision.Entities {
 		/// <param name="Titolo">Titolo dell'anime</param>
 		/// <returns>Restituisce l'anime</returns>
 		public Anime Search(string Titolo) {
-			var be = (from g in (from g in App.DB.Animes
-								 where g.Titolo == Titolo
-								 select g)
+			var be = (from g in App.DB.Animes
+					  where g.Titolo == Titolo
 					  select g).AsParallel();
-			var a = be.Count() > 0 ? be.Single() : null;
-			return a;
+			return be.Count() > 0 ? be.Single() : null;
 		}
 
 		/// <summary>

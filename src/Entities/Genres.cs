@@ -1,5 +1,4 @@
 using System.Linq;
-using LLinq = System.Linq;
 
 namespace AnimeVision.Entities {
     public class Genres {
@@ -21,7 +20,7 @@ namespace AnimeVision.Entities {
         }
 
         public bool DeleteAnime(Anime a, Generi g) {
-            LLinq.ParallelQuery<Anime_Generi> tdel = (from ag in a.Anime_Generis where ag.IDGenere == g.ID select ag).AsParallel();
+            ParallelQuery<Anime_Generi> tdel = (from ag in a.Anime_Generis where ag.IDGenere == g.ID select ag).AsParallel();
 
             if (tdel.Count() > 0) {
                 App.DB.Anime_Generis.DeleteAllOnSubmit(tdel);
@@ -41,7 +40,7 @@ namespace AnimeVision.Entities {
         }
 
         public Generi Search(string Name) {
-            LLinq.ParallelQuery<Generi> G = from g in App.DB.Generis.AsParallel() where g.Genere == Name select g;
+            ParallelQuery<Generi> G = from g in App.DB.Generis.AsParallel() where g.Genere == Name select g;
             return (G.Count() > 0) ? G.Single() : null;
         }
     }

@@ -12,11 +12,7 @@ namespace AnimeVision.Entities
                         where g.Server == Address
                         select g;
 
-      
-            var IRCS_ = query.Count() > 0 ? query.Single() : null;
-        
-
-            return IRCS_;
+            return query.Count() > 0 ? query.Single() : null;
         }
 
         public IRCServer IfNotPresentAdd(String Address)

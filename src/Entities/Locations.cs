@@ -64,12 +64,10 @@ namespace AnimeVision.Entities {
 		/// <param name="Name">Nome della locazione</param>
 		/// <returns>restituisce la Locazione o il null</returns>
 		public Location Search(string Name) {
-			var be = (from g in (from g in App.DB.Locations
-								 where g.Locazione == Name
-								 select g)
+			var be = (from g in App.DB.Locations
+					  where g.Locazione == Name
 					  select g).AsParallel();
-			var a = be.Count() > 0 ? be.Single() : null;
-			return a;
+			return be.Count() > 0 ? be.Single() : null;
 		}
 	}
 }

@@ -50,11 +50,11 @@ namespace AnimeVision.Entities
         /// <returns>Funzionamento</returns>
         public bool DeleteAnime(Anime a, Studio s)
         {
-            IEnumerable<Anime_Studio> ginai = a.Anime_Studios.Where<Anime_Studio>(ginaiproperty => s.ID == ginaiproperty.ID_Studio).AsParallel();
+            IEnumerable<Anime_Studio> legami = a.Anime_Studios.Where(ast => s.ID == ast.ID_Studio).AsParallel();
 
-            if (ginai.Count() > 0)
+            if (legami.Count() > 0)
             {
-                App.DB.Anime_Studios.DeleteAllOnSubmit(ginai);
+                App.DB.Anime_Studios.DeleteAllOnSubmit(legami);
                 return true;
             }
 
@@ -85,11 +85,9 @@ namespace AnimeVision.Entities
         /// <returns>Studio cercato, null altrimenti</returns>
         public Studio Search(string Name)
         {
-            IEnumerable<Studio> ars = App.DB.Studios.Where(stproperty => stproperty.Studios == Name).AsParallel();
+            IEnumerable<Studio> studi = App.DB.Studios.Where(st => st.Studios == Name).AsParallel();
 
-            Studio studios = (ars.Count() > 0) ? studios = ars.Single() : null;
-
-            return studios;
+            return (studi.Count() > 0) ? studi.Single() : null;
         }
 
         #endregion
