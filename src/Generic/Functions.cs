@@ -134,7 +134,7 @@ namespace AnimeVision.Generic
             Procedure st;
             if (s != null && s.Procedures.TryGetValue("main", out st))
             {
-                var revMaster = st.Istructions.Find(delegate(Istruzione obj) { return obj.Instruction.Contains("REV "); });
+                var revMaster = st.Istruzioni.Find(delegate(Istruzione obj) { return obj.Instruction.Contains("REV "); });
                 rev = Convert.ToInt32(revMaster.Instruction.Substring(revMaster.Instruction.IndexOf("REV ") + 4, revMaster.Instruction.Length - revMaster.Instruction.IndexOf("REV ") - 5));
             }
             return rev;

@@ -33,7 +33,7 @@ namespace AnimeVision.Script {
 
 			Oggetto o = s.ChangeOrCreateVariable(varInit, Parametri[0], false);
 			int maxInit = Convert.ToInt32(s.ExecuteIfOperation(Parametri[2]));
-			int arthInit = Convert.ToInt32(s.ExecuteIfOperation(Parametri[3]));
+			int incremento = Convert.ToInt32(s.ExecuteIfOperation(Parametri[3]));
 			Procedure proc = s.FindProcedure(Parametri[4]);
 
 			o.Data = varInit;
@@ -41,7 +41,7 @@ namespace AnimeVision.Script {
 			while(Convert.ToInt32(o.Data) < maxInit) {
 				//ESECUZIONE PROCEDURA
 				proc.Execute(s);
-				o.Data = Convert.ToInt32(o.Data) + arthInit;
+				o.Data = Convert.ToInt32(o.Data) + incremento;
 			}
 		}
 

@@ -27,9 +27,9 @@ namespace AnimeVision.Script
 
         internal static void InterpretaAddMenuItem(string[] Parametri, Script s)
         {
-            ContextMenu me = (ContextMenu)s.ExecuteIfOperation(Parametri[0]);
+            ContextMenu m = (ContextMenu)s.ExecuteIfOperation(Parametri[0]);
             MenuItem mi = (MenuItem)s.ExecuteIfOperation(Parametri[1]);
-            me.Items.Add(mi);
+            m.Items.Add(mi);
         }
     }
 }

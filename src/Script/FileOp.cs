@@ -11,13 +11,13 @@ namespace AnimeVision.Script
         {
 
 
-            string a = s.ExecuteIfOperation(Parametri[1]).ToString();
+            string testo = s.ExecuteIfOperation(Parametri[1]).ToString();
 
             TextWriter tw;
  
             tw = (TextWriter)s.FindObject(Parametri[0]).Data;
 
-            tw.WriteLine(a);
+            tw.WriteLine(testo);
 
         }
 
@@ -43,12 +43,12 @@ namespace AnimeVision.Script
                 {
 
                     
-                    TextReader tw;
+                    TextReader tr;
 
 
-                    tw = (TextReader)o.Data;
+                    tr = (TextReader)o.Data;
 
-                    tw.Close();
+                    tr.Close();
                 }
         
 
@@ -61,12 +61,12 @@ namespace AnimeVision.Script
        {
 
 
-           TextReader tw;
+           TextReader tr;
 
-           tw = (TextReader)s.FindObject(Parametri[0]).Data;
+           tr = (TextReader)s.FindObject(Parametri[0]).Data;
 
 
-           s.Stack.Push(tw.ReadLine());
+           s.Stack.Push(tr.ReadLine());
 
 
        }
@@ -75,7 +75,7 @@ namespace AnimeVision.Script
        internal static void InterpretaOpenFile(string[] Parametri, Script s)
        {
 
-           string lab = Parametri[0];
+           string nome = Parametri[0];
 
            string path = s.ExecuteIfOperation(Parametri[1]).ToString();
 
@@ -83,7 +83,7 @@ namespace AnimeVision.Script
 
            Oggetto o = new Oggetto();
 
-           o.ID = lab;
+           o.ID = nome;
 
            switch (mode)
            {
@@ -107,7 +107,7 @@ namespace AnimeVision.Script
            }
 
 
-           s.Ambiente.Add(lab, o);
+           s.Ambiente.Add(nome, o);
        }
 
 
@@ -147,13 +147,13 @@ namespace AnimeVision.Script
        {
 
 
-           string a = s.ExecuteIfOperation(Parametri[1]).ToString();
+           string testo = s.ExecuteIfOperation(Parametri[1]).ToString();
 
            TextWriter tw;
 
            tw = (TextWriter)s.FindObject(Parametri[0]).Data;
 
-           tw.Write(a);
+           tw.Write(testo);
 
        }
     }

@@ -29,109 +29,109 @@ namespace AnimeVision.Script
 
         internal static void InterpretaSetSize(string[] Parametri, Script s)
         {
-            FrameworkElement info = (FrameworkElement)s.FindObject(Parametri[0]).Data;
+            FrameworkElement elemento = (FrameworkElement)s.FindObject(Parametri[0]).Data;
             int W = Convert.ToInt32(s.ExecuteIfOperation(Parametri[1]));
             int H = Convert.ToInt32(s.ExecuteIfOperation(Parametri[2]));
-            info.Width = W;
-            info.Height = H;
+            elemento.Width = W;
+            elemento.Height = H;
         }
 
         internal static void InterpretaGetEnabled(string[] Parametri, Script s)
         {
-            FrameworkElement info = (FrameworkElement)s.FindObject(Parametri[0]).Data;
-            s.Stack.Push(info.IsEnabled);
+            FrameworkElement elemento = (FrameworkElement)s.FindObject(Parametri[0]).Data;
+            s.Stack.Push(elemento.IsEnabled);
         }
 
         internal static void InterpretaSetEnabled(string[] Parametri, Script s)
         {
             bool Ret = Convert.ToBoolean(s.ExecuteIfOperation(Parametri[1]));
-            FrameworkElement info = (FrameworkElement)s.FindObject(Parametri[0]).Data;
-            info.IsEnabled = Ret;
+            FrameworkElement elemento = (FrameworkElement)s.FindObject(Parametri[0]).Data;
+            elemento.IsEnabled = Ret;
         }
 
         internal static void InterpretaGetTag(string[] Parametri, Script s)
         {
-            FrameworkElement info = (FrameworkElement)s.FindObject(Parametri[0]).Data;
-            s.Stack.Push(info.Tag);
+            FrameworkElement elemento = (FrameworkElement)s.FindObject(Parametri[0]).Data;
+            s.Stack.Push(elemento.Tag);
         }
 
         internal static void InterpretaSetTag(string[] Parametri, Script s)
         {
-            FrameworkElement info = (FrameworkElement)s.FindObject(Parametri[0]).Data;
+            FrameworkElement elemento = (FrameworkElement)s.FindObject(Parametri[0]).Data;
             object tag = s.ExecuteIfOperation(Parametri[1]);
-            info.Tag = tag;
+            elemento.Tag = tag;
         }
 
         internal static void InterpretaFocus(string[] Parametri, Script s)
         {
-            FrameworkElement info = (FrameworkElement)s.FindObject(Parametri[0]).Data;
-            info.Focus();
+            FrameworkElement elemento = (FrameworkElement)s.FindObject(Parametri[0]).Data;
+            elemento.Focus();
         }
 
         internal static void InterpretaSetVisibility(string[] Parametri, Script s)
         {
-            FrameworkElement info = (FrameworkElement)s.FindObject(Parametri[0]).Data;
+            FrameworkElement elemento = (FrameworkElement)s.FindObject(Parametri[0]).Data;
             switch (Parametri[1])
             {
                 case "visible":
-                    info.Visibility = Visibility.Visible;
+                    elemento.Visibility = Visibility.Visible;
                     break;
                 case "hidden":
-                    info.Visibility = Visibility.Hidden;
+                    elemento.Visibility = Visibility.Hidden;
                     break;
             }
         }
 
         internal static void InterpretaSetObjectVerticalAlignment(string[] Parametri, Script s)
         {
-            FrameworkElement info = (FrameworkElement)s.FindObject(Parametri[0]).Data;
+            FrameworkElement elemento = (FrameworkElement)s.FindObject(Parametri[0]).Data;
             switch (Parametri[1])
             {
                 case "top":
-                    info.VerticalAlignment = VerticalAlignment.Top;
+                    elemento.VerticalAlignment = VerticalAlignment.Top;
                     break;
                 case "bottom":
-                    info.VerticalAlignment = VerticalAlignment.Bottom;
+                    elemento.VerticalAlignment = VerticalAlignment.Bottom;
                     break;
                 case "center":
-                    info.VerticalAlignment = VerticalAlignment.Center;
+                    elemento.VerticalAlignment = VerticalAlignment.Center;
                     break;
                 case "stretch":
-                    info.VerticalAlignment = VerticalAlignment.Stretch;
+                    elemento.VerticalAlignment = VerticalAlignment.Stretch;
                     break;
             }
         }
 
         internal static void InterpretaSetObjectHorizontalAlignment(string[] Parametri, Script s)
         {
-            FrameworkElement info = (FrameworkElement)s.FindObject(Parametri[0]).Data;
+            FrameworkElement elemento = (FrameworkElement)s.FindObject(Parametri[0]).Data;
             switch (Parametri[1])
             {
                 case "left":
-                    info.HorizontalAlignment = HorizontalAlignment.Left;
+                    elemento.HorizontalAlignment = HorizontalAlignment.Left;
                     break;
                 case "right":
-                    info.HorizontalAlignment = HorizontalAlignment.Right;
+                    elemento.HorizontalAlignment = HorizontalAlignment.Right;
                     break;
                 case "center":
-                    info.HorizontalAlignment = HorizontalAlignment.Center;
+                    elemento.HorizontalAlignment = HorizontalAlignment.Center;
                     break;
                 case "stretch":
-                    info.HorizontalAlignment = HorizontalAlignment.Stretch;
+                    elemento.HorizontalAlignment = HorizontalAlignment.Stretch;
                     break;
             }
         }
 
         internal static void InterpretaGetToolTip(string[] Parametri, Script s)
         {
-            FrameworkElement info = (FrameworkElement)s.FindObject(Parametri[0]).Data;
-            s.Stack.Push(info.ToolTip);
+            FrameworkElement elemento = (FrameworkElement)s.FindObject(Parametri[0]).Data;
+            s.Stack.Push(elemento.ToolTip);
         }
 
         internal static void InterpretaSetToolTip(string[] Parametri, Script s)
         {
-            FrameworkElement info = (FrameworkElement)s.FindObject(Parametri[0]).Data;
-            info.ToolTip = s.ExecuteIfOperation(Parametri[1]);
+            FrameworkElement elemento = (FrameworkElement)s.FindObject(Parametri[0]).Data;
+            elemento.ToolTip = s.ExecuteIfOperation(Parametri[1]);
         }
     }
 }

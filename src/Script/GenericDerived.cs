@@ -58,15 +58,15 @@ namespace AnimeVision.Script
             Oggetto o = s.FindObject(Parametri[2]);
 
             Grid g;
-            Object o1 = o.Data;
+            Object contenitore = o.Data;
             
-            if(o1.GetType() == typeof(Grid))
+            if(contenitore.GetType() == typeof(Grid))
             {
-                g = (Grid)o1;
+                g = (Grid)contenitore;
             }
             else
             {
-                g = (Grid)((Window)o1).Content;
+                g = (Grid)((Window)contenitore).Content;
             }
             
             UIElement ui = CreaControllo(Name, Testo, Controllo);
@@ -170,9 +170,9 @@ namespace AnimeVision.Script
                 byte g = Convert.ToByte(Parametri[i].Substring(3, 3));
                 byte b = Convert.ToByte(Parametri[i].Substring(6, 3));
                 System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.InstalledUICulture;
-                string s1 = Parametri[i + 1].Replace(",", ci.NumberFormat.CurrencyDecimalSeparator).Replace(".", ci.NumberFormat.CurrencyDecimalSeparator);
-                GradientStop grid = new GradientStop(Color.FromRgb(r, g, b), Convert.ToDouble(s1));
-                brush.GradientStops.Add(grid);
+                string offset = Parametri[i + 1].Replace(",", ci.NumberFormat.CurrencyDecimalSeparator).Replace(".", ci.NumberFormat.CurrencyDecimalSeparator);
+                GradientStop stop = new GradientStop(Color.FromRgb(r, g, b), Convert.ToDouble(offset));
+                brush.GradientStops.Add(stop);
             }
             s.Stack.Push(brush);
         }

@@ -19,7 +19,7 @@ namespace AnimeVision.Script {
 			List<ListBoxItem> items = (List<ListBoxItem>)App.frmBase.lstModules.ItemsSource;
 			if(selected == (items.IndexOf(selected) != -1 ? selected : null)) {
 				App.frmBase.txtNProcedures.Text = s.Procedures.Count.ToString();
-				App.frmBase.txtRows.Text = s.Procedures.Sum(a => a.Value.Istructions.Count()).ToString();
+				App.frmBase.txtRows.Text = s.Procedures.Sum(a => a.Value.Istruzioni.Count()).ToString();
 				App.frmBase.txtObjects.Text = s.Ambiente.Count().ToString();
 				App.frmBase.txtStack.Text = s.Stack.Count().ToString();
 				App.frmBase.txtRevision.Text = Functions.GetRevision(s.Name).ToString();

@@ -78,7 +78,7 @@ namespace AnimeVision.Script
                             break;
 
                         case "/":
-                            s.Stack.Push(Convert.ToInt32(i / i1));
+                            s.Stack.Push(i / i1);
                             break;
                     }
                     break;
@@ -166,8 +166,8 @@ namespace AnimeVision.Script
             var objectName = Parametri[0];
             var main = (Window)s.ExecuteIfOperation(Parametri[1]);
             var mainGrid = (Panel)main.Content;
-            object gj = mainGrid.FindName(objectName);
-            s.Stack.Push(gj);
+            object oggetto = mainGrid.FindName(objectName);
+            s.Stack.Push(oggetto);
         }
 
         internal static void InterpretaGetClipboard(
@@ -176,7 +176,7 @@ namespace AnimeVision.Script
         )
         {
             if (Clipboard.ContainsText())
-                s.Stack.Push((string)Clipboard.GetText());
+                s.Stack.Push(Clipboard.GetText());
             else
                 s.Stack.Push("");
         }

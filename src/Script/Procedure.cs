@@ -5,20 +5,20 @@ namespace AnimeVision.Script
     public class Procedure
     {
         string name;
-        List<Istruzione> istructions;
+        List<Istruzione> istruzioni;
 
         public Procedure()
         {
             this.Name = "";
-            this.Istructions = new List<Istruzione>();
+            this.Istruzioni = new List<Istruzione>();
         }
 
         public string Name { get => name; set => name = value; }
-        public List<Istruzione> Istructions { get => istructions; set => istructions = value; }
+        public List<Istruzione> Istruzioni { get => istruzioni; set => istruzioni = value; }
 
         public void Execute(Script s)
         {
-            foreach (Istruzione i in Istructions)
+            foreach (Istruzione i in Istruzioni)
                 i.Execute(s);
         }
     }

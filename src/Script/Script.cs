@@ -89,7 +89,7 @@ namespace AnimeVision.Script
                         {
                             Procedure Procedura = FindProcedure(procedura);
                             Istruzione Ist = new Istruzione(istruzione);
-                            Procedura.Istructions.Add(Ist);
+                            Procedura.Istruzioni.Add(Ist);
                         }
             }
         }

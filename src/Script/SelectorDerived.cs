@@ -12,11 +12,11 @@ namespace AnimeVision.Script
         internal static void InterpretaGetSelected(string[] Parametri, Script s)
         {
 
-            System.Windows.Controls.Primitives.Selector _in;
+            System.Windows.Controls.Primitives.Selector selettore;
 
-            _in = (System.Windows.Controls.Primitives.Selector)s.FindObject(Parametri[0]).Data;
+            selettore = (System.Windows.Controls.Primitives.Selector)s.FindObject(Parametri[0]).Data;
             
-            s.Stack.Push(_in.SelectedItem);
+            s.Stack.Push(selettore.SelectedItem);
 
 
         }
@@ -25,65 +25,65 @@ namespace AnimeVision.Script
         internal static void InterpretaSetSelected(string[] Parametri, Script s)
         {
 
-            System.Windows.Controls.Primitives.Selector _in;
+            System.Windows.Controls.Primitives.Selector selettore;
 
-            _in = (System.Windows.Controls.Primitives.Selector)s.FindObject(Parametri[0]).Data;
+            selettore = (System.Windows.Controls.Primitives.Selector)s.FindObject(Parametri[0]).Data;
 
 
             if (Istruzione.IsIstruzione(Parametri[1]))
             {
-                object lst = s.ExecuteIfOperation(Parametri[1]);
+                object selezionato = s.ExecuteIfOperation(Parametri[1]);
 
-                _in.SelectedItem = lst;
+                selettore.SelectedItem = selezionato;
             }
-            else _in.SelectedIndex = Convert.ToInt32(Parametri[1]);
+            else selettore.SelectedIndex = Convert.ToInt32(Parametri[1]);
         }
 
 
         internal static void InterpretaGetItem(string[] Parametri, Script s)
         {
 
-            System.Windows.Controls.Primitives.Selector _in;
+            System.Windows.Controls.Primitives.Selector selettore;
 
-            _in = (System.Windows.Controls.Primitives.Selector)s.FindObject(Parametri[0]).Data;
+            selettore = (System.Windows.Controls.Primitives.Selector)s.FindObject(Parametri[0]).Data;
 
             
-            System.Windows.Controls.ListBoxItem itema;
+            System.Windows.Controls.ListBoxItem item;
 
-            itema = (from li in _in.Items.OfType<System.Windows.Controls.ListBoxItem>() where li.Content.ToString() == Parametri[1] select li).First();
+            item = (from li in selettore.Items.OfType<System.Windows.Controls.ListBoxItem>() where li.Content.ToString() == Parametri[1] select li).First();
 
-            s.Stack.Push(itema);
+            s.Stack.Push(item);
 
         }
 
         internal static void InterpretaRemoveItem(string[] Parametri, Script s)
         {
-            System.Windows.Controls.Primitives.Selector _In;
+            System.Windows.Controls.Primitives.Selector selettore;
 
-            _In = (System.Windows.Controls.Primitives.Selector)s.FindObject(Parametri[0]).Data;
+            selettore = (System.Windows.Controls.Primitives.Selector)s.FindObject(Parametri[0]).Data;
 
             if (Istruzione.IsIstruzione(Parametri[1]))
             {
-                System.Windows.Controls.Control lt = (System.Windows.Controls.Control)s.ExecuteIfOperation(Parametri[1]);
-                _In.Items.Remove(lt);
+                System.Windows.Controls.Control controllo = (System.Windows.Controls.Control)s.ExecuteIfOperation(Parametri[1]);
+                selettore.Items.Remove(controllo);
 
             }
             else
             {
-                System.Windows.Controls.ListBoxItem itema;
+                System.Windows.Controls.ListBoxItem item;
 
-                itema = (from li in _In.Items.OfType<System.Windows.Controls.ListBoxItem>() where li.Content.ToString() == Parametri[1] select li).First();
+                item = (from li in selettore.Items.OfType<System.Windows.Controls.ListBoxItem>() where li.Content.ToString() == Parametri[1] select li).First();
            
-                _In.Items.Remove(itema);
+                selettore.Items.Remove(item);
             }
 
         }
 
         internal static void InterpretaAddItem(string[] Parametri, Script s)
         {
-            System.Windows.Controls.Primitives.Selector _in;
+            System.Windows.Controls.Primitives.Selector selettore;
 
-            _in = (System.Windows.Controls.Primitives.Selector)s.FindObject(Parametri[0]).Data;
+            selettore = (System.Windows.Controls.Primitives.Selector)s.FindObject(Parametri[0]).Data;
 
             
             string cont = s.ExecuteIfOperation(Parametri[1]).ToString();
@@ -99,10 +99,10 @@ namespace AnimeVision.Script
 
                 if (ctl.Parent != null && ctl.Parent.GetType() == typeof(System.Windows.Controls.Grid))
                 {
-                    System.Windows.Controls.Grid mod = (Grid)ctl.Parent;
-                    mod.Children.Remove(ctl);
+                    System.Windows.Controls.Grid griglia = (Grid)ctl.Parent;
+                    griglia.Children.Remove(ctl);
                 }
-                _in.Items.Add(ctl);
+                selettore.Items.Add(ctl);
                 
            }
 
@@ -111,7 +111,7 @@ namespace AnimeVision.Script
             System.Windows.Controls.ListBoxItem itm = new System.Windows.Controls.ListBoxItem();
             itm.Content = cont;
             
-            _in.Items.Add(itm);
+            selettore.Items.Add(itm);
 
             Oggetto ogg = new Oggetto();
             ogg.ID = tag;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using WF = System.Windows.Forms;
 using System.Windows.Markup;
 
 namespace AnimeVision.Script
@@ -59,8 +58,8 @@ namespace AnimeVision.Script
         )
         {
             var o = (Window)s.FindObject(Parametri[0]).Data;
-            var mime = s.ExecuteIfOperation(Parametri[1]).ToString();
-            o.Title = mime;
+            var titolo = s.ExecuteIfOperation(Parametri[1]).ToString();
+            o.Title = titolo;
         }
 
         internal static void InterpretaGetTitle(
