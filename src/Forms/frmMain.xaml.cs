@@ -1,161 +1,103 @@
+using System.Collections.Generic;
+using System.Data.Linq;
+using System.Data.Linq.SqlClient;
+using System.Linq;
+using System.Threading;
 using System.Windows;
+using ICSharpCode.SharpZipLib.Zip;
+using Microsoft.Win32;
 using System.Windows.Controls;
+using AnimeVision.Generic;
+using AnimeVision.Script;
+using System.Timers;
+using System.Windows.Threading;
 
-namespace AnimeVision.Forms {
+namespace AnimeVision.Forms
+{
+    public partial class frmMain : Window
+    {
+        public string SelectedAnime;
+        public int SelectedVisione;
+        public Anime_Visioni[] CurrentVisions;
+        public List<Report> Reports;
+        public System.Timers.Timer CheckUpdates;
 
-    public partial class frmMain : Window {
-        private void InitializeControls() {
-            Loaded += Window_Loaded;
-            Closing += Window_Closing;
-            LocationChanged += Window_LocationChanged;
+        public frmMain() { InitializeComponent(); InitializeControls(); }
 
-            lstSerieInVisione.SelectionChanged += ListSelectionChanged;
-            lstSerieInVisione.GotFocus += ListGotFocus;
-            lstSerieOngoing.SelectionChanged += ListSelectionChanged;
-            lstSerieOngoing.GotFocus += ListGotFocus;
-            lstSerieViste.SelectionChanged += ListSelectionChanged;
-            lstSerieViste.GotFocus += ListGotFocus;
-            lstSerieDaVedere.SelectionChanged += ListSelectionChanged;
-            lstSerieDaVedere.GotFocus += ListGotFocus;
+        private void AggiornaPannello(Label lbl, Label txt, int Count, string Content, int Max)
+        {
+            if (Max > Count)
+            {
+                lbl.Visibility = Visibility.Visible;
+                txt.Content = Content;
+            }
+            else
+            {
+                txt.Content = "";
+                lbl.Visibility = Visibility.Hidden;
+            }
+        }
 
-            cmdEdit.Click += cmdEdit_Click;
-            cmdDelete.Click += cmdDelete_Click;
-            cmdExport.Click += cmdExport_Click;
-            cmdChangeImage.Click += cmdChangeImage_Click;
+        private ContextMenu CreaListContextMenu()
+        {
 
-            txtPuntateTotali.PreviewTextInput += txtDimensioni_PreviewTextInput;
-            imgAnime.MouseLeftButtonDown += imgAnime_MouseLeftButtonDown;
-            txtDimensioni.PreviewTextInput += txtDimensioni_PreviewTextInput;
-            txtEpDuration.PreviewTextInput += txtDimensioni_PreviewTextInput;
-            txtEpDuration.TextChanged += txtEpDuration_TextChanged;
-            cmdCalc.Click += cmdCalc_Click;
-            cmdPiuEp.Click += cmdPiuEp_Click;
-            cmdMenoEp.Click += cmdMenoEp_Click;
-            cmbSequel.SelectionChanged += cmbSequel_SelectionChanged;
-            cmdOpen.Click += cmdOpen_Click;
-            cmdNextVisione.Click += cmdNextVisione_Click;
-            cmdPrevVisione.Click += cmdPrevVisione_Click;
-            cmdAddVisione.Click += cmdAddVisione_Click;
-            cmdpiu.Click += cmdpiu_Click;
-            cmdMeno.Click += cmdMeno_Click;
-            cmdDeleteVision.Click += cmdDeleteVision_Click;
-            cmdEditVision.Click += cmdEditVision_Click;
-            chkScheduled.Checked += chkScheduled_Checked;
-            chkScheduled.Unchecked += chkScheduled_Unchecked;
-            cmdViewP.Click += cmdViewP_Click;
+            MenuItem m1 = new MenuItem();
+            m1.Header = "View an episode";
+            m1.Click += new RoutedEventHandler(ViewAnEpisodeCX);
 
-            cmbStudio.SelectionChanged += cmbStudio_SelectionChanged;
-            cmbStudio.KeyDown += cmbStudio_KeyDown;
-            lstStudio.SelectionChanged += lstStudio_SelectionChanged;
-            lstStudio.KeyDown += ListBoxKeyDown;
-            cmdSAdd.Click += cmdSAdd_Click;
-            cmdSDel.Click += cmdSDel_Click;
-            cmbDirector.SelectionChanged += cmbDirector_SelectionChanged;
-            cmbDirector.KeyDown += cmbDirector_KeyDown;
-            lstDirector.SelectionChanged += lstDirector_SelectionChanged;
-            lstDirector.KeyDown += ListBoxKeyDown;
-            cmdDAdd.Click += cmdDAdd_Click;
-            cmdDDel.Click += cmdDDel_Click;
-            chkDBChangeS.Checked += chkDBChangeS_Checked;
-            chkDBChangeS.Unchecked += chkDBChangeS_Checked;
-            chkDBChangeD.Checked += chkDBChangeD_Checked;
-            chkDBChangeD.Unchecked += chkDBChangeD_Checked;
+            MenuItem m2 = new MenuItem();
+            m2.Header = "View all the series";
+            m2.Click += new RoutedEventHandler(ViewASeries);
 
-            treeLocation.SelectionChanged += treeLocation_SelectionChanged;
-            txtDescrizioneLocation.KeyDown += txtLocazione_KeyDown;
-            txtLocazione.KeyDown += txtLocazione_KeyDown;
-            cmdSave.Click += cmdSave_Click;
-            cmdDeleteL.Click += cmdDeleteL_Click;
-            cmdAddL.Click += cmdAddL_Click;
+            MenuItem m3 = new MenuItem();
+            m3.Header = "Generate Report";
+            m3.Click += new RoutedEventHandler(GenerateReportAnime);
 
-            lstSongs.SelectionChanged += lstSongs_SelectionChanged;
-            lstSongs.KeyDown += lstSongs_KeyDown;
-            txtSTitle.KeyDown += txtSTitle_KeyDown;
-            cmdEditSongs.Click += cmdEditSongs_Click;
-            cmdDeleteSongs.Click += cmdDeleteSongs_Click;
-            cmdAddSongs.Click += cmdAddSongs_Click;
-            cmbSinger.KeyDown += txtSTitle_KeyDown;
-            cmbSinger.SelectionChanged += cmbSinger_SelectionChanged;
-            chkDBChangeSong.Checked += chkDBChangeSong_Checked;
-            chkDBChangeSong.Unchecked += chkDBChangeSong_Checked;
-            txtSongType.KeyDown += txtSTitle_KeyDown;
-            lstSingers.SelectionChanged += lstSingers_SelectionChanged;
-            cmdAddS.Click += cmdAddS_Click;
-            cmdDelS.Click += cmdDelS_Click;
+            MenuItem m4 = new MenuItem();
+            m4.Header = "Delete all visions";
+            m4.Click += new RoutedEventHandler(DeleteAllVisions);
 
-            lstModules.SelectionChanged += lstModules_SelectionChanged;
-            cmdImport.Click += cmdImport_Click;
-            cmdDeleteModule.Click += cmdDeleteModule_Click;
-            cmdEditModule.Click += cmdEditModule_Click;
-            cmdRunModule.Click += cmdRunModule_Click;
-            cmdReload.Click += cmdReload_Click;
-            lstReport.SelectionChanged += lstReport_SelectionChanged;
-            cmbTipoReport.SelectionChanged += cmbTipoReport_SelectionChanged;
-            cmdRAdd.Click += cmdRAdd_Click;
-            cmdREdit.Click += cmdREdit_Click;
-            cmdRDel.Click += cmdRDel_Click;
-            cmdPublish.Click += cmdPublish_Click;
-            chkLoad.Checked += chkLoad_Checked;
-            chkLoad.Unchecked += chkLoad_Checked;
-            cmdReset.Click += cmdReset_Click;
+            ContextMenu men = new ContextMenu();
+            men.Items.Add(m1);
+            men.Items.Add(m2);
+            men.Items.Add(m4);
+            men.Items.Add(m3);
+            return men;
+        }
 
-            cmbGenere.SelectionChanged += cmbGenere_SelectionChanged;
-            cmbGenere.KeyDown += cmbGenere_KeyDown;
-            lstGeneri.SelectionChanged += lstGeneri_SelectionChanged;
-            lstGeneri.KeyDown += ListBoxKeyDown;
-            cmdAdd.Click += cmdAdd_Click;
-            cmdDel.Click += cmdDel_Click;
-            chkDBChange.Checked += chkDBChange_Checked;
-            chkDBChange.Unchecked += chkDBChange_Checked;
-            lblWikiLink.MouseLeftButtonDown += lblWikiLink_MouseLeftButtonDown;
-            txtNotice.MouseLeftButtonDown += txtNotice_MouseLeftButtonDown;
-            chkAddDemo.Checked += chkAddDemo_Checked;
-            chkAddDemo.Unchecked += chkAddDemo_Checked;
-            txtRating.PreviewTextInput += txtRating_PreviewTextInput;
+        private void ViewAnEpisodeCX(object sender, RoutedEventArgs e)
+        {
+            VisionaPuntate(1);
+        }
 
-            lstFansubbers.SelectionChanged += lstFansubbers_SelectionChanged;
-            cmdEditFan.Click += cmdEditFan_Click;
-            cmdDelFan.Click += cmdDelFan_Click;
-            cmdAddFan.Click += cmdAddFan_Click;
-            cmbIRCServer.SelectionChanged += cmbIRCServer_SelectionChanged;
-            cmdOpenIRC.Click += cmdOpenIRC_Click;
+        private void ViewASeries(object sender, RoutedEventArgs e)
+        {
+            VisionaPuntate(int.MaxValue);
+        }
 
-            lstWebsites.SelectionChanged += lstWebsites_SelectionChanged;
-            cmdEditW.Click += cmdEditW_Click;
-            cmdDelW.Click += cmdDelW_Click;
-            cmdAddW.Click += cmdAddW_Click;
+        /// <summary>
+        /// Segna come viste fino a Numero puntate della visione corrente della serie selezionata
+        /// </summary>
+        private void VisionaPuntate(int Numero)
+        {
+            Anime AnimeCorrente = App.Animes.Search(SelectedAnime);
+            if (AnimeCorrente.CurrentVisione == null)
+            {
+                MessageBox.Show("This anime has no current vision, please add one before viewing its episodes.", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
+            }
+            Anime_Visioni Visione = App.Visioni.Search(AnimeCorrente, AnimeCorrente.CurrentVisione.Value);
+            for (int i = 0; i < Numero && Visione.Anime_Visioni_Puntates.Count < AnimeCorrente.PuntateTotali; i++)
+                App.Visioni.AddEpisode(Visione, Visione.Anime_Visioni_Puntates.Count > 0 ? Visione.Anime_Visioni_Puntates.Max(a => a.IDPuntata) + 1 : 1);
+            ReloadVisioniPiuMeno(AnimeCorrente, Visione);
+        }
 
-            cmdOpenConfig.Click += cmdOpenConfig_Click;
-            chkLock.Checked += chkLock_Checked;
-            chkLock.Unchecked += chkLock_Checked;
-            radID.Checked += radID_Checked;
-            radTitle.Checked += radTitle_Checked;
-            chkTooltip.Checked += chkTooltip_Checked;
-            chkTooltip.Unchecked += chkTooltip_Checked;
-            chkUpdateCheck.Checked += chkUpdateCheck_Checked;
-            chkUpdateCheck.Unchecked += chkUpdateCheck_Checked;
-            cmdCheck.Click += cmdCheck_Click;
-            chkTrayIcon.Checked += chkTrayIcon_Checked;
-            chkTrayIcon.Unchecked += chkTrayIcon_Checked;
-            cmdShrinkDB.Click += cmdShrinkDB_Click;
-            chkUseful.Checked += chkUseful_Checked;
-            chkUseful.Unchecked += chkUseful_Checked;
-            chkFilters.Checked += chkFilters_Checked;
-            chkFilters.Unchecked += chkFilters_Checked;
-            chkScheduler.Checked += chkScheduler_Checked;
-            chkScheduler.Unchecked += chkScheduler_Checked;
-            chkStatistics.Checked += chkStatistics_Checked;
-            chkStatistics.Unchecked += chkStatistics_Checked;
-            chkStatisticsEn.Checked += chkStatisticsEn_Checked;
-            chkStatisticsEn.Unchecked += chkStatisticsEn_Checked;
-            chkSchedulerEn.Checked += chkSchedulerEn_Checked;
-            chkSchedulerEn.Unchecked += chkSchedulerEn_Checked;
-
-            cmdAddAnime.Click += cmdAddAnime_Click;
-            cmdAbout.Click += cmdAbout_Click;
-            cmdBugreport.Click += cmdBugreport_Click;
-            cmdUpdate.Click += cmdUpdate_Click;
-            cmdMobile.Click += cmdMobile_Click;
+        private void GenerateReportAnime(object sender, RoutedEventArgs e)
+        {
+            var r = new Report();
+            r.Tipo = ReportType.AnimeViewingReport;
+            r.Param1 = SelectedAnime;
+            PublishReport(r, App.AppPath + @"Reports\Report.html");
         }
     }
 }
