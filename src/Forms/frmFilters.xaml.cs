@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using sComp = System.Globalization;
-using scWavC = AnimeVision.Generic.Functions;
 namespace AnimeVision.Forms
 {
     /// <summary>
@@ -19,10 +17,10 @@ namespace AnimeVision.Forms
         {
             Filtri = new List<AppFilter>();
             lstFiltri.Items.Clear();
-            var Fil = Properties.Settings.Default.Filtri.Split(scWavC.sepBarra);
+            var Fil = Properties.Settings.Default.Filtri.Split(Functions.sepBarra);
             foreach (var fi in Fil)
             {
-                var cFil = fi.Split(scWavC.sepBackslash);
+                var cFil = fi.Split(Functions.sepBackslash);
                 AddFiltro(cFil[0], cFil[1].Trim(), false, Convert.ToBoolean(cFil[3]), Convert.ToBoolean(cFil[2]), Convert.ToInt32(cFil[4]));
             }
             App.frmBase.LoadAnime(false, true, false, false, false, false, true, true, true, true, false, false, true, true, true, true, true);
@@ -38,7 +36,7 @@ namespace AnimeVision.Forms
                     int op;
                     string[] cFil;
                     EstraiOpEVal(s, out cFil, out op);
-                    var Val = cFil[1].Split(scWavC.sepBarra);
+                    var Val = cFil[1].Split(Functions.sepBarra);
                     Fil += cFil[0].Trim() + "\\" + Val[0] + "\\" + (Val[1].Trim() == "AND" ? "true" : "false") + "\\" + (s.Contains("!=")).ToString() + "\\" + op + "|";
                 }
                 Fil = Fil.Substring(0, Fil.Length - 1);
@@ -56,20 +54,20 @@ namespace AnimeVision.Forms
             if (fil.IndexOf("=") != -1)
             {
                 if (fil.IndexOf("!=") != -1)
-                    Val = fil.Replace("!", "").Split(scWavC.sepUguale);
+                    Val = fil.Replace("!", "").Split(Functions.sepUguale);
                 else
-                    Val = fil.Split(scWavC.sepUguale);
-                Operatore = 0;
+                    Val = fil.Split(Functions.sepUguale);
+                Operatore = ConfrontoOperande.EQUAL;
             }
             else if (fil.IndexOf("<") != -1)
             {
-                Val = fil.Split(scWavC.sepMinore);
-                Operatore = 2;
+                Val = fil.Split(Functions.sepMinore);
+                Operatore = ConfrontoOperande.LOWER;
             }
             else
             {
-                Val = fil.Split(scWavC.sepMaggiore);
-                Operatore = 1;
+                Val = fil.Split(Functions.sepMaggiore);
+                Operatore = ConfrontoOperande.HIGHER;
             }
         }
         public frmFilters()
@@ -159,7 +157,7 @@ namespace AnimeVision.Forms
                         ImpostaOperatori(false);
                         break;
                     case Filtro.LastDateViewed:
-                        txtValoreFiltro.Text = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day).ToString("dd-MM-yyyy");
+                        txtValoreFiltro.Text = DateTime.Today.ToString("dd-MM-yyyy");
                         ImpostaOperatori(false);
                         break;
                     case Filtro.Titolo:
@@ -253,10 +251,10 @@ namespace AnimeVision.Forms
                     case Filtro.SongTitle:
                         var Songs = from g in App.DB.Anime_Songs.AsParallel()
                                     select new { Name = g.Titolo };
-                        var Songz = from g in Songs.Distinct().AsParallel()
+                        var SongNames = from g in Songs.Distinct().AsParallel()
                                     orderby g.Name ascending
                                     select new { g.Name };
-                        foreach (var g in Songz)
+                        foreach (var g in SongNames)
                             txtValoreFiltro.Items.Add(g.Name);
                         ImpostaOperatori(true);
                         break;
@@ -278,7 +276,7 @@ namespace AnimeVision.Forms
         }
         private void FloatNumeric_Preview(object sender, TextCompositionEventArgs e)
         {
-            var ci = sComp.CultureInfo.InstalledUICulture;
+            var ci = System.Globalization.CultureInfo.InstalledUICulture;
             ComboBox cb = (ComboBox)sender;
             if (e.Text == ci.NumberFormat.NumberDecimalSeparator)
             {
@@ -321,7 +319,7 @@ namespace AnimeVision.Forms
             else
                 cmdDelete.IsEnabled = false;
         }
-        public void AddFiltro(string ft, string Valore, Boolean Reload, Boolean NOT, Boolean AND, int Operatore = 0)
+        public void AddFiltro(string ft, string Valore, Boolean Reload, Boolean NOT, Boolean AND, int Operatore = ConfrontoOperande.EQUAL)
         {
             if (!string.IsNullOrEmpty(Valore.Trim()))
             {
@@ -339,7 +337,7 @@ namespace AnimeVision.Forms
                 if (Filtri.FindAll(delegate(AppFilter a) { return a.Filter == (Filtro)Enum.Parse(typeof(Filtro), cmbTipoFiltro.Items.IndexOf(ft).ToString()) && a.Valore == Valore; }).Count == 0)
                 {
                     AppFilter Filtro = new AppFilter();
-                    Filtro.Filter = (Filtro)Sel;
+                    Filtro.Filter = Sel;
                     Filtro.Valore = Valore;
                     Filtro.NOT = NOT;
                     Filtro.AND = AND;
@@ -348,19 +346,19 @@ namespace AnimeVision.Forms
                     string Op = "";
                     switch (Operatore)
                     {
-                        case 0:
+                        case ConfrontoOperande.EQUAL:
                             if (!NOT)
                                 Op = " = ";
                             else
                                 Op = " != ";
                             break;
-                        case 1:
+                        case ConfrontoOperande.HIGHER:
                             if (!NOT)
                                 Op = " > ";
                             else
                                 Op = " < ";
                             break;
-                        case 2:
+                        case ConfrontoOperande.LOWER:
                             if (!NOT)
                                 Op = " < ";
                             else
@@ -390,11 +388,11 @@ namespace AnimeVision.Forms
             cropSelectionItem.Header = "Crop selection";
             cropSelectionItem.Click += new RoutedEventHandler(CropClick);
 
-            ContextMenu folderContextMenu = new ContextMenu();
-            folderContextMenu.Items.Add(deleteSelectionItem);
-            folderContextMenu.Items.Add(cropSelectionItem);
+            ContextMenu filterContextMenu = new ContextMenu();
+            filterContextMenu.Items.Add(deleteSelectionItem);
+            filterContextMenu.Items.Add(cropSelectionItem);
 
-            return folderContextMenu;
+            return filterContextMenu;
         }
 
         private void CropClick(object sender, RoutedEventArgs e)
@@ -421,7 +419,7 @@ namespace AnimeVision.Forms
                 {
                     case "Last Date Viewed":
                         if (AnimeVision.Script.RegularExpressions.CheckIfDateValid(txtValoreFiltro.Text))
-                            AddFiltro((cmbTipoFiltro.SelectedItem).ToString(), txtValoreFiltro.Text, true, (bool)chkNot.IsChecked, cmbAndOr.SelectedIndex == 0 ? true : false, cmbOperatore.SelectedIndex);
+                            AddFiltro((cmbTipoFiltro.SelectedItem).ToString(), txtValoreFiltro.Text, true, (bool)chkNot.IsChecked, cmbAndOr.SelectedIndex == 0, cmbOperatore.SelectedIndex);
                         else
                             MessageBox.Show("Please insert a VALID date to filter!", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
                         break;
@@ -432,18 +430,18 @@ namespace AnimeVision.Forms
                     case "Min Sequel Position":
                     case "Sequels":
                         if (Int32.TryParse(txtValoreFiltro.Text.Trim(), out a))
-                            AddFiltro((cmbTipoFiltro.SelectedItem).ToString(), txtValoreFiltro.Text, true, (bool)chkNot.IsChecked, cmbAndOr.SelectedIndex == 0 ? true : false, cmbOperatore.SelectedIndex);
+                            AddFiltro((cmbTipoFiltro.SelectedItem).ToString(), txtValoreFiltro.Text, true, (bool)chkNot.IsChecked, cmbAndOr.SelectedIndex == 0, cmbOperatore.SelectedIndex);
                         else
                             MessageBox.Show("The number you inserted is invalid!", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
                         break;
                     case "Rating":
                         if (float.TryParse(txtValoreFiltro.Text.Trim(), out b))
-                            AddFiltro((cmbTipoFiltro.SelectedItem).ToString(), txtValoreFiltro.Text, true, (bool)chkNot.IsChecked, cmbAndOr.SelectedIndex == 0 ? true : false, cmbOperatore.SelectedIndex);
+                            AddFiltro((cmbTipoFiltro.SelectedItem).ToString(), txtValoreFiltro.Text, true, (bool)chkNot.IsChecked, cmbAndOr.SelectedIndex == 0, cmbOperatore.SelectedIndex);
                         else
                             MessageBox.Show("The number you inserted is invalid!", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
                         break;
                     default:
-                        AddFiltro((cmbTipoFiltro.SelectedItem).ToString(), txtValoreFiltro.Text, true, (bool)chkNot.IsChecked, cmbAndOr.SelectedIndex == 0 ? true : false, cmbOperatore.SelectedIndex);
+                        AddFiltro((cmbTipoFiltro.SelectedItem).ToString(), txtValoreFiltro.Text, true, (bool)chkNot.IsChecked, cmbAndOr.SelectedIndex == 0, cmbOperatore.SelectedIndex);
                         break;
                 }
             }
@@ -496,7 +494,7 @@ namespace AnimeVision.Forms
             int op;
             EstraiOpEVal(s, out cFil, out op);
             string Filtr = cFil[0].Trim();
-            string Valore = cFil[1].Split(scWavC.sepBarra)[0].Trim();
+            string Valore = cFil[1].Split(Functions.sepBarra)[0].Trim();
             Filtro ty = (Filtro)Enum.Parse(typeof(Filtro), cmbTipoFiltro.Items.IndexOf(Filtr).ToString());
             Filtri.Remove(Filtri.Find(delegate(AppFilter a) { return a.Filter == ty && a.Valore == Valore; }));
             lstFiltri.Items.RemoveAt(lstFiltri.SelectedIndex);
@@ -544,18 +542,18 @@ namespace AnimeVision.Forms
         private void SetCaseSensitiveSetting(object sender, RoutedEventArgs e)
         {
             if ((bool)chkCaseSensitive.IsChecked)
-                scWavC.CambiaSetting("CaseSensitive", true);
+                Functions.CambiaSetting("CaseSensitive", true);
             else
-                scWavC.CambiaSetting("CaseSensitive", false);
+                Functions.CambiaSetting("CaseSensitive", false);
             App.frmBase.LoadAnime(false, true, false, false, false, false, true, true, true, true, false, false, true, true, true, true, true);
         }
 
         private void SetLookupSetting(object sender, RoutedEventArgs e)
         {
             if ((bool)chkLookUp.IsChecked)
-                scWavC.CambiaSetting("Lookup", true);
+                Functions.CambiaSetting("Lookup", true);
             else
-                scWavC.CambiaSetting("Lookup", false);
+                Functions.CambiaSetting("Lookup", false);
             LookupAct();
         }
 

@@ -447,7 +447,7 @@ namespace AnimeVision.Forms
             var lbl = (ContentControl)sender;
             App.frmFiltri.ClearFiltri();
             string temp = lbl.Content.ToString();
-            App.frmFiltri.AddFiltro(lbl.Tag.ToString(), temp, true, false, true, 0);
+            App.frmFiltri.AddFiltro(lbl.Tag.ToString(), temp, true, false, true, ConfrontoOperande.EQUAL);
         }
 
         private void ListSelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -12,6 +12,7 @@ using System.Diagnostics;
 using System.Windows.Controls.Primitives;
 using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
+using AnimeVision.Generic;
 
 namespace AnimeVision.Forms
 {
@@ -206,7 +207,7 @@ namespace AnimeVision.Forms
         {
             CheckBox itm = (CheckBox)sender;
             App.frmFiltri.ClearFiltri();
-            App.frmFiltri.AddFiltro("Location", ((string)itm.Content).ToString(), true, false, true, 0);
+            App.frmFiltri.AddFiltro("Location", ((string)itm.Content).ToString(), true, false, true, ConfrontoOperande.EQUAL);
         }
 
         private void AggiornaLocazioni(Anime ris)

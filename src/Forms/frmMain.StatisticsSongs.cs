@@ -141,7 +141,7 @@ namespace AnimeVision.Forms
             ListBoxItem item = (ListBoxItem)sender;
             string Nome = item.Content.ToString();
             App.frmFiltri.ClearFiltri();
-            App.frmFiltri.AddFiltro("Song Title", Nome.Substring(Nome.IndexOf("|") + 1, Nome.Length - Nome.IndexOf("|") - 1).Trim(), true, false, true, 0);
+            App.frmFiltri.AddFiltro("Song Title", Nome.Substring(Nome.IndexOf("|") + 1, Nome.Length - Nome.IndexOf("|") - 1).Trim(), true, false, true, ConfrontoOperande.EQUAL);
         }
 
         /// <summary>
@@ -315,7 +315,7 @@ namespace AnimeVision.Forms
             ListBoxItem item = (ListBoxItem)sender;
             string Nome = item.Content.ToString();
             App.frmFiltri.ClearFiltri();
-            App.frmFiltri.AddFiltro("Singer", Nome, true, false, true, 0);
+            App.frmFiltri.AddFiltro("Singer", Nome, true, false, true, ConfrontoOperande.EQUAL);
         }
 
         /// <summary>

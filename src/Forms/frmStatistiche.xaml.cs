@@ -5,6 +5,7 @@ namespace AnimeVision.Forms
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
+    using AnimeVision.Generic;
 
     /// <summary>
     /// Logica di interazione per frmStatistiche.xaml
@@ -33,7 +34,7 @@ namespace AnimeVision.Forms
             Label lbl = (Label)sender;
             App.frmFiltri.ClearFiltri();
             string risultato = lbl.Content.ToString();
-            App.frmFiltri.AddFiltro(lbl.Tag.ToString(), risultato.Substring(0, (risultato.IndexOf("(") - 1)), true, false, true,0);
+            App.frmFiltri.AddFiltro(lbl.Tag.ToString(), risultato.Substring(0, (risultato.IndexOf("(") - 1)), true, false, true, ConfrontoOperande.EQUAL);
         }
 
         private void FiltraBySequel(object sender, MouseEventArgs e)
@@ -43,7 +44,7 @@ namespace AnimeVision.Forms
             {
                 App.frmFiltri.ClearFiltri();
                 string risultato = lbl.Content.ToString();
-                App.frmFiltri.AddFiltro("Sequels", risultato.Substring(0, 1), true, false, true,0);
+                App.frmFiltri.AddFiltro("Sequels", risultato.Substring(0, 1), true, false, true, ConfrontoOperande.EQUAL);
             }
         }
 
@@ -54,11 +55,11 @@ namespace AnimeVision.Forms
             string risultato = lbl.Content.ToString();
             if (risultato == "Previous Series :")
             {
-                App.frmFiltri.AddFiltro("Year", Convert.ToInt32(lblSerieTwoYearsAgo.Content.ToString().Substring(0, 4)).ToString(), true, false, true, 2);
+                App.frmFiltri.AddFiltro("Year", Convert.ToInt32(lblSerieTwoYearsAgo.Content.ToString().Substring(0, 4)).ToString(), true, false, true, ConfrontoOperande.LOWER);
             }
             else
             {
-                App.frmFiltri.AddFiltro("Year", risultato.Substring(0, 4), true, false, true,0);
+                App.frmFiltri.AddFiltro("Year", risultato.Substring(0, 4), true, false, true, ConfrontoOperande.EQUAL);
             }
         }
 
@@ -66,16 +67,16 @@ namespace AnimeVision.Forms
         {
             Label lbl = (Label)sender;
             App.frmFiltri.ClearFiltri();
-            App.frmFiltri.AddFiltro("Episodes Nr.", lbl.Content.ToString().Substring(0, 2), true, false, true,0);
+            App.frmFiltri.AddFiltro("Episodes Nr.", lbl.Content.ToString().Substring(0, 2), true, false, true, ConfrontoOperande.EQUAL);
         }
 
         private void lblOtherEpisodes_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App.frmFiltri.ClearFiltri();
-            App.frmFiltri.AddFiltro("Episodes Nr.", 12.ToString(), false, true, true,0);
-            App.frmFiltri.AddFiltro("Episodes Nr.", 13.ToString(), false, true, true,0);
-            App.frmFiltri.AddFiltro("Episodes Nr.", 24.ToString(), false, true, true,0);
-            App.frmFiltri.AddFiltro("Episodes Nr.", 26.ToString(), true, true, true,0);
+            App.frmFiltri.AddFiltro("Episodes Nr.", 12.ToString(), false, true, true, ConfrontoOperande.EQUAL);
+            App.frmFiltri.AddFiltro("Episodes Nr.", 13.ToString(), false, true, true, ConfrontoOperande.EQUAL);
+            App.frmFiltri.AddFiltro("Episodes Nr.", 24.ToString(), false, true, true, ConfrontoOperande.EQUAL);
+            App.frmFiltri.AddFiltro("Episodes Nr.", 26.ToString(), true, true, true, ConfrontoOperande.EQUAL);
         }
 
         private void cmdRefresh3_Click(object sender, RoutedEventArgs e)
@@ -88,7 +89,7 @@ namespace AnimeVision.Forms
         {
             Label lbl = (Label)sender;
             App.frmFiltri.ClearFiltri();
-            App.frmFiltri.AddFiltro("Duration", lbl.Content.ToString().Substring(0, lbl.Content.ToString().IndexOf(" ")), true, false, true,0);
+            App.frmFiltri.AddFiltro("Duration", lbl.Content.ToString().Substring(0, lbl.Content.ToString().IndexOf(" ")), true, false, true, ConfrontoOperande.EQUAL);
         }
     }
 }
