@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using AnimeVision.Generic;
 using AnimeVision.Forms;
 using AnimeVision.Entities;
-using VisionForms = System.Windows.Forms;
 namespace AnimeVision.Forms
 {
     public partial class frmMain : Window

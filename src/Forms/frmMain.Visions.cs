@@ -8,13 +8,12 @@ using AnimeVision.Generic;
 
 namespace AnimeVision.Forms
 {
-    public partial class frmMain : System.Windows.Window, System.Windows.Markup.IComponentConnector
+    public partial class frmMain : Window
     {
         private void CaricaLockState()
 	{
-		this.chkLock.IsChecked = new bool?(global::AnimeVision.Properties.Settings.Default.Lock);
-		bool lock_ = global::AnimeVision.Properties.Settings.Default.Lock;
-		if (lock_)
+		this.chkLock.IsChecked = Properties.Settings.Default.Lock;
+		if (Properties.Settings.Default.Lock)
 		{
 			this.txtDettagliMasterizzazione.IsEnabled = false;
 			this.txtWiki.IsEnabled = false;
@@ -87,8 +86,7 @@ namespace AnimeVision.Forms
 		}
 		else
 		{
-			bool flag = !string.IsNullOrEmpty(this.SelectedAnime);
-			if (flag)
+			if (!string.IsNullOrEmpty(this.SelectedAnime))
 			{
 				this.treeLocation.IsEnabled = true;
 				this.lstFansubbers.IsEnabled = true;
@@ -100,8 +98,7 @@ namespace AnimeVision.Forms
 				this.cmdDelete.IsEnabled = true;
                 this.cmdChangeImage.IsEnabled = true;
 			}
-			bool flag2 = this.lstFansubbers.SelectedIndex != -1;
-			if (flag2)
+			if (this.lstFansubbers.SelectedIndex != -1)
 			{
 				this.cmdEditFan.IsEnabled = true;
 				this.cmdDelFan.IsEnabled = true;
@@ -149,34 +146,34 @@ namespace AnimeVision.Forms
 	}
         private void chkLock_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
-            AnimeVision.Generic.Functions.CambiaSetting("Lock", this.chkLock.IsChecked.Value);
+            Functions.CambiaSetting("Lock", this.chkLock.IsChecked.Value);
             this.CaricaLockState();
         }
 
         private void radID_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
-            AnimeVision.Generic.Functions.CambiaSetting("IDOrder", true);
+            Functions.CambiaSetting("IDOrder", true);
             this.LoadAnime(false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, true);
         }
         private void radTitle_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
-            AnimeVision.Generic.Functions.CambiaSetting("IDOrder", false);
+            Functions.CambiaSetting("IDOrder", false);
             this.LoadAnime(false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, true);
         }
         private void chkTooltip_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
-            AnimeVision.Generic.Functions.CambiaSetting("MainTooltip", this.chkTooltip.IsChecked.Value);
+            Functions.CambiaSetting("MainTooltip", this.chkTooltip.IsChecked.Value);
             this.AggiornaDettagli(this.SelectedAnime);
         }
         private void chkUpdateCheck_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
-            AnimeVision.Generic.Functions.CambiaSetting("UpdateCheck", this.chkUpdateCheck.IsChecked.Value);
+            Functions.CambiaSetting("UpdateCheck", this.chkUpdateCheck.IsChecked.Value);
         }
         private void AggiornaCurrentVisioneDB()
         {
-            Anime ris = AnimeVision.App.Animes.Search(SelectedAnime);
+            Anime ris = App.Animes.Search(SelectedAnime);
             ris.CurrentVisione = CurrentVisions[SelectedVisione].IDVisione;
-            AnimeVision.App.DB.SubmitChanges();
+            App.DB.SubmitChanges();
         }
         public void ActivateVisione(Anime ris, int? Indirizzo, int Posizione)
         {
@@ -191,89 +188,53 @@ namespace AnimeVision.Forms
                     this.SelectedVisione = Posizione;
                     if (ris.CurrentVisione == corrente.IDVisione && ris.CurrentVisione != null)
                     {
-                        this.chkScheduled.IsChecked = new bool?(true);
+                        this.chkScheduled.IsChecked = true;
                     }
                     else
                     {
-                        this.chkScheduled.IsChecked = new bool?(false);
+                        this.chkScheduled.IsChecked = false;
                     }
                 }
                 else
                 {
-                    corrente = AnimeVision.App.Visioni.Search(ris, Indirizzo.Value);
+                    corrente = App.Visioni.Search(ris, Indirizzo.Value);
                     this.SelectedVisione = this.CercaVisione(corrente);
-                    this.chkScheduled.IsChecked = new bool?(true);
+                    this.chkScheduled.IsChecked = true;
                 }
-                this.lblCurrent.Text = string.Concat(new object[]
-                {
-                    corrente.Titolo,
-                    " Vision (",
-                    corrente.Anime_Visioni_Puntates.Count<Anime_Visioni_Puntate>(),
-                    " on ",
-                    ris.PuntateTotali,
-                    ")"
-                });
-                if (corrente.Anime_Visioni_Puntates.Count<Anime_Visioni_Puntate>() == 0)
+                this.lblCurrent.Text = corrente.Titolo + " Vision (" + corrente.Anime_Visioni_Puntates.Count + " on " + ris.PuntateTotali + ")";
+                if (corrente.Anime_Visioni_Puntates.Count == 0)
                 {
                     this.txtVisionStatistic.Text = "";
                 }
-                else if (corrente.Anime_Visioni_Puntates.Count<Anime_Visioni_Puntate>() == corrente.Anime.PuntateTotali)
+                else if (corrente.Anime_Visioni_Puntates.Count == corrente.Anime.PuntateTotali)
                 {
-                    TimeSpan visZone = (from a in corrente.Anime_Visioni_Puntates
-                                        select a.Data).Max<System.DateTime>() - (from a in corrente.Anime_Visioni_Puntates
-                                                                       select a.Data).Min<System.DateTime>();
+                    TimeSpan visZone = corrente.Anime_Visioni_Puntates.Max(a => a.Data) - corrente.Anime_Visioni_Puntates.Min(a => a.Data);
                     double visZoneDays = visZone.TotalDays;
                     if (visZoneDays > 1.0)
                     {
-                        this.txtVisionStatistic.Text = string.Concat(new string[]
-                        {
-                            visZone.Days.ToString(),
-                            " days and ",
-                            visZone.Hours.ToString(),
-                            " hours. (",
-                            (corrente.Anime_Visioni_Puntates.Count / visZoneDays).ToString("F4"),
-                            " episode each day)"
-                        });
+                        this.txtVisionStatistic.Text = visZone.Days.ToString() + " days and " + visZone.Hours.ToString() + " hours. (" + (corrente.Anime_Visioni_Puntates.Count / visZoneDays).ToString("F4") + " episode each day)";
                     }
                     else
                     {
-                        this.txtVisionStatistic.Text = string.Concat(new string[]
-                        {
-                            visZone.Days.ToString(),
-                            " days and ",
-                            visZone.Hours.ToString(),
-                            " hours. (",
-                            corrente.Anime_Visioni_Puntates.Count.ToString("F4"),
-                            " episode each day)"
-                        });
+                        this.txtVisionStatistic.Text = visZone.Days.ToString() + " days and " + visZone.Hours.ToString() + " hours. (" + corrente.Anime_Visioni_Puntates.Count.ToString("F4") + " episode each day)";
                     }
                 }
                 else
                 {
-                    TimeSpan visZone = DateTime.Now - (from a in corrente.Anime_Visioni_Puntates
-                                             select a.Data).Min<System.DateTime>();
+                    TimeSpan visZone = DateTime.Now - corrente.Anime_Visioni_Puntates.Min(a => a.Data);
                     double visZoneDays = visZone.TotalDays;
-                    this.txtVisionStatistic.Text = string.Concat(new string[]
-                    {
-                        visZone.Days.ToString(),
-                        " days and ",
-                        visZone.Hours.ToString(),
-                        " hours. (",
-                        (corrente.Anime_Visioni_Puntates.Count / visZoneDays).ToString("F4"),
-                        " episode each day)"
-                    });
+                    this.txtVisionStatistic.Text = visZone.Days.ToString() + " days and " + visZone.Hours.ToString() + " hours. (" + (corrente.Anime_Visioni_Puntates.Count / visZoneDays).ToString("F4") + " episode each day)";
                 }
                 ListBoxItem ultimo = null;
-                RoutedEventHandler r = new RoutedEventHandler(this.mi_Click);
                 MenuItem mi = new MenuItem();
                 mi.Header = "Modify...";
-                mi.Click += r;
-                MenuItem vi = new MenuItem();
-                vi.Header = "Generate Report...";
-                vi.Click += this.ReportDateViewed;
+                mi.Click += this.mi_Click;
+                MenuItem miReport = new MenuItem();
+                miReport.Header = "Generate Report...";
+                miReport.Click += this.ReportDateViewed;
                 ContextMenu cm = new ContextMenu();
                 cm.Items.Add(mi);
-                cm.Items.Add(vi);
+                cm.Items.Add(miReport);
                 MouseButtonEventHandler handler = new MouseButtonEventHandler(this.PuntataEditClick);
                 List<ListBoxItem> Items = new List<ListBoxItem>();
                 foreach (Anime_Visioni_Puntate vis in corrente.Anime_Visioni_Puntates)
@@ -304,33 +265,33 @@ namespace AnimeVision.Forms
         private void ReportDateViewed(object sender, System.Windows.RoutedEventArgs e)
         {
             ListBoxItem selezione = (ListBoxItem)this.lstPuntate.SelectedItem;
-            Report PeopleReport = new Report();
-            PeopleReport.Tipo = ReportType.DateViewed;
+            Report DateReport = new Report();
+            DateReport.Tipo = ReportType.DateViewed;
             string data = selezione.Content.ToString();
-            PeopleReport.Param1 = Functions.ParseDateTime(data.Remove(0, data.IndexOf("-") + 1)).ToString("dd/MM/yyyy HH.mm.ss");
-            PeopleReport.Param2 = DateTime.Now.AddDays(1.0).ToString("dd/MM/yyyy HH.mm.ss");
-            this.PublishReport(PeopleReport, AnimeVision.App.AppPath + "Reports\\report.html");
+            DateReport.Param1 = Functions.ParseDateTime(data.Remove(0, data.IndexOf("-") + 1)).ToString("dd/MM/yyyy HH.mm.ss");
+            DateReport.Param2 = DateTime.Now.AddDays(1.0).ToString("dd/MM/yyyy HH.mm.ss");
+            this.PublishReport(DateReport, App.AppPath + "Reports\\report.html");
         }
         private void mi_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             ListBoxItem selezione = (ListBoxItem)this.lstPuntate.SelectedItem;
-            int num = System.Convert.ToInt32(selezione.Content.ToString().Substring(0, selezione.Content.ToString().IndexOf('-') - 1).Trim());
-            this.EditEpisode(num);
+            int puntata = System.Convert.ToInt32(selezione.Content.ToString().Substring(0, selezione.Content.ToString().IndexOf('-') - 1).Trim());
+            this.EditEpisode(puntata);
         }
         private void EditEpisode(int ID)
         {
-            Anime AnimeCorrente = AnimeVision.App.Animes.Search(SelectedAnime);
-            Anime_Visioni Visione = AnimeVision.App.Visioni.Search(AnimeCorrente, this.CurrentVisions[this.SelectedVisione].IDVisione);
-            Anime_Visioni_Puntate Puntata = AnimeVision.App.Visioni.SearchEpisode(Visione, ID);
+            Anime AnimeCorrente = App.Animes.Search(SelectedAnime);
+            Anime_Visioni Visione = App.Visioni.Search(AnimeCorrente, this.CurrentVisions[this.SelectedVisione].IDVisione);
+            Anime_Visioni_Puntate Puntata = App.Visioni.SearchEpisode(Visione, ID);
             frmAddEditVision frmAddVisione = new frmAddEditVision();
-            frmAddVisione.Icon = AnimeVision.App.icona;
+            frmAddVisione.Icon = App.icona;
             frmAddVisione.Title = "Edit Date";
             frmAddVisione.lblTitoloVisione.Content = "Date";
             frmAddVisione.txtTitoloVisione.Text = Puntata.Data.ToString();
             frmAddVisione.ShowDialog();
             if (frmAddVisione.Action)
             {
-                AnimeVision.App.Visioni.UpdateVisionEpisode(Puntata, AnimeVision.Generic.Functions.ParseDateTime(frmAddVisione.txtTitoloVisione.Text));
+                App.Visioni.UpdateVisionEpisode(Puntata, Functions.ParseDateTime(frmAddVisione.txtTitoloVisione.Text));
                 this.ActivateVisione(AnimeCorrente, null, this.SelectedVisione);
             }
         }
@@ -354,7 +315,7 @@ namespace AnimeVision.Forms
                 {
                     this.cmdPrevVisione.IsEnabled = false;
                 }
-                if (this.CurrentVisions[this.SelectedVisione].Anime_Visioni_Puntates.Count < AnimeVision.App.Animes.Search(this.SelectedAnime).PuntateTotali)
+                if (this.CurrentVisions[this.SelectedVisione].Anime_Visioni_Puntates.Count < App.Animes.Search(this.SelectedAnime).PuntateTotali)
                 {
                     this.cmdpiu.IsEnabled = true;
                 }
@@ -380,73 +341,70 @@ namespace AnimeVision.Forms
         }
         private int CercaVisione(Anime_Visioni r)
         {
-            int num = 0;
-            int result;
-            while (num < this.CurrentVisions.Count())
+            int i = 0;
+            while (i < this.CurrentVisions.Count())
             {
-                if (this.CurrentVisions[num] == r)
+                if (this.CurrentVisions[i] == r)
                 {
-                    result = num;
-                    return result;
+                    return i;
                 }
-                num++;
+                i++;
             }
-            result = -1;
-            return result;
+            return -1;
         }
         private void PuntataEditClick(object sender, MouseButtonEventArgs e)
         {
             ListBoxItem selezione = (ListBoxItem)sender;
-            int num = System.Convert.ToInt32(selezione.Content.ToString().Substring(0, selezione.Content.ToString().IndexOf('-') - 1).Trim());
-            this.EditEpisode(num);
+            int puntata = System.Convert.ToInt32(selezione.Content.ToString().Substring(0, selezione.Content.ToString().IndexOf('-') - 1).Trim());
+            this.EditEpisode(puntata);
         }
         private void cmdPrevVisione_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            var ris = AnimeVision.App.Animes.Search(SelectedAnime);
+            var ris = App.Animes.Search(SelectedAnime);
             this.ActivateVisione(ris, null, SelectedVisione - 1);
         }
         private void cmdNextVisione_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            var ris = AnimeVision.App.Animes.Search(SelectedAnime);
+            var ris = App.Animes.Search(SelectedAnime);
             this.ActivateVisione(ris, null, SelectedVisione + 1);
         }
         private void cmdMeno_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            Anime AnimeCorrente = AnimeVision.App.Animes.Search(SelectedAnime);
-            Anime_Visioni Visione = AnimeVision.App.Visioni.Search(AnimeCorrente, this.CurrentVisions[SelectedVisione].IDVisione);
-            AnimeVision.App.Visioni.DeleteEpisode(Visione, Visione.Anime_Visioni_Puntates.Max((Anime_Visioni_Puntate a) => a.IDPuntata));
+            Anime AnimeCorrente = App.Animes.Search(SelectedAnime);
+            Anime_Visioni Visione = App.Visioni.Search(AnimeCorrente, this.CurrentVisions[SelectedVisione].IDVisione);
+            App.Visioni.DeleteEpisode(Visione, Visione.Anime_Visioni_Puntates.Max(a => a.IDPuntata));
             ReloadVisioniPiuMeno(AnimeCorrente, Visione);
         }
         public void ReloadVisioniPiuMeno(Anime ris, Anime_Visioni visione)
         {
             if (visione.IDVisione == ris.CurrentVisione && ris.CurrentVisione != null)
             {
-                AnimeVision.App.frmBase.LoadAnime(false, true, false, false, false, false, false, false, false, false, true, false, false, false, false, false, true);
+                App.frmBase.LoadAnime(false, true, false, false, false, false, false, false, false, false, true, false, false, false, false, false, true);
             }
             else
             {
-                AnimeVision.App.frmBase.LoadAnime(false, true, false, false, false, false, false, false, false, false, false, false, false, false, false, false, true);
+                App.frmBase.LoadAnime(false, true, false, false, false, false, false, false, false, false, false, false, false, false, false, false, true);
             }
             if (this.SelectedAnime != null)
             {
                 this.ApriAnime(this.SelectedAnime);
-                this.ActivateVisione(AnimeVision.App.Animes.Search(this.SelectedAnime), null, this.SelectedVisione);
+                this.ActivateVisione(App.Animes.Search(this.SelectedAnime), null, this.SelectedVisione);
             }
         }
         private void cmdpiu_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            Anime AnimeCorrente = AnimeVision.App.Animes.Search(SelectedAnime);
-            Anime_Visioni Visione = AnimeVision.App.Visioni.Search(AnimeCorrente, this.CurrentVisions[SelectedVisione].IDVisione);
-            AnimeVision.App.Visioni.AddEpisode(Visione, (Visione.Anime_Visioni_Puntates.Count > 0) ? Visione.Anime_Visioni_Puntates.Max((Anime_Visioni_Puntate a) => a.IDPuntata) + 1 : 1);
+            Anime AnimeCorrente = App.Animes.Search(SelectedAnime);
+            Anime_Visioni Visione = App.Visioni.Search(AnimeCorrente, this.CurrentVisions[SelectedVisione].IDVisione);
+            App.Visioni.AddEpisode(Visione, (Visione.Anime_Visioni_Puntates.Count > 0) ? Visione.Anime_Visioni_Puntates.Max(a => a.IDPuntata) + 1 : 1);
             this.ReloadVisioniPiuMeno(AnimeCorrente, Visione);
         }
         private void cmdDeleteVision_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             if (MessageBox.Show("Are you sure you want to delete this vision? The action is PERMANENT.", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
-                Anime AnimeCorrente = AnimeVision.App.Animes.Search(this.SelectedAnime);
-                Anime_Visioni Visione = AnimeVision.App.Visioni.Search(AnimeCorrente, this.CurrentVisions[this.SelectedVisione].IDVisione);
-                AnimeVision.App.Visioni.Delete(Visione);
+                Anime AnimeCorrente = App.Animes.Search(this.SelectedAnime);
+                Anime_Visioni Visione = App.Visioni.Search(AnimeCorrente, this.CurrentVisions[this.SelectedVisione].IDVisione);
+                App.Visioni.Delete(Visione);
                 if (AnimeCorrente.Anime_Visionis.Count > 0)
                 {
                     AnimeCorrente.CurrentVisione = AnimeCorrente.Anime_Visionis.Any(v => v.IDVisione == AnimeCorrente.CurrentVisione) ? AnimeCorrente.CurrentVisione : AnimeCorrente.Anime_Visionis.First().IDVisione;
@@ -455,7 +413,7 @@ namespace AnimeVision.Forms
                 {
                     AnimeCorrente.CurrentVisione = null;
                 }
-                AnimeVision.App.DB.SubmitChanges();
+                App.DB.SubmitChanges();
                 this.AggiornaDettagli(this.SelectedAnime);
                 this.LoadAnime(false, true, false, false, false, false, false, false, false, false, true, false, false, false, false, false, true);
             }
@@ -463,30 +421,29 @@ namespace AnimeVision.Forms
         private void cmdEditVision_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             frmAddEditVision frmAddVisione = new frmAddEditVision();
-            frmAddVisione.Icon = AnimeVision.App.icona;
+            frmAddVisione.Icon = App.icona;
             frmAddVisione.Title = "Edit Vision";
             frmAddVisione.cmdEditAdd.Content = "Edit";
             frmAddVisione.txtTitoloVisione.Text = this.CurrentVisions[this.SelectedVisione].Titolo;
             frmAddVisione.ShowDialog();
             if (frmAddVisione.Action)
             {
-                Anime AnimeCorrente = AnimeVision.App.Animes.Search(SelectedAnime);
-                Anime_Visioni Visione = AnimeVision.App.Visioni.Search(AnimeCorrente, this.CurrentVisions[SelectedVisione].IDVisione);
+                Anime AnimeCorrente = App.Animes.Search(SelectedAnime);
+                Anime_Visioni Visione = App.Visioni.Search(AnimeCorrente, this.CurrentVisions[SelectedVisione].IDVisione);
                 Visione.Titolo = frmAddVisione.txtTitoloVisione.Text;
-                AnimeVision.App.DB.SubmitChanges();
+                App.DB.SubmitChanges();
                 this.ActivateVisione(AnimeCorrente, null, this.SelectedVisione);
             }
         }
         private void cmdAddVisione_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             frmAddEditVision frmAddVisione = new frmAddEditVision();
-            frmAddVisione.Icon = AnimeVision.App.icona;
+            frmAddVisione.Icon = App.icona;
             frmAddVisione.Title = "Add Vision";
             frmAddVisione.cmdEditAdd.Content = "Add";
-            Anime AnimeCorrente = AnimeVision.App.Animes.Search(SelectedAnime);
-            int num = AnimeCorrente.Anime_Visionis.Count;
+            Anime AnimeCorrente = App.Animes.Search(SelectedAnime);
             string title;
-            switch (num)
+            switch (AnimeCorrente.Anime_Visionis.Count)
             {
                 case 0:
                     title = "First";
@@ -511,39 +468,29 @@ namespace AnimeVision.Forms
             frmAddVisione.ShowDialog();
             if (frmAddVisione.Action)
             {
-                AnimeCorrente = AnimeVision.App.Animes.Search(SelectedAnime);
-                bool start;
-                if (AnimeCorrente.CurrentVisione == null)
-                {
-                    start = true;
-                }
-                else
-                {
-                    start = false;
-                }
-                AnimeVision.App.Visioni.Add(AnimeCorrente, frmAddVisione.txtTitoloVisione.Text, start);
+                AnimeCorrente = App.Animes.Search(SelectedAnime);
+                bool start = AnimeCorrente.CurrentVisione == null;
+                App.Visioni.Add(AnimeCorrente, frmAddVisione.txtTitoloVisione.Text, start);
                 this.LoadAnime(false, false, false, false, false, false, false, false, false, false, true, false, false, false, false, false, true);
                 this.ActivateVisione(AnimeCorrente, null, this.CurrentVisions.Count());
             }
         }
         private void chkScheduled_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
-            int? num = AnimeVision.App.Animes.Search(SelectedAnime).CurrentVisione;
-            int iDVisione = CurrentVisions[SelectedVisione].IDVisione;
-            if (!((num.GetValueOrDefault() == iDVisione) & num.HasValue))
+            int? schedulata = App.Animes.Search(SelectedAnime).CurrentVisione;
+            if (schedulata != CurrentVisions[SelectedVisione].IDVisione)
             {
                 this.AggiornaCurrentVisioneDB();
-                AnimeVision.App.frmSchedule.CaricaScheduler(true, true);
+                App.frmSchedule.CaricaScheduler(true, true);
                 this.LoadAnime(false, true, false, false, false, false, false, false, false, false, true, false, false, false, false, false, true);
             }
         }
         private void chkScheduled_Unchecked(object sender, System.Windows.RoutedEventArgs e)
         {
-            int iDVisione = CurrentVisions[SelectedVisione].IDVisione;
-            int? num = AnimeVision.App.Animes.Search(SelectedAnime).CurrentVisione;
-            if (iDVisione == num.GetValueOrDefault() & num.HasValue)
+            int? schedulata = App.Animes.Search(SelectedAnime).CurrentVisione;
+            if (schedulata == CurrentVisions[SelectedVisione].IDVisione)
             {
-                this.chkScheduled.IsChecked = new bool?(true);
+                this.chkScheduled.IsChecked = true;
             }
         }
     }
