@@ -19,17 +19,16 @@ namespace AnimeVision.Forms
 	using System.Windows.Media;
 	using System.Windows.Threading;
 
-	public partial class frmMain : Window, IComponentConnector
+	public partial class frmMain : Window
 	{
 		public void LoadAnime(bool Export, bool AggiornaBaseStats, bool UpdateSequels, bool UpdateIRCServers, bool UpdateLocazioni, bool UpdateFanSubbers, bool UpdateSequelStats, bool UpdateDirectorStats, bool UpdateStudioStats, bool UpdateYearStats, bool UpdateScheduler, bool UpdateDemo, bool UpdateSingerStats, bool UpdateDemoStats, bool UpdateGenreStats, bool SelectAnAnimeOk, bool ReloadAnime)
 		{
-			Table<Anime> animes = App.DB.Animes;
-			List<Anime> AllAnime = (from a in animes select a).AsParallel<Anime>().ToList<Anime>();
-			List<AnimeVision.Generic.AppFilter> ANDFilters = App.frmFiltri.Filtri.FindAll(delegate(AnimeVision.Generic.AppFilter a)
+			List<Anime> AllAnime = (from a in App.DB.Animes select a).AsParallel().ToList();
+			List<AppFilter> ANDFilters = App.frmFiltri.Filtri.FindAll(delegate(AppFilter a)
 			{
 				return a.AND;
 			});
-			List<AnimeVision.Generic.AppFilter> ORFilters = App.frmFiltri.Filtri.FindAll(delegate(AnimeVision.Generic.AppFilter a)
+			List<AppFilter> ORFilters = App.frmFiltri.Filtri.FindAll(delegate(AppFilter a)
 			{
 				return !a.AND;
 			});
@@ -41,11 +40,10 @@ namespace AnimeVision.Forms
 			{
 				AllAnime = Filtri.ApplyFilters(AllAnime, ANDFilters, false);
 			}
-			AllAnime = (from a in AllAnime.Distinct<Anime>()
+			AllAnime = (from a in AllAnime.Distinct()
       select a).ToList();
-      if (AnimeVision.Properties.Settings.Default.IDOrder)
+      if (Properties.Settings.Default.IDOrder)
 			{
-				a_OrderById:
 				AllAnime = (from a in AllAnime
         orderby a.ID
              select a).ToList();
@@ -56,46 +54,46 @@ namespace AnimeVision.Forms
         orderby a.Titolo
 					select a).ToList();
 			}
-			var l = (from animem in AllAnime
+			var conteggi = (from anime in AllAnime
 			select new
 			{
-				punt = (from aniv in animem.Anime_Visionis
+				punt = (from aniv in anime.Anime_Visionis
 				from anivv in aniv.Anime_Visioni_Puntates
-				where aniv.IDVisione == animem.CurrentVisione
-				select anivv).Count<Anime_Visioni_Puntate>(),
-				animem = animem
+				where aniv.IDVisione == anime.CurrentVisione
+				select anivv).Count(),
+				anime = anime
 			}).Distinct().AsParallel().ToList();
-			List<Anime> Vista = (from a in l
-			where a.punt == a.animem.PuntateTotali && !a.animem.Ongoing
-			select a.animem).AsParallel<Anime>().ToList<Anime>();
-			List<Anime> OnGoing = (from a in l
-			where a.animem.Ongoing
-			select a.animem).AsParallel<Anime>().ToList<Anime>();
-			List<Anime> Incorso = (from a in l
-			where a.punt < a.animem.PuntateTotali && !a.animem.Ongoing && a.punt > 0
-			select a.animem).AsParallel<Anime>().ToList<Anime>();
-			List<Anime> DaVedere = (from a in l
-			where a.punt == 0 && !a.animem.Ongoing
-			select a.animem).AsParallel<Anime>().ToList<Anime>();
+			List<Anime> Vista = (from a in conteggi
+			where a.punt == a.anime.PuntateTotali && !a.anime.Ongoing
+			select a.anime).AsParallel().ToList();
+			List<Anime> OnGoing = (from a in conteggi
+			where a.anime.Ongoing
+			select a.anime).AsParallel().ToList();
+			List<Anime> Incorso = (from a in conteggi
+			where a.punt < a.anime.PuntateTotali && !a.anime.Ongoing && a.punt > 0
+			select a.anime).AsParallel().ToList();
+			List<Anime> DaVedere = (from a in conteggi
+			where a.punt == 0 && !a.anime.Ongoing
+			select a.anime).AsParallel().ToList();
 			if (UpdateScheduler)
 			{
 				App.frmSchedule.CaricaScheduler(true, true);
 			}
 			if (UpdateDemo)
 			{
-				List<string> list = new List<string>();
-				list.Add("None");
-				ParallelQuery<string> range = (from d in App.DB.Demographics select d.Name).AsParallel<string>();
-				list.AddRange(range);
-				this.cmbDemographic.ItemsSource = list;
+				List<string> demografie = new List<string>();
+				demografie.Add("None");
+				ParallelQuery<string> nomi = (from d in App.DB.Demographics select d.Name).AsParallel();
+				demografie.AddRange(nomi);
+				this.cmbDemographic.ItemsSource = demografie;
 			}
 			if (UpdateSequels)
 			{
-				List<string> list2 = new List<string>();
-				list2.Add("None");
-				ParallelQuery<string> range2 = (from a in App.DB.Animes select a.Titolo).AsParallel<string>();
-				list2.AddRange(range2);
-				this.cmbSequel.ItemsSource = list2;
+				List<string> sequel = new List<string>();
+				sequel.Add("None");
+				ParallelQuery<string> titoli = (from a in App.DB.Animes select a.Titolo).AsParallel();
+				sequel.AddRange(titoli);
+				this.cmbSequel.ItemsSource = sequel;
 			}
 			if (UpdateIRCServers)
 			{
@@ -109,17 +107,17 @@ namespace AnimeVision.Forms
 			{
 				this.LoadLocazioni();
 			}
-			if (AnimeVision.Properties.Settings.Default.StatisticsEnable)
+			if (Properties.Settings.Default.StatisticsEnable)
 			{
 				App.frmStats.tabStats.Visibility = Visibility.Visible;
 				App.frmStats.lblDisable.Visibility = Visibility.Hidden;
 				if (AggiornaBaseStats)
 				{
-					App.frmStats.txtSPuntateRimanenti.Content = (from a in l
-					select a.animem.PuntateTotali - a.punt).Sum();
-					App.frmStats.txtSPuntateViste.Content = (from a in l
+					App.frmStats.txtSPuntateRimanenti.Content = (from a in conteggi
+					select a.anime.PuntateTotali - a.punt).Sum();
+					App.frmStats.txtSPuntateViste.Content = (from a in conteggi
 					select a.punt).Sum();
-					if (App.DB.Anime_Visioni_Puntates.Count<Anime_Visioni_Puntate>() > 0)
+					if (App.DB.Anime_Visioni_Puntates.Count() > 0)
 					{
             TimeSpan ts = DateTime.Now - (from a in App.DB.Anime_Visioni_Puntates
                                           select a.Data).Min();
@@ -127,13 +125,13 @@ namespace AnimeVision.Forms
             double days = Convert.ToDouble(ts.Days) + Convert.ToDouble(ts.Hours) / 24.0 + Convert.ToDouble(ts.Minutes) / 1440.0;
 						if (days != 0.0)
 						{
-							App.frmStats.txtEpisodePerDay.Content = (Convert.ToDouble((from a in l
+							App.frmStats.txtEpisodePerDay.Content = (Convert.ToDouble((from a in conteggi
 							select a.punt).Sum()) / days).ToString("F4");
               App.frmStats.txtEpisodePerDay.ToolTip = "From " + (from a in App.DB.Anime_Visioni_Puntates select a.Data).Min().ToShortDateString() + " to " + DateTime.Now.ToShortDateString()
                         + " (" + ts.Days + " days and " + ts.Hours + " hours and " + ts.Minutes + " minutes)";
-              App.frmStats.txtAllVisions.Content = (Convert.ToDouble((from a in l
-							select (from b in a.animem.Anime_Visionis
-							select b.Anime_Visioni_Puntates.Count<Anime_Visioni_Puntate>()).Sum()).Sum()) / days).ToString("F4");
+              App.frmStats.txtAllVisions.Content = (Convert.ToDouble((from a in conteggi
+							select (from b in a.anime.Anime_Visionis
+							select b.Anime_Visioni_Puntates.Count()).Sum()).Sum()) / days).ToString("F4");
 							App.frmStats.txtAllVisions.ToolTip = App.frmStats.txtEpisodePerDay.ToolTip;
 						}
 						else
@@ -152,9 +150,9 @@ namespace AnimeVision.Forms
 						App.frmStats.txtAllVisions.ToolTip = null;
 					}
 					BaseStatistics(AllAnime, Vista, OnGoing, Incorso, DaVedere);
-					string DBPath = File.Exists(AnimeVision.Properties.Settings.Default.DBPath) ? AnimeVision.Properties.Settings.Default.DBPath : (App.AppPath + "\\DB\\Data.mdf");
+					string DBPath = File.Exists(Properties.Settings.Default.DBPath) ? Properties.Settings.Default.DBPath : (App.AppPath + "\\DB\\Data.mdf");
 					FileInfo info = new FileInfo(DBPath);
-					App.frmStats.txtDatabaseSize.Content = Convert.ToInt32((info.Length / 0x400L) / 0x400L).ToString() + " MB";
+					App.frmStats.txtDatabaseSize.Content = Convert.ToInt32((info.Length / 1024) / 1024).ToString() + " MB";
 				}
 				if (UpdateSingerStats)
 				{
@@ -229,9 +227,9 @@ namespace AnimeVision.Forms
 			DateTime Oggi = Functions.ParseDateTime(DateTime.Now.ToString("dd-MM-yyyy"));
 			DateTime TwoDaysAgo = Functions.ParseDateTime(DateTime.Now.ToString("dd-MM-yyyy")).Subtract(new TimeSpan(2, 0,0,0));
 			DateTime FiveDaysAgo = Functions.ParseDateTime(DateTime.Now.ToString("dd-MM-yyyy")).Subtract(new TimeSpan(5,0,0,0));
-			SolidColorBrush Verde = new SolidColorBrush(Color.FromRgb(10, 0xff, 10));
+			SolidColorBrush Verde = new SolidColorBrush(Color.FromRgb(10, 255, 10));
 			SolidColorBrush GiallinoScuro = new SolidColorBrush(Color.FromRgb(200, 200, 0));
-			SolidColorBrush ArancioneScuro = new SolidColorBrush(Color.FromRgb(0xff, 100, 0));
+			SolidColorBrush ArancioneScuro = new SolidColorBrush(Color.FromRgb(255, 100, 0));
 			ContextMenu ListMenu = CreaListContextMenu();
 			MouseButtonEventHandler ApriWiki = new MouseButtonEventHandler(this.ApriWikipediaWebSiteClick);
 			foreach (var anime in Anime)
@@ -240,38 +238,38 @@ namespace AnimeVision.Forms
 				lstitem.Content = anime.Titolo;
 				lstitem.ContextMenu = ListMenu;
 				lstitem.MouseDoubleClick += ApriWiki;
-				if ((from b in anime.Anime_Visionis select b).All<Anime_Visioni>(a => a.Anime_Visioni_Puntates.Count != 0))
+				if ((from b in anime.Anime_Visionis select b).All(a => a.Anime_Visioni_Puntates.Count != 0))
 				{
-          int query = (from av in anime.Anime_Visionis
+          int viste = (from av in anime.Anime_Visionis
               from avv in av.Anime_Visioni_Puntates
               where avv.Data > Oggi
-              select avv).AsParallel<Anime_Visioni_Puntate>().Count<Anime_Visioni_Puntate>();
-          if (query > 0)
+              select avv).AsParallel().Count();
+          if (viste > 0)
           {
               lstitem.Background = Verde;
-              lstitem.ToolTip = "Today you've saw " + query.ToString() + " episodes of this anime";
+              lstitem.ToolTip = "Today you've saw " + viste.ToString() + " episodes of this anime";
           }
           else
           {
-              query = (from av in anime.Anime_Visionis
+              viste = (from av in anime.Anime_Visionis
                       from avv in av.Anime_Visioni_Puntates
                       where avv.Data > TwoDaysAgo && avv.Data < Oggi
-                      select avv).AsParallel<Anime_Visioni_Puntate>().Count<Anime_Visioni_Puntate>();
-              if (query > 0)
+                      select avv).AsParallel().Count();
+              if (viste > 0)
               {
                   lstitem.Background = GiallinoScuro;
-                  lstitem.ToolTip = "In the last 3 days you've saw " + query.ToString() + " episodes of this anime";
+                  lstitem.ToolTip = "In the last 3 days you've saw " + viste.ToString() + " episodes of this anime";
               }
               else
               {
-                  query = (from av in anime.Anime_Visionis
+                  viste = (from av in anime.Anime_Visionis
                           from avv in av.Anime_Visioni_Puntates
                           where avv.Data > FiveDaysAgo && avv.Data < TwoDaysAgo
-                          select avv).AsParallel<Anime_Visioni_Puntate>().Count<Anime_Visioni_Puntate>();
-                  if (query > 0)
+                          select avv).AsParallel().Count();
+                  if (viste > 0)
                   {
                       lstitem.Background = ArancioneScuro;
-                      lstitem.ToolTip = "In the last 6 days you've saw " + query.ToString() + " episodes of this anime";
+                      lstitem.ToolTip = "In the last 6 days you've saw " + viste.ToString() + " episodes of this anime";
                   }
               }
           }
