@@ -40,11 +40,11 @@ namespace AnimeVision.Forms
                                           select an).ToList().AsParallel();
             Sequel[] Sequel = new Sequel[Val.Count() + 1];
             Val.CopyTo(Sequel, 0);
-            int num2 = query.Count();
-            if (num2 > 0)
+            int nSequel = query.Count();
+            if (nSequel > 0)
             {
                 Sequel[Sequel.Count() - 1].Seq = ActProf;
-                Sequel[Sequel.Count() - 1].N = Actual.Count() - num2;
+                Sequel[Sequel.Count() - 1].N = Actual.Count() - nSequel;
                 return SequelRicorsivo(query, Sequel, ActProf + 1);
             }
             Sequel[Sequel.Count() - 1].Seq = ActProf;
@@ -125,11 +125,11 @@ namespace AnimeVision.Forms
             MouseButtonEventHandler SongBoxClick = new MouseButtonEventHandler(SongDoubleClick);
             foreach (Anime_Song song in Vals.AsParallel())
             {
-                ListBoxItem x2 = new ListBoxItem();
-                x2.MouseDoubleClick += SongBoxClick;
-                x2.Content = song.Tipo + " | " + song.Titolo;
-                x2.ContextMenu = CreaSongContextMenu(x2);
-                lstSongs.Items.Add(x2);
+                ListBoxItem item = new ListBoxItem();
+                item.MouseDoubleClick += SongBoxClick;
+                item.Content = song.Tipo + " | " + song.Titolo;
+                item.ContextMenu = CreaSongContextMenu(item);
+                lstSongs.Items.Add(item);
             }
         }
 
@@ -273,11 +273,11 @@ namespace AnimeVision.Forms
                 lstSingers.Items.Clear();
                 foreach (Anime_Songs_Author aut in val.Anime_Songs_Authors)
                 {
-                    ListBoxItem x = new ListBoxItem();
-                    x.Content = aut.SongAuthor.Name;
-                    x.MouseDoubleClick += SingerDoubleClick;
-                    x.ContextMenu = CreaSingerContextMenu(x);
-                    lstSingers.Items.Add(x);
+                    ListBoxItem item = new ListBoxItem();
+                    item.Content = aut.SongAuthor.Name;
+                    item.MouseDoubleClick += SingerDoubleClick;
+                    item.ContextMenu = CreaSingerContextMenu(item);
+                    lstSingers.Items.Add(item);
                 }
                 var Lst = (from i in App.DB.SongAuthors orderby i.Name select i.Name).ToList();
                 var addedSingers = from m in val.Anime_Songs_Authors select m.SongAuthor.Name;
@@ -367,7 +367,7 @@ namespace AnimeVision.Forms
         private void chkDBChangeSong_Checked(object sender, RoutedEventArgs e)
         {
             cmbSinger.IsEditable = (bool)chkDBChangeSong.IsChecked;
-            lblDBChangeV.Visibility = (bool)chkDBChangeSong.IsChecked == true ? Visibility.Visible : Visibility.Hidden;
+            lblDBChangeV.Visibility = (bool)chkDBChangeSong.IsChecked ? Visibility.Visible : Visibility.Hidden;
             cmdAddS.IsEnabled = (bool)chkDBChangeSong.IsChecked;
         }
     }

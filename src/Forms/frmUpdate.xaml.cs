@@ -54,8 +54,8 @@ namespace AnimeVision.Forms
             lblInformations.FontWeight = FontWeights.Bold;
             cmdUpdate.IsEnabled = false;
             UpdatesOngoing += 2;
-            Checka(App.AppURL + "updates/UpdateModules.txt", "Modules");
-            Checka(App.AppURL + "updates/UpdateApplication.txt", "Application");
+            ScaricaElenco(App.AppURL + "updates/UpdateModules.txt", "Modules");
+            ScaricaElenco(App.AppURL + "updates/UpdateApplication.txt", "Application");
         }
 
         private void Visualizza(TreeView Dest, List<UpdateGroup> Updates, string Type)
@@ -142,8 +142,8 @@ namespace AnimeVision.Forms
         {
             CheckBox itm = (CheckBox)sender;
             TreeViewItem parent = (TreeViewItem)itm.Parent;
-            TreeViewItem pparent = (TreeViewItem)parent.Parent;
-            List<CheckBox> lst = pparent.Items.Cast<TreeViewItem>()     //Cast to TreeViewItems
+            TreeViewItem radice = (TreeViewItem)parent.Parent;
+            List<CheckBox> lst = radice.Items.Cast<TreeViewItem>()     //Cast to TreeViewItems
              .SelectMany(i => i.Items.Cast<Control>(), (i, ip) => new { i, ip })    //Cast to controls
              .Where(a => a.ip.GetType() == typeof(CheckBox))    //Take only checkboxes
              .Select(a => a.ip).Cast<CheckBox>().ToList();
@@ -162,16 +162,16 @@ namespace AnimeVision.Forms
         {
             CheckBox itm = (CheckBox)sender;
             TreeViewItem parent = (TreeViewItem)itm.Parent;
-            TreeViewItem pparent = (TreeViewItem)parent.Parent;
-            TreeView pppr = (TreeView)pparent.Parent;
-            List<UpdateGroup> List = (List<UpdateGroup>)pppr.Tag;
+            TreeViewItem radice = (TreeViewItem)parent.Parent;
+            TreeView albero = (TreeView)radice.Parent;
+            List<UpdateGroup> List = (List<UpdateGroup>)albero.Tag;
             Update DataChange = List.SelectMany(a => a.Updates, (a, au) => new { a, au })
                 .Where(a => a.a.Name == parent.Header.ToString() && a.au.Rev == Convert.ToInt32(itm.Content)).Select(a => a.au).First();
             lblInformations.Text = "Revision " + DataChange.Rev + " of the group " + parent.Header.ToString() + " (Actual Revision is " + Convert.ToInt32(itm.Tag).ToString() + ")." + Environment.NewLine + DataChange.Description;
             lblInformations.FontWeight = FontWeights.Normal;
         }
 
-        private void Checka(string URL, string Type)
+        private void ScaricaElenco(string URL, string Type)
         {
             cmdCheck.IsEnabled = false;
             // Create connection to remote website
@@ -188,7 +188,7 @@ namespace AnimeVision.Forms
             //Check if internet connection was available
             if (e.Error == null)
             {
-                WebClient bc = (WebClient)sender;
+                WebClient client = (WebClient)sender;
 
                 txtLog.Text = txtLog.Text + "Master update file received." + Environment.NewLine;
                 byte[] data = e.Result;
@@ -197,7 +197,7 @@ namespace AnimeVision.Forms
 
                 int cnt = Convert.ToInt32(tr.ReadLine());
                 List<UpdateGroup> Upd = null;
-                switch (bc.Headers.Get(HttpRequestHeader.Warning.ToString()))
+                switch (client.Headers.Get(HttpRequestHeader.Warning.ToString()))
                 {
                     case "Modules":
                         Upd = UpdatesModules;
@@ -213,13 +213,13 @@ namespace AnimeVision.Forms
                 for (int i = 0; i < cnt; i++)
                 {
                     UpdateGroup grp = new UpdateGroup(tr.ReadLine());
-                    int cnt1 = Convert.ToInt32(tr.ReadLine());
-                    for (int i1 = 0; i1 < cnt1; i1++)
+                    int nRevisioni = Convert.ToInt32(tr.ReadLine());
+                    for (int r = 0; r < nRevisioni; r++)
                     {
                         int Rev = Convert.ToInt32(tr.ReadLine());
-                        string Desk = tr.ReadLine();
-                        string pth = tr.ReadLine();
-                        Update up = new Update(Rev, Desk, pth);
+                        string Descrizione = tr.ReadLine();
+                        string Indirizzo = tr.ReadLine();
+                        Update up = new Update(Rev, Descrizione, Indirizzo);
                         string[] arrFrom = tr.ReadLine().Split(Functions.sepVirgola);
                         foreach (string ic in arrFrom)
                         {
@@ -229,7 +229,7 @@ namespace AnimeVision.Forms
                     }
                     Upd.Add(grp);
                 }
-                switch (bc.Headers.Get(HttpRequestHeader.Warning.ToString()))
+                switch (client.Headers.Get(HttpRequestHeader.Warning.ToString()))
                 {
                     case "Modules":
                         Visualizza(lstModules, UpdatesModules, "Modules");
@@ -377,12 +377,12 @@ namespace AnimeVision.Forms
                 cmdCheck.IsEnabled = true;
                 cmdClose.IsEnabled = true;
                 lblStatus.Text = "0 MB / 0 KB (0 KB Remaining)";
-                TreeViewItem Radice = (TreeViewItem)lstApplication.Items[0];
-                Radice.Items.Clear();
-                TreeViewItem Radice1 = (TreeViewItem)lstModules.Items[0];
-                Radice1.Items.Clear();
-                TreeViewItem Radice2 = (TreeViewItem)lstDatabase.Items[0];
-                Radice2.Items.Clear();
+                TreeViewItem RadiceApplication = (TreeViewItem)lstApplication.Items[0];
+                RadiceApplication.Items.Clear();
+                TreeViewItem RadiceModules = (TreeViewItem)lstModules.Items[0];
+                RadiceModules.Items.Clear();
+                TreeViewItem RadiceDatabase = (TreeViewItem)lstDatabase.Items[0];
+                RadiceDatabase.Items.Clear();
             }
         }
 
