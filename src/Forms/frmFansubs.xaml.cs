@@ -70,7 +70,7 @@ namespace AnimeVision.Forms
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             this.Activate(0);
-            chkTooltip.IsChecked = new bool?(Properties.Settings.Default.WebTooltip);
+            chkTooltip.IsChecked = Properties.Settings.Default.WebTooltip;
             switch (Properties.Settings.Default.WebIDOrder)
             {
                 case 0:
@@ -117,18 +117,18 @@ namespace AnimeVision.Forms
                 case 0:
                     this.lstWeb = (from w in App.DB.Websites
                                    orderby w.Titolo
-                                   select w).AsParallel<Website>().AsOrdered<Website>().ToList<Website>();
+                                   select w).AsParallel().AsOrdered().ToList();
                     break;
 
                 case 1:
                     this.lstWeb = (from w in App.DB.Websites
-                                   select w).AsParallel<Website>().AsOrdered<Website>().ToList<Website>();
+                                   select w).AsParallel().AsOrdered().ToList();
                     break;
 
                 case 2:
                     this.lstWeb = (from w in App.DB.Websites
                                    orderby w.DescBreve
-                                   select w).AsParallel<Website>().AsOrdered<Website>().ToList<Website>();
+                                   select w).AsParallel().AsOrdered().ToList();
                     break;
             }
             if (lstWeb.Count > IndexBase)
@@ -166,16 +166,16 @@ namespace AnimeVision.Forms
 
         private void InserisciWebSite()
         {
-            var fI = new frmInsertWebsite();
-            fI.Icon = App.icona;
-            fI.ShowDialog();
-            if (fI.Action)
+            var frmInserimento = new frmInsertWebsite();
+            frmInserimento.Icon = App.icona;
+            frmInserimento.ShowDialog();
+            if (frmInserimento.Action)
             {
                 var newWebsite = new Website();
-                newWebsite.Titolo = fI.txtTitolo.Text;
-                newWebsite.URL = fI.txtURL.Text;
-                newWebsite.DescBreve = fI.txtDescBreve.Text;
-                fI.Close();
+                newWebsite.Titolo = frmInserimento.txtTitolo.Text;
+                newWebsite.URL = frmInserimento.txtURL.Text;
+                newWebsite.DescBreve = frmInserimento.txtDescBreve.Text;
+                frmInserimento.Close();
                 App.DB.Websites.InsertOnSubmit(newWebsite);
                 App.DB.SubmitChanges();
                 Activate(Index);
@@ -200,16 +200,16 @@ namespace AnimeVision.Forms
         private void CambiaOpzioniOrdine(object sender, RoutedEventArgs e)
         {
             var rad = (RadioButton)sender;
-            AnimeVision.Generic.Functions.CambiaSetting("WebIDOrder", Convert.ToInt32(rad.Tag));
+            Functions.CambiaSetting("WebIDOrder", Convert.ToInt32(rad.Tag));
             Activate(this.Index);
         }
 
         private void CambiaOpzioniTooltip(object sender, RoutedEventArgs e)
         {
             if (this.chkTooltip.IsChecked == true && chkTooltip.IsChecked != null)
-                AnimeVision.Generic.Functions.CambiaSetting("WebTooltip", true);
+                Functions.CambiaSetting("WebTooltip", true);
             else
-                AnimeVision.Generic.Functions.CambiaSetting("WebTooltip", false);
+                Functions.CambiaSetting("WebTooltip", false);
 
             Activate(this.Index);
         }

@@ -85,14 +85,10 @@ namespace AnimeVision.Forms
             #endregion
 
             //Aggiunta evento di cancellazione al menu contestuale
-            var DelAll = new RoutedEventHandler(DeleteAll);
-            lstGeneri.ContextMenu = CreaContextMenu(DelAll);
-            var DelAllD = new RoutedEventHandler(DeleteAllDirectors);
-            lstDirector.ContextMenu = CreaContextMenu(DelAllD);
-            var DelAllS = new RoutedEventHandler(DeleteAllStudios);
-            lstStudio.ContextMenu = CreaContextMenu(DelAllS);
-            var DelAllSi = new RoutedEventHandler(DeleteAllSingers);
-            lstSingers.ContextMenu = CreaContextMenu(DelAllSi);
+            lstGeneri.ContextMenu = CreaContextMenu(DeleteAll);
+            lstDirector.ContextMenu = CreaContextMenu(DeleteAllDirectors);
+            lstStudio.ContextMenu = CreaContextMenu(DeleteAllStudios);
+            lstSingers.ContextMenu = CreaContextMenu(DeleteAllSingers);
 
             Reports = new List<Generic.Report>();
         }
@@ -149,23 +145,23 @@ namespace AnimeVision.Forms
         }
         private void VisualizzaModuli(string Script)
         {
-            var moduletemp = new List<ListBoxItem>();
+            var elementi = new List<ListBoxItem>();
             var Moduli = (from s in App.sc.GetScriptLoaded()
                           select s.Name);
             ListBoxItem selected = null;
-            ListBoxItem stemp;
+            ListBoxItem item;
             foreach (string module in Moduli)
             {
-                stemp = new ListBoxItem { Content = module };
-                stemp.ContextMenu = GenerateScriptContextMenu();
-                stemp.MouseDoubleClick += itm_MouseDoubleClick;
-                moduletemp.Add(stemp);
+                item = new ListBoxItem { Content = module };
+                item.ContextMenu = GenerateScriptContextMenu();
+                item.MouseDoubleClick += itm_MouseDoubleClick;
+                elementi.Add(item);
                 if (Script == module)
                 {
-                    selected = stemp;
+                    selected = item;
                 }
             }
-            lstModules.ItemsSource = moduletemp;
+            lstModules.ItemsSource = elementi;
             lstModules.SelectedIndex = lstModules.Items.IndexOf(selected);
             lstModules_SelectionChanged(null, null);
         }
@@ -293,12 +289,12 @@ namespace AnimeVision.Forms
             #region Aggiornamento prequel
             //Modifica il contenuto della TextBox col nome del prequel
 
-            var temp = (from a in App.DB.Animes
+            var prequel = (from a in App.DB.Animes
                         where a.Sequel == ris.ID
                         select a).AsParallel();
-            if (temp.Count() > 0)
+            if (prequel.Count() > 0)
             {
-                txtPrequel.Text = temp.Single().Titolo;
+                txtPrequel.Text = prequel.Single().Titolo;
                 txtPrequel.ToolTip = txtPrequel.Text;
                 cmdViewP.IsEnabled = true;
             }
@@ -309,36 +305,35 @@ namespace AnimeVision.Forms
                 cmdViewP.IsEnabled = false;
             }
             #endregion
-            var temp2 = (from av in App.DB.Anime_Visioni_Puntates
+            var dateViste = (from av in App.DB.Anime_Visioni_Puntates
                          where av.IDAnime == ris.ID
                          select av.Data).AsParallel();
-            if (temp2.Count() > 0)
+            if (dateViste.Count() > 0)
             {
-                txtLastDate.Text = temp2.Max().ToString();
-                var t = DateTime.Now - temp2.Max();
-                var Dots = TimeSpan.Parse(t.ToString());
-                txtLastDate.ToolTip = Dots.Days + @" days " + Dots.Hours + @" hours " + Dots.Minutes + @" minutes";
-                if (Dots.Days <= 2)
+                txtLastDate.Text = dateViste.Max().ToString();
+                var Trascorso = DateTime.Now - dateViste.Max();
+                txtLastDate.ToolTip = Trascorso.Days + @" days " + Trascorso.Hours + @" hours " + Trascorso.Minutes + @" minutes";
+                if (Trascorso.Days <= 2)
                 {
                     txtLastDate.Background = new SolidColorBrush(Color.FromRgb(0, 255, 0));
                 }
 
-                if (Dots.Days > 2 && Dots.Days <= 9)
+                if (Trascorso.Days > 2 && Trascorso.Days <= 9)
                 {
                     txtLastDate.Background = new SolidColorBrush(Color.FromRgb(255, 255, 0));
                 }
 
-                if (Dots.Days > 9 && Dots.Days <= 30)
+                if (Trascorso.Days > 9 && Trascorso.Days <= 30)
                 {
                     txtLastDate.Background = new SolidColorBrush(Color.FromRgb(255, 0, 0));
                 }
 
-                if (Dots.Days > 30 && Dots.Days <= 59)
+                if (Trascorso.Days > 30 && Trascorso.Days <= 59)
                 {
                     txtLastDate.Background = new SolidColorBrush(Color.FromRgb(139, 26, 26));
                 }
 
-                if (Dots.Days > 59)
+                if (Trascorso.Days > 59)
                 {
                     txtLastDate.Background = new SolidColorBrush(Color.FromRgb(0, 191, 255));
                 }
@@ -418,13 +413,13 @@ namespace AnimeVision.Forms
             var urls = (from a in ris.Anime_Websites
                         select a.Website);
             lstWebsites.Items.Clear();
-            ListBoxItem temp;
+            ListBoxItem item;
             foreach (string u in urls)
             {
-                temp = new ListBoxItem { Content = u };
-                temp.ContextMenu = CreaWebsiteContextMenu();
-                temp.MouseDoubleClick += DoubleClickWebSite;
-                lstWebsites.Items.Add(temp);
+                item = new ListBoxItem { Content = u };
+                item.ContextMenu = CreaWebsiteContextMenu();
+                item.MouseDoubleClick += DoubleClickWebSite;
+                lstWebsites.Items.Add(item);
             }
         }
         private ContextMenu CreaWebsiteContextMenu()
@@ -446,33 +441,32 @@ namespace AnimeVision.Forms
         {
             var lbl = (ContentControl)sender;
             App.frmFiltri.ClearFiltri();
-            string temp = lbl.Content.ToString();
-            App.frmFiltri.AddFiltro(lbl.Tag.ToString(), temp, true, false, true, ConfrontoOperande.EQUAL);
+            App.frmFiltri.AddFiltro(lbl.Tag.ToString(), lbl.Content.ToString(), true, false, true, ConfrontoOperande.EQUAL);
         }
 
         private void ListSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var l = (ListBox)sender;
-            if (l.SelectedIndex != -1)
+            var lista = (ListBox)sender;
+            if (lista.SelectedIndex != -1)
             {
-                var t = (ListBoxItem)l.SelectedItem;
-                AggiornaDettagli(t.Content.ToString());
-                if (l != lstSerieDaVedere)
+                var selezionato = (ListBoxItem)lista.SelectedItem;
+                AggiornaDettagli(selezionato.Content.ToString());
+                if (lista != lstSerieDaVedere)
                 {
                     lstSerieDaVedere.SelectedIndex = -1;
                 }
 
-                if (l != lstSerieOngoing)
+                if (lista != lstSerieOngoing)
                 {
                     lstSerieOngoing.SelectedIndex = -1;
                 }
 
-                if (l != lstSerieInVisione)
+                if (lista != lstSerieInVisione)
                 {
                     lstSerieInVisione.SelectedIndex = -1;
                 }
 
-                if (l != lstSerieViste)
+                if (lista != lstSerieViste)
                 {
                     lstSerieViste.SelectedIndex = -1;
                 }
