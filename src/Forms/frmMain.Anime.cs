@@ -29,9 +29,9 @@ namespace AnimeVision.Forms
             if (!string.IsNullOrEmpty(txtTitoloAnime.Text) && !string.IsNullOrEmpty(txtDimensioni.Text) &&
                 !string.IsNullOrEmpty(txtPuntateTotali.Text))
             {
-                var tmp = App.Animes.Search(txtTitoloAnime.Text);
+                var omonimo = App.Animes.Search(txtTitoloAnime.Text);
 
-                if (tmp != null)
+                if (omonimo != null)
                 {
                     if (txtTitoloAnime.Text != SelectedAnime)
                     {
@@ -62,9 +62,9 @@ namespace AnimeVision.Forms
 
                             var pre = App.Animes.Search(cmbSequel.Text);
 
-                            var tmp2 = App.DB.Animes.Where(x => x.Sequel == (pre == null ? -1 : pre.ID)).AsParallel();
+                            var prequelDelSequel = App.DB.Animes.Where(x => x.Sequel == (pre == null ? -1 : pre.ID)).AsParallel();
 
-                            if (tmp2.Count() == 0 || tmp2.Single().ID == a.ID)
+                            if (prequelDelSequel.Count() == 0 || prequelDelSequel.Single().ID == a.ID)
                             {
                                 var dem = App.Demo.IfNotPresentAdd(cmbDemographic.Text);
 
@@ -120,7 +120,7 @@ namespace AnimeVision.Forms
                             else
                             {
                                 MessageBox.Show("The sequel you have selected already have a prequel that is " +
-                                                tmp2.Single().Titolo + "!", "Warning", MessageBoxButton.OK,
+                                                prequelDelSequel.Single().Titolo + "!", "Warning", MessageBoxButton.OK,
                                                 MessageBoxImage.Warning);
                             }
                         }
@@ -240,9 +240,9 @@ namespace AnimeVision.Forms
 
                     var imageStream = new MemoryStream(imageData);
 
-                    var tmpImageSource = Functions.SetImage(imageData, -1);
+                    var anteprima = Functions.SetImage(imageData, -1);
 
-                    if (tmpImageSource.Source.Width > 640 && tmpImageSource.Source.Height > 480)
+                    if (anteprima.Source.Width > 640 && anteprima.Source.Height > 480)
                     {
                         if (
                             MessageBox.Show(
@@ -252,15 +252,15 @@ namespace AnimeVision.Forms
                         {
                             var img = System.Drawing.Image.FromStream(imageStream);
 
-                            var tmp = Functions.CopyAndResizeImage(img, 640);
+                            var ridimensionata = Functions.CopyAndResizeImage(img, 640);
 
-                            imageData = tmp.ToArray();
+                            imageData = ridimensionata.ToArray();
 
-                            tmpImageSource = Functions.SetImage(imageData, -1);
+                            anteprima = Functions.SetImage(imageData, -1);
                         }
                     }
 
-                    imgAnime.Source = tmpImageSource.Source;
+                    imgAnime.Source = anteprima.Source;
                 }
             }
             catch (NotSupportedException)
@@ -401,13 +401,13 @@ namespace AnimeVision.Forms
         /// </summary>
         private void ListGotFocus(object sender, RoutedEventArgs e)
         {
-            var tmp = (ListBox) sender;
+            var lista = (ListBox) sender;
 
-            var tmitem = (ListBoxItem) tmp.SelectedItem;
+            var item = (ListBoxItem) lista.SelectedItem;
 
-            if (tmitem != null)
+            if (item != null)
             {
-                if (tmitem.Content.ToString() != SelectedAnime)
+                if (item.Content.ToString() != SelectedAnime)
                     ListSelectionChanged(sender, null);
             }
         }
@@ -437,41 +437,41 @@ namespace AnimeVision.Forms
         /// </summary>
         public bool ApriAnime(string Titolo)
         {
-            var tmp = lstSerieDaVedere.Items.OfType<ListBoxItem>().FirstOrDefault(a => a.Content.ToString() == Titolo);
+            var item = lstSerieDaVedere.Items.OfType<ListBoxItem>().FirstOrDefault(a => a.Content.ToString() == Titolo);
 
-            if (tmp != null)
+            if (item != null)
             {
-                Functions.SelectAnItem(lstSerieDaVedere, tmp);
+                Functions.SelectAnItem(lstSerieDaVedere, item);
             }
             else
             {
-                tmp =
+                item =
                     lstSerieInVisione.Items.OfType<ListBoxItem>().FirstOrDefault(a => a.Content.ToString() == Titolo);
 
-                if (lstSerieInVisione.Items.IndexOf(tmp) != -1)
+                if (lstSerieInVisione.Items.IndexOf(item) != -1)
                 {
-                    Functions.SelectAnItem(lstSerieInVisione, tmp);
+                    Functions.SelectAnItem(lstSerieInVisione, item);
                 }
                 else
                 {
-                    tmp =
+                    item =
                         lstSerieOngoing.Items.OfType<ListBoxItem>().FirstOrDefault(
                                                                                    a =>
                                                                                    a.Content.ToString() == Titolo);
 
-                    if (lstSerieOngoing.Items.IndexOf(tmp) != -1)
+                    if (lstSerieOngoing.Items.IndexOf(item) != -1)
                     {
-                        Functions.SelectAnItem(lstSerieOngoing, tmp);
+                        Functions.SelectAnItem(lstSerieOngoing, item);
                     }
                     else
                     {
-                        tmp =
+                        item =
                             lstSerieViste.Items.OfType<ListBoxItem>().FirstOrDefault(
                                                                                      a =>
                                                                                      a.Content.ToString() == Titolo);
 
-                        if (lstSerieViste.Items.IndexOf(tmp) != -1)
-                            Functions.SelectAnItem(lstSerieViste, tmp);
+                        if (lstSerieViste.Items.IndexOf(item) != -1)
+                            Functions.SelectAnItem(lstSerieViste, item);
                         else
                             return false;
                     }
@@ -497,9 +497,9 @@ namespace AnimeVision.Forms
         /// </summary>
         private void cmdAddAnime_Click(object sender, RoutedEventArgs e)
         {
-            var tmp = App.Animes.Search("Noname");
+            var senzaNome = App.Animes.Search("Noname");
 
-            if (tmp != null)
+            if (senzaNome != null)
             {
                 MessageBox.Show("Complete the current Anime before adding another one", "Warning", MessageBoxButton.OK,
                                 MessageBoxImage.Warning);
@@ -574,14 +574,14 @@ namespace AnimeVision.Forms
         {
             if (lstWebsites.SelectedIndex != -1)
             {
-                var tmp = (ListBoxItem) lstWebsites.SelectedItem;
+                var selezionato = (ListBoxItem) lstWebsites.SelectedItem;
 
                 var a = App.Animes.Search(SelectedAnime);
 
-                var tmpitem = App.SitiWebs.Search(a, tmp.Content.ToString());
+                var sito = App.SitiWebs.Search(a, selezionato.Content.ToString());
 
-                txtURL.Text = tmpitem.Website;
-                txtURLDescription.Text = tmpitem.Descrizione;
+                txtURL.Text = sito.Website;
+                txtURLDescription.Text = sito.Descrizione;
 
                 cmdEditW.IsEnabled = true;
                 cmdDelW.IsEnabled = true;
@@ -602,13 +602,13 @@ namespace AnimeVision.Forms
             {
                 var a = App.Animes.Search(SelectedAnime);
 
-                var tmpitem = App.SitiWebs.Search(a, txtURL.Text);
+                var sito = App.SitiWebs.Search(a, txtURL.Text);
 
-                var tmp = (ListBoxItem) lstWebsites.SelectedItem;
+                var selezionato = (ListBoxItem) lstWebsites.SelectedItem;
 
-                if (tmpitem != null)
+                if (sito != null)
                 {
-                    if (tmp.Content.ToString() != txtURL.Text)
+                    if (selezionato.Content.ToString() != txtURL.Text)
                     {
                         MessageBox.Show("There is already a Website with that URL, please select another URL",
                                         "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -618,7 +618,7 @@ namespace AnimeVision.Forms
 
                 if (RegularExpressions.CheckIfURLValid(txtURL.Text))
                 {
-                    App.SitiWebs.Edit(a, tmp.Content.ToString(), txtURL.Text, txtURLDescription.Text);
+                    App.SitiWebs.Edit(a, selezionato.Content.ToString(), txtURL.Text, txtURLDescription.Text);
 
                     LoadWebsites(a);
 
@@ -647,9 +647,9 @@ namespace AnimeVision.Forms
             {
                 var a = App.Animes.Search(SelectedAnime);
 
-                var tmpitem = App.SitiWebs.Search(a, txtURL.Text);
+                var sito = App.SitiWebs.Search(a, txtURL.Text);
 
-                if (tmpitem != null)
+                if (sito != null)
                 {
                     MessageBox.Show("There is already a Website with that URL, please select another URL", "Warning",
                                     MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -686,11 +686,11 @@ namespace AnimeVision.Forms
             if (MessageBox.Show("Are you sure you want to delete this Website?", "Question", MessageBoxButton.YesNo,
                                  MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
-                var tmp = (ListBoxItem) lstWebsites.SelectedItem;
+                var selezionato = (ListBoxItem) lstWebsites.SelectedItem;
 
                 var a = App.Animes.Search(SelectedAnime);
 
-                App.SitiWebs.Remove(a, tmp.Content.ToString());
+                App.SitiWebs.Remove(a, selezionato.Content.ToString());
 
                 LoadWebsites(a);
 
@@ -775,13 +775,13 @@ namespace AnimeVision.Forms
 
             stopWatch.Start();
 
-            var tmp = (ListBoxItem) lstModules.SelectedItem;
+            var selezionato = (ListBoxItem) lstModules.SelectedItem;
 
-            App.sc.StopScript(tmp.Content.ToString().Split(Functions.sepBarra)[0].Trim());
+            App.sc.StopScript(selezionato.Content.ToString().Split(Functions.sepBarra)[0].Trim());
 
-            App.sc.RunScript(tmp.Content.ToString().Split(Functions.sepBarra)[0].Trim());
+            App.sc.RunScript(selezionato.Content.ToString().Split(Functions.sepBarra)[0].Trim());
 
-            VisualizzaModuli(tmp.Content.ToString().Split(Functions.sepBarra)[0].Trim());
+            VisualizzaModuli(selezionato.Content.ToString().Split(Functions.sepBarra)[0].Trim());
 
             stopWatch.Stop();
 

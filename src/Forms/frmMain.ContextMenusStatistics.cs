@@ -33,14 +33,14 @@ namespace AnimeVision.Forms
           }
         private ContextMenu ApriSaveMenu()
         {
-            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
-            m1.Header = "Clear"; 
-            m1.Click += ClearImage;
-            m2.Header = "Save as...";
-            m2.Click += SalvaImmagine_Click;
+            MenuItem miClear = new MenuItem(), miSave = new MenuItem();
+            miClear.Header = "Clear"; 
+            miClear.Click += ClearImage;
+            miSave.Header = "Save as...";
+            miSave.Click += SalvaImmagine_Click;
             ContextMenu cm = new ContextMenu();
-            cm.Items.Add(m1);
-            cm.Items.Add(m2);
+            cm.Items.Add(miClear);
+            cm.Items.Add(miSave);
             return cm;
         }
         private void ClearImage(object sender, RoutedEventArgs e)
@@ -82,16 +82,16 @@ namespace AnimeVision.Forms
         }
         private ContextMenu CreaSingerContextMenu(object itm)
         {
-            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
-            m1.Header = "Filter by selection";
-            m1.Tag = itm;
-            m1.Click += new RoutedEventHandler(FilterSingerList);
-            m2.Header = "Delete selection";
-            m2.Tag = itm;
-            m2.Click += new RoutedEventHandler(cmdDelS_Click);
+            MenuItem miFilter = new MenuItem(), miDelete = new MenuItem();
+            miFilter.Header = "Filter by selection";
+            miFilter.Tag = itm;
+            miFilter.Click += new RoutedEventHandler(FilterSingerList);
+            miDelete.Header = "Delete selection";
+            miDelete.Tag = itm;
+            miDelete.Click += new RoutedEventHandler(cmdDelS_Click);
             ContextMenu cm = new ContextMenu();
-            cm.Items.Add(m1);
-            cm.Items.Add(m2);
+            cm.Items.Add(miFilter);
+            cm.Items.Add(miDelete);
             return cm;
         }
         private void FilterSingerList(object sender, RoutedEventArgs e)
@@ -104,58 +104,58 @@ namespace AnimeVision.Forms
         }
         private ContextMenu CreaSongContextMenu(object itm)
         {
-            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
-            m1.Header = "Filter by selection";
-            m1.Tag = itm;
-            m1.Click += new RoutedEventHandler(FilterSongs);
-            m2.Header = "Delete selection";
-            m2.Tag = itm;
-            m2.Click += new RoutedEventHandler(cmdDeleteSongs_Click);
+            MenuItem miFilter = new MenuItem(), miDelete = new MenuItem();
+            miFilter.Header = "Filter by selection";
+            miFilter.Tag = itm;
+            miFilter.Click += new RoutedEventHandler(FilterSongs);
+            miDelete.Header = "Delete selection";
+            miDelete.Tag = itm;
+            miDelete.Click += new RoutedEventHandler(cmdDeleteSongs_Click);
             ContextMenu cm = new ContextMenu();
-            cm.Items.Add(m1);
-            cm.Items.Add(m2);
+            cm.Items.Add(miFilter);
+            cm.Items.Add(miDelete);
             return cm;
         }
         private ContextMenu CreaGenresContextMenu(object itm)
         {
-            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
-            m1.Header = "Filter by selection";
-            m1.Tag = itm;
-            m1.Click += new RoutedEventHandler(Filter_Click);
-            m2.Header = "Delete selection";
-            m2.Tag = itm;
-            m2.Click += new RoutedEventHandler(cmdDel_Click);
+            MenuItem miFilter = new MenuItem(), miDelete = new MenuItem();
+            miFilter.Header = "Filter by selection";
+            miFilter.Tag = itm;
+            miFilter.Click += new RoutedEventHandler(Filter_Click);
+            miDelete.Header = "Delete selection";
+            miDelete.Tag = itm;
+            miDelete.Click += new RoutedEventHandler(cmdDel_Click);
             ContextMenu cm = new ContextMenu();
-            cm.Items.Add(m1);
-            cm.Items.Add(m2);
+            cm.Items.Add(miFilter);
+            cm.Items.Add(miDelete);
             return cm;
         }
         private ContextMenu CreaDirectorsContextMenu(object itm)
         {
-            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
-            m1.Header = "Filter by selection";
-            m1.Tag = itm;
-            m1.Click += new RoutedEventHandler(Filter_Click);
-            m2.Header = "Delete selection";
-            m2.Tag = itm;
-            m2.Click += new RoutedEventHandler(cmdDDel_Click);
+            MenuItem miFilter = new MenuItem(), miDelete = new MenuItem();
+            miFilter.Header = "Filter by selection";
+            miFilter.Tag = itm;
+            miFilter.Click += new RoutedEventHandler(Filter_Click);
+            miDelete.Header = "Delete selection";
+            miDelete.Tag = itm;
+            miDelete.Click += new RoutedEventHandler(cmdDDel_Click);
             ContextMenu cm = new ContextMenu();
-            cm.Items.Add(m1);
-            cm.Items.Add(m2);
+            cm.Items.Add(miFilter);
+            cm.Items.Add(miDelete);
             return cm;
         }
         private ContextMenu CreaStudiosContextMenu(object itm)
         {
-            MenuItem m1 = new MenuItem(), m2 = new MenuItem();
-            m1.Header = "Filter by selection";
-            m1.Tag = itm;
-            m1.Click += new RoutedEventHandler(Filter_Click);
-            m2.Header = "Delete selection";
-            m2.Tag = itm;
-            m2.Click += new RoutedEventHandler(cmdSDel_Click);
+            MenuItem miFilter = new MenuItem(), miDelete = new MenuItem();
+            miFilter.Header = "Filter by selection";
+            miFilter.Tag = itm;
+            miFilter.Click += new RoutedEventHandler(Filter_Click);
+            miDelete.Header = "Delete selection";
+            miDelete.Tag = itm;
+            miDelete.Click += new RoutedEventHandler(cmdSDel_Click);
             ContextMenu cm = new ContextMenu();
-            cm.Items.Add(m1);
-            cm.Items.Add(m2);
+            cm.Items.Add(miFilter);
+            cm.Items.Add(miDelete);
             return cm;
         }
         // Filtri

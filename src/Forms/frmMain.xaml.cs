@@ -41,27 +41,27 @@ namespace AnimeVision.Forms
         private ContextMenu CreaListContextMenu()
         {
 
-            MenuItem m1 = new MenuItem();
-            m1.Header = "View an episode";
-            m1.Click += new RoutedEventHandler(ViewAnEpisodeCX);
+            MenuItem miEpisode = new MenuItem();
+            miEpisode.Header = "View an episode";
+            miEpisode.Click += new RoutedEventHandler(ViewAnEpisodeCX);
 
-            MenuItem m2 = new MenuItem();
-            m2.Header = "View all the series";
-            m2.Click += new RoutedEventHandler(ViewASeries);
+            MenuItem miSeries = new MenuItem();
+            miSeries.Header = "View all the series";
+            miSeries.Click += new RoutedEventHandler(ViewASeries);
 
-            MenuItem m3 = new MenuItem();
-            m3.Header = "Generate Report";
-            m3.Click += new RoutedEventHandler(GenerateReportAnime);
+            MenuItem miReport = new MenuItem();
+            miReport.Header = "Generate Report";
+            miReport.Click += new RoutedEventHandler(GenerateReportAnime);
 
-            MenuItem m4 = new MenuItem();
-            m4.Header = "Delete all visions";
-            m4.Click += new RoutedEventHandler(DeleteAllVisions);
+            MenuItem miDeleteVisions = new MenuItem();
+            miDeleteVisions.Header = "Delete all visions";
+            miDeleteVisions.Click += new RoutedEventHandler(DeleteAllVisions);
 
             ContextMenu men = new ContextMenu();
-            men.Items.Add(m1);
-            men.Items.Add(m2);
-            men.Items.Add(m4);
-            men.Items.Add(m3);
+            men.Items.Add(miEpisode);
+            men.Items.Add(miSeries);
+            men.Items.Add(miDeleteVisions);
+            men.Items.Add(miReport);
             return men;
         }
 
