@@ -201,38 +201,38 @@ namespace AnimeVision.Forms
             App.frmStats.lblSerieThisYear.Content = Anno + " Series :";
             App.frmStats.lblSerieLastYear.Content = (Anno - 1) + " Series :";
             App.frmStats.lblSerieTwoYearsAgo.Content = (Anno - 2) + " Series :";
-            int a = lst.Count(l => l.StartRun.Year == Anno);
-            int b = lst.Count(l => l.StartRun.Year == Anno - 1);
-            int c = lst.Count(l => l.StartRun.Year == Anno - 2);
-            int d = lst.Count(l => l.StartRun.Year < Anno - 2);
-            int e = lst.Count(l => l.PuntateTotali == 12);
-            int f = lst.Count(l => l.PuntateTotali == 13);
-            int g = lst.Count(l => l.PuntateTotali == 24);
-            int h = lst.Count(l => l.PuntateTotali == 26);
-            int i = lst.Count(l => l.PuntateTotali != 26 && l.PuntateTotali != 24 && l.PuntateTotali != 13 && l.PuntateTotali != 12);
+            int nQuestAnno = lst.Count(l => l.StartRun.Year == Anno);
+            int nAnnoScorso = lst.Count(l => l.StartRun.Year == Anno - 1);
+            int nDueAnniFa = lst.Count(l => l.StartRun.Year == Anno - 2);
+            int nPrecedenti = lst.Count(l => l.StartRun.Year < Anno - 2);
+            int n12 = lst.Count(l => l.PuntateTotali == 12);
+            int n13 = lst.Count(l => l.PuntateTotali == 13);
+            int n24 = lst.Count(l => l.PuntateTotali == 24);
+            int n26 = lst.Count(l => l.PuntateTotali == 26);
+            int nAltre = lst.Count(l => l.PuntateTotali != 26 && l.PuntateTotali != 24 && l.PuntateTotali != 13 && l.PuntateTotali != 12);
             if (lst.Count != 0)
             {
-                App.frmStats.txtThis.Content = a + " (" + (a * 100 / lst.Count) + "% of all)";
-                App.frmStats.txtLast.Content = b + " (" + (b * 100 / lst.Count) + "% of all)";
-                App.frmStats.txtTwoLast.Content = c + " (" + (c * 100 / lst.Count) + "% of all)";
-                App.frmStats.txtPrevious.Content = d + " (" + (d * 100 / lst.Count) + "% of all)";
-                App.frmStats.txt12Episodes.Content = e + " (" + (e * 100 / lst.Count) + "% of all)";
-                App.frmStats.txt13Episodes.Content = f + " (" + (f * 100 / lst.Count) + "% of all)";
-                App.frmStats.txt24Episodes.Content = g + " (" + (g * 100 / lst.Count) + "% of all)";
-                App.frmStats.txt26Episodes.Content = h + " (" + (h * 100 / lst.Count) + "% of all)";
-                App.frmStats.txtOtherEpisodes.Content = i + " (" + (i * 100 / lst.Count) + "% of all)";
+                App.frmStats.txtThis.Content = nQuestAnno + " (" + (nQuestAnno * 100 / lst.Count) + "% of all)";
+                App.frmStats.txtLast.Content = nAnnoScorso + " (" + (nAnnoScorso * 100 / lst.Count) + "% of all)";
+                App.frmStats.txtTwoLast.Content = nDueAnniFa + " (" + (nDueAnniFa * 100 / lst.Count) + "% of all)";
+                App.frmStats.txtPrevious.Content = nPrecedenti + " (" + (nPrecedenti * 100 / lst.Count) + "% of all)";
+                App.frmStats.txt12Episodes.Content = n12 + " (" + (n12 * 100 / lst.Count) + "% of all)";
+                App.frmStats.txt13Episodes.Content = n13 + " (" + (n13 * 100 / lst.Count) + "% of all)";
+                App.frmStats.txt24Episodes.Content = n24 + " (" + (n24 * 100 / lst.Count) + "% of all)";
+                App.frmStats.txt26Episodes.Content = n26 + " (" + (n26 * 100 / lst.Count) + "% of all)";
+                App.frmStats.txtOtherEpisodes.Content = nAltre + " (" + (nAltre * 100 / lst.Count) + "% of all)";
             }
             else
             {
-                App.frmStats.txtThis.Content = a + " (0% of all)";
-                App.frmStats.txtLast.Content = b + " (0% of all)";
-                App.frmStats.txtTwoLast.Content = c + " (0% of all)";
-                App.frmStats.txtPrevious.Content = d + " (0% of all)";
-                App.frmStats.txt12Episodes.Content = e + " (0% of all)";
-                App.frmStats.txt13Episodes.Content = f + " (0% of all)";
-                App.frmStats.txt24Episodes.Content = g + " (0% of all)";
-                App.frmStats.txt26Episodes.Content = h + " (0% of all)";
-                App.frmStats.txtOtherEpisodes.Content = i + " (0% of all)";
+                App.frmStats.txtThis.Content = nQuestAnno + " (0% of all)";
+                App.frmStats.txtLast.Content = nAnnoScorso + " (0% of all)";
+                App.frmStats.txtTwoLast.Content = nDueAnniFa + " (0% of all)";
+                App.frmStats.txtPrevious.Content = nPrecedenti + " (0% of all)";
+                App.frmStats.txt12Episodes.Content = n12 + " (0% of all)";
+                App.frmStats.txt13Episodes.Content = n13 + " (0% of all)";
+                App.frmStats.txt24Episodes.Content = n24 + " (0% of all)";
+                App.frmStats.txt26Episodes.Content = n26 + " (0% of all)";
+                App.frmStats.txtOtherEpisodes.Content = nAltre + " (0% of all)";
             }
         }
         private static void BaseStatistics(List<Anime> lst, List<Anime> AnimeFiniti, List<Anime> AnimeOnGoing, List<Anime> AnimeInVisione, List<Anime> AnimeDaVedere)
