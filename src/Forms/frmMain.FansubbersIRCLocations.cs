@@ -28,10 +28,10 @@ namespace AnimeVision.Forms
             CheckBox chk = (CheckBox)sender;
             Anime_Fansubber NewFans = new Anime_Fansubber();
             NewFans.IDAnime = Ris.ID;
-            NewFans.IDFansubber = ((from g in App.DB.Fansubbers where g.Nome == ((string)chk.Content).ToString() select g.ID)).AsParallel().Single();
+            NewFans.IDFansubber = ((from g in App.DB.Fansubbers where g.Nome == (string)chk.Content select g.ID)).AsParallel().Single();
             Ris.Anime_Fansubbers.Insert(Ris.Anime_Fansubbers.Count, NewFans);
             App.DB.SubmitChanges();
-            AggiornaFanSubbers(App.Animes.Search(SelectedAnime), ((string)chk.Content).ToString());
+            AggiornaFanSubbers(App.Animes.Search(SelectedAnime), (string)chk.Content);
         }
 
 
@@ -42,7 +42,7 @@ namespace AnimeVision.Forms
             if (lstFansubbers.SelectedIndex != -1)
             {
                 CheckBox itm = (CheckBox)lstFansubbers.SelectedItem;
-                Fansubber ris = App.Fansubs.Search(((string)itm.Content).ToString());
+                Fansubber ris = App.Fansubs.Search((string)itm.Content);
                 txtIRCChannel.Text = ris.IRC;
                 cmbIRCServer.SelectedIndex = ris.IRCServer.HasValue ? cmbIRCServer.Items.IndexOf(ris.IRCServer1.Server) : 0;
                 if (cmbIRCServer.SelectedIndex > 0)
@@ -65,7 +65,7 @@ namespace AnimeVision.Forms
             if (MessageBox.Show("Are you sure you want to delete this Fansubbing group? (This operation is DB wide and will affect every anime!!!)", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
                 CheckBox itm = (CheckBox)lstFansubbers.SelectedItem;
-                App.Fansubs.Remove(((string)itm.Content).ToString());
+                App.Fansubs.Remove((string)itm.Content);
                 UpdateAfterFansubbingOp(sender, null);
             }
         }
@@ -75,7 +75,7 @@ namespace AnimeVision.Forms
             {
                 Fansubber Existing = App.Fansubs.Search(txtTeamName.Text);
                 CheckBox itm = (CheckBox)lstFansubbers.SelectedItem;
-                if (Existing != null && ((string)itm.Content).ToString() != txtTeamName.Text)
+                if (Existing != null && (string)itm.Content != txtTeamName.Text)
                 {
                     MessageBox.Show("There is already a fansubbing group with that name, please select another name", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
@@ -84,7 +84,7 @@ namespace AnimeVision.Forms
                 if (reg.IsMatch(txtURLWebsite.Text) | string.IsNullOrEmpty(txtURLWebsite.Text))
                 {
                     IRCServer ircServer = App.IRCS.IfNotPresentAdd(cmbIRCServer.Text);
-                    Fansubber ris = App.Fansubs.Edit(((string)itm.Content).ToString(), txtTeamName.Text, ircServer, txtIRCChannel.Text, txtURLWebsite.Text);
+                    Fansubber ris = App.Fansubs.Edit((string)itm.Content, txtTeamName.Text, ircServer, txtIRCChannel.Text, txtURLWebsite.Text);
                     UpdateAfterFansubbingOp(sender, ris);
                     return;
                 }
@@ -187,10 +187,10 @@ namespace AnimeVision.Forms
         }
         ContextMenu CreaLocazioniContextMenu(CheckBox itm)
         {
-            MenuItem AddStausFilter = new MenuItem();
-            AddStausFilter.Header = "Filter by selection";
-            AddStausFilter.Tag = itm;
-            AddStausFilter.Click += new RoutedEventHandler(Filter_Click);
+            MenuItem FilterItm = new MenuItem();
+            FilterItm.Header = "Filter by selection";
+            FilterItm.Tag = itm;
+            FilterItm.Click += new RoutedEventHandler(Filter_Click);
 
             MenuItem DeleteItm = new MenuItem();
             DeleteItm.Header = "Delete selection";
@@ -198,7 +198,7 @@ namespace AnimeVision.Forms
             DeleteItm.Click += new RoutedEventHandler(cmdDeleteL_Click);
 
             ContextMenu cntx = new ContextMenu();
-            cntx.Items.Add(AddStausFilter);
+            cntx.Items.Add(FilterItm);
             cntx.Items.Add(DeleteItm);
             return cntx;
         }
@@ -207,7 +207,7 @@ namespace AnimeVision.Forms
         {
             CheckBox itm = (CheckBox)sender;
             App.frmFiltri.ClearFiltri();
-            App.frmFiltri.AddFiltro("Location", ((string)itm.Content).ToString(), true, false, true, ConfrontoOperande.EQUAL);
+            App.frmFiltri.AddFiltro("Location", (string)itm.Content, true, false, true, ConfrontoOperande.EQUAL);
         }
 
         private void AggiornaLocazioni(Anime ris)
