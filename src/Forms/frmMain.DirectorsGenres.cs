@@ -26,9 +26,9 @@ namespace AnimeVision.Forms {
 
             var directorList = from g in App.DB.Directors
                                select g.Direttore;
-            var directorList2 = directorList.AsParallel().OrderBy(a => a).Except(directors);
+            var directorsDisponibili = directorList.AsParallel().OrderBy(a => a).Except(directors);
             cmbDirector.Items.Clear();
-            foreach (string director in directorList2) {
+            foreach (string director in directorsDisponibili) {
                 cmbDirector.Items.Add(director);
             }
         }
@@ -72,7 +72,7 @@ namespace AnimeVision.Forms {
             if (!string.IsNullOrEmpty(cmbDirector.Text.Trim())) {
                 Director dir = App.Direttori.Search(cmbDirector.Text);
                 if (dir == null) {
-                    if (Convert.ToBoolean(chkDBChangeD.IsChecked) == true)
+                    if (Convert.ToBoolean(chkDBChangeD.IsChecked))
                         dir = App.Direttori.Add(cmbDirector.Text);
                 }
                 App.Direttori.AddAnime(App.Animes.Search(SelectedAnime), dir);
@@ -94,7 +94,7 @@ namespace AnimeVision.Forms {
 
         private void cmdDDel_Click(object sender, RoutedEventArgs e) {
             var removeDirectorResult = MessageBoxResult.Yes;
-            if (Convert.ToBoolean(chkDBChangeD.IsChecked) == true) {
+            if (Convert.ToBoolean(chkDBChangeD.IsChecked)) {
                 removeDirectorResult = MessageBox.Show("Are you sure you want to delete this Director?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question);
             }
 
@@ -105,7 +105,7 @@ namespace AnimeVision.Forms {
 
                 App.Direttori.DeleteAnime(ris, director);
 
-                if (Convert.ToBoolean(chkDBChangeD.IsChecked) == true) {
+                if (Convert.ToBoolean(chkDBChangeD.IsChecked)) {
                     App.Direttori.Delete(director);
                 }
 
@@ -132,9 +132,9 @@ namespace AnimeVision.Forms {
 
             var generiList = from g in App.DB.Generis
                              select g.Genere;
-            var generiList2 = generiList.AsParallel().OrderBy(a => a).Except(genres);
+            var generiDisponibili = generiList.AsParallel().OrderBy(a => a).Except(genres);
             cmbGenere.Items.Clear();
-            foreach (string genere in generiList2) {
+            foreach (string genere in generiDisponibili) {
                 cmbGenere.Items.Add(genere);
             }
         }
@@ -170,7 +170,7 @@ namespace AnimeVision.Forms {
         private void cmdDel_Click(object sender, RoutedEventArgs e) {
 
             var removeGenreResult = MessageBoxResult.Yes;
-            if (Convert.ToBoolean(chkDBChange.IsChecked) == true) {
+            if (Convert.ToBoolean(chkDBChange.IsChecked)) {
                 removeGenreResult = MessageBox.Show("Are you sure you want to delete this Genre?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question);
             }
 
@@ -181,7 +181,7 @@ namespace AnimeVision.Forms {
 
                 App.AGenres.DeleteAnime(ris, genre);
 
-                if (Convert.ToBoolean(chkDBChange.IsChecked) == true) {
+                if (Convert.ToBoolean(chkDBChange.IsChecked)) {
                     App.AGenres.Delete(genre);
                 }
                 ReloadAnimeAfterGChange();
@@ -200,7 +200,7 @@ namespace AnimeVision.Forms {
             if (!string.IsNullOrEmpty(cmbGenere.Text.Trim())) {
                 Generi genre = App.AGenres.Search(cmbGenere.Text);
                 if (genre == null) {
-                    if (Convert.ToBoolean(chkDBChange.IsChecked) == true)
+                    if (Convert.ToBoolean(chkDBChange.IsChecked))
                         genre = App.AGenres.Add(cmbGenere.Text);
                 }
                 App.AGenres.AddAnime(App.Animes.Search(SelectedAnime), genre);
