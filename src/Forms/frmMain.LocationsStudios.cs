@@ -107,19 +107,19 @@ namespace AnimeVision.Forms
 			{
 				CheckBox chk = (CheckBox)treeLocation.SelectedItem;
 
-				var ris2 = App.Locazioni.Search(txtLocazione.Text);
+				var omonima = App.Locazioni.Search(txtLocazione.Text);
 
-				if ((ris2 != null) && (chk.Content.ToString() != txtLocazione.Text))
+				if ((omonima != null) && (chk.Content.ToString() != txtLocazione.Text))
 				{
 					MessageBox.Show("There is already a location with that name, please select another name", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
 
 					return;
 				}
 
-				var ris1 = App.Locazioni.Search(chk.Content.ToString());
+				var selezionata = App.Locazioni.Search(chk.Content.ToString());
 
 
-				App.Locazioni.Update(ris1, txtLocazione.Text, txtDescrizioneLocation.Text);
+				App.Locazioni.Update(selezionata, txtLocazione.Text, txtDescrizioneLocation.Text);
 
 				ReloadLocazioni();
 
@@ -169,8 +169,6 @@ namespace AnimeVision.Forms
 									 where r.ID_Anime == ris.ID && g.ID == r.ID_Studio
 									 select g.Studios;
 
-			var studio2p = studio.AsParallel();
-
 			var studioP = from g in studio
 										orderby g
 										select g;
@@ -202,13 +200,11 @@ namespace AnimeVision.Forms
 									 orderby g
 									 select g;
 
-			var Studi2P = StudiP.AsParallel();
-
-			var EStudi = Studi2P.Except(studio2p);
+			var StudiDisponibili = StudiP.AsParallel().Except(studio.AsParallel());
 
 			cmbStudio.Items.Clear();
 
-			foreach (string item in EStudi)
+			foreach (string item in StudiDisponibili)
 			{
 				cmbStudio.Items.Add(item);
 			}
@@ -305,11 +301,11 @@ namespace AnimeVision.Forms
 
 			if (res == MessageBoxResult.Yes)
 			{
-				ListBoxItem newItem = (ListBoxItem)lstStudio.SelectedItem;
+				ListBoxItem selezionato = (ListBoxItem)lstStudio.SelectedItem;
 
 				var Anime = App.Animes.Search(SelectedAnime);
 
-				var Studio = App.Studi.Search(newItem.Content.ToString());
+				var Studio = App.Studi.Search(selezionato.Content.ToString());
 
 				App.Studi.DeleteAnime(Anime, Studio);
 
