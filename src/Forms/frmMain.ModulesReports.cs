@@ -85,7 +85,7 @@ namespace AnimeVision.Forms
             ofd.Multiselect = false;
             bool res = Convert.ToBoolean(ofd.ShowDialog());
 
-            if (res == true)
+            if (res)
             {
                 // verifica se lo script è già presente
                 if (File.Exists(App.AppPath + @"\Script\" + Path.GetFileName(ofd.FileName)))
@@ -227,7 +227,7 @@ namespace AnimeVision.Forms
 
         private void CaricaReports(int ID)
         {
-            ListBoxItem lbi2 = null;
+            ListBoxItem lbiSelezionato = null;
             lstReport.Items.Clear();
             foreach (Report r in Reports)
             {
@@ -239,25 +239,25 @@ namespace AnimeVision.Forms
 
                 if (r.ID == ID)
                 {
-                    lbi2 = lbi;
+                    lbiSelezionato = lbi;
                 }
             }
-            lstReport.SelectedIndex = lstReport.Items.IndexOf(lbi2);
+            lstReport.SelectedIndex = lstReport.Items.IndexOf(lbiSelezionato);
         }
 
         private ContextMenu CreaReportsContextMenu()
         {
             ContextMenu cm = new ContextMenu();
-            MenuItem mi1 = new MenuItem();
-            mi1.Header = "Delete";
-            mi1.Click += new RoutedEventHandler(cmdRDel_Click);
+            MenuItem miDelete = new MenuItem();
+            miDelete.Header = "Delete";
+            miDelete.Click += new RoutedEventHandler(cmdRDel_Click);
 
-            MenuItem mi2 = new MenuItem();
-            mi2.Header = "Publish...";
-            mi2.Click += new RoutedEventHandler(cmdPublish_Click);
+            MenuItem miPublish = new MenuItem();
+            miPublish.Header = "Publish...";
+            miPublish.Click += new RoutedEventHandler(cmdPublish_Click);
 
-            cm.Items.Add(mi1);
-            cm.Items.Add(mi2);
+            cm.Items.Add(miDelete);
+            cm.Items.Add(miPublish);
 
             return cm;
         }
@@ -294,11 +294,11 @@ namespace AnimeVision.Forms
 
         private void cmdREdit_Click(object sender, RoutedEventArgs e)
         {
-            ListBoxItem lbi1 = (ListBoxItem)lstReport.SelectedItem;
-            Int32 ID = Convert.ToInt32(lbi1.Content.ToString().Split(Functions.sepBarra)[0]);
+            ListBoxItem lbi = (ListBoxItem)lstReport.SelectedItem;
+            Int32 ID = Convert.ToInt32(lbi.Content.ToString().Split(Functions.sepBarra)[0]);
 
             Report r = Reports.Where(i => i.ID == ID).Single();
-            r.Tipo = (AnimeVision.Generic.ReportType)Enum.Parse(typeof(AnimeVision.Generic.ReportType), cmbTipoReport.SelectedItem.ToString().Replace(" ", ""));
+            r.Tipo = (ReportType)Enum.Parse(typeof(ReportType), cmbTipoReport.SelectedItem.ToString().Replace(" ", ""));
             r.Param1 = txtParam1.Text;
             r.Param2 = txtParam2.Text;
             r.Param3 = txtParam3.Text;
@@ -311,8 +311,8 @@ namespace AnimeVision.Forms
         {
             if (MessageBox.Show("Do you want to permanently remove this report?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
-                ListBoxItem lbi1 = (ListBoxItem)lstReport.SelectedItem;
-                Int32 ID = Convert.ToInt32(lbi1.Content.ToString().Split(Functions.sepBarra)[0]);
+                ListBoxItem lbi = (ListBoxItem)lstReport.SelectedItem;
+                Int32 ID = Convert.ToInt32(lbi.Content.ToString().Split(Functions.sepBarra)[0]);
 
                 Report r = Reports.Where(i => i.ID == ID).Single();
                 Reports.Remove(r);
@@ -330,7 +330,7 @@ namespace AnimeVision.Forms
 
         private void cmdPublish_Click(object sender, RoutedEventArgs e)
         {
-            ListBoxItem lbi1 = (ListBoxItem)lstReport.SelectedItem;
+            ListBoxItem lbi = (ListBoxItem)lstReport.SelectedItem;
             String Path;
             if (chkSaveReport.IsChecked == true && chkSaveReport.IsChecked != null)
             {
@@ -347,7 +347,7 @@ namespace AnimeVision.Forms
                 Path = App.AppPath + "Reports\\Report.html";
             }
 
-            Int32 ID = Convert.ToInt32(lbi1.Content.ToString().Split(Functions.sepBarra)[0]);
+            Int32 ID = Convert.ToInt32(lbi.Content.ToString().Split(Functions.sepBarra)[0]);
             Report r = Reports.Where(i => i.ID == ID).Single();
 
             PublishReport(r, Path);
