@@ -19,19 +19,19 @@ namespace AnimeVision.Forms {
     /// <summary>
     /// frmMain
     /// </summary>
-    public partial class frmMain : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+    public partial class frmMain : System.Windows.Window {
         
         #region Function
         private void cmdEditSongs_Click(System.Object sender, System.Windows.RoutedEventArgs e) {
-            if ((String.IsNullOrEmpty(txtSTitle.Text) == false & String.IsNullOrEmpty(txtSongType.Text) == false)) {
+            if (!String.IsNullOrEmpty(txtSTitle.Text) && !String.IsNullOrEmpty(txtSongType.Text)) {
                 string Oldtitle = ((System.Windows.Controls.ListBoxItem)(lstSongs.SelectedItem)).Content.ToString().Split(Generic.Functions.sepBarra)[1].Trim();
-                Anime n = App.Animes.Search(SelectedAnime);
-                Anime_Song o = App.Canzoni.Search(n, txtSTitle.Text);
-                if (o == null | Oldtitle == txtSTitle.Text) {
-                    Anime_Song a = App.Canzoni.Search(n, Oldtitle);
+                Anime anime = App.Animes.Search(SelectedAnime);
+                Anime_Song omonima = App.Canzoni.Search(anime, txtSTitle.Text);
+                if (omonima == null || Oldtitle == txtSTitle.Text) {
+                    Anime_Song canzone = App.Canzoni.Search(anime, Oldtitle);
                     string Title = txtSTitle.Text;
                     string Type = txtSongType.Text;
-                    App.Canzoni.Modifica(a, txtSTitle.Text, txtSongType.Text);
+                    App.Canzoni.Modifica(canzone, txtSTitle.Text, txtSongType.Text);
                     AggiornaSongsAfterOp();
                     lstSongs.SelectedItem = lstSongs.Items.Cast<System.Windows.Controls.ListBoxItem>().Count(l => l.Content.ToString() == Type + " | " + Title) > 0 ? lstSongs.Items.Cast<System.Windows.Controls.ListBoxItem>().First(l => l.Content.ToString() == Type + " | " + Title) : null;
                 }
@@ -60,24 +60,24 @@ namespace AnimeVision.Forms {
         
         #region Handler
         private void LoadFanSubbers() {
-            ParallelQuery<string> f = App.DB.Fansubbers.OrderBy(l => l.Nome).Select(l => l.Nome).AsParallel();
+            ParallelQuery<string> nomi = App.DB.Fansubbers.OrderBy(l => l.Nome).Select(l => l.Nome).AsParallel();
             lstFansubbers.ItemsSource = null;
-            List<System.Windows.Controls.CheckBox> c = new List<System.Windows.Controls.CheckBox>();
-            foreach (string r in f) {
-                CheckCreate(r, c);
+            List<System.Windows.Controls.CheckBox> checks = new List<System.Windows.Controls.CheckBox>();
+            foreach (string nome in nomi) {
+                CheckCreate(nome, checks);
             }
-            lstFansubbers.ItemsSource = c;
+            lstFansubbers.ItemsSource = checks;
         }
         #endregion Handler
         
         #region Function
-        private void CheckCreate(String r, List<System.Windows.Controls.CheckBox> itm) {
+        private void CheckCreate(String Nome, List<System.Windows.Controls.CheckBox> Lista) {
             System.Windows.Controls.CheckBox chk = new System.Windows.Controls.CheckBox();
-            chk.Content = r;
+            chk.Content = Nome;
             chk.Checked += FansubberCheck;
             chk.Unchecked += FansubberUnCheck;
             chk.MouseDoubleClick += ApriWebsiteFansub;
-            itm.Add(chk);
+            Lista.Add(chk);
         }
         #endregion Function
         
@@ -85,12 +85,12 @@ namespace AnimeVision.Forms {
         private void ApriWebsiteFansub(object sender, MouseButtonEventArgs e) {
             try {
                 System.Windows.Controls.CheckBox chk = ((System.Windows.Controls.CheckBox)(sender));
-                ParallelQuery<string> r = (from f in App.DB.Fansubbers
+                ParallelQuery<string> url = (from f in App.DB.Fansubbers
                                                  where
                                                      (f.Nome == chk.Content.ToString())
                                                  select f.URL).AsParallel();
-                if (r.Count() > 0) {
-                    Generic.Functions.OpenWebsite(r.Single());
+                if (url.Count() > 0) {
+                    Generic.Functions.OpenWebsite(url.Single());
                 }
             }
             catch (Exception) {
@@ -101,37 +101,37 @@ namespace AnimeVision.Forms {
         
         #region Function
         private void AggiornaFanSubbers(Anime ris, string ToSelect) {
-            var a = ((List<System.Windows.Controls.CheckBox>)(lstFansubbers.ItemsSource));
-            ParallelQuery<System.Windows.Controls.CheckBox> q = a.Where(it => it.IsChecked == true).AsParallel();
-            foreach (System.Windows.Controls.CheckBox it in q) {
+            var checks = ((List<System.Windows.Controls.CheckBox>)(lstFansubbers.ItemsSource));
+            ParallelQuery<System.Windows.Controls.CheckBox> spuntati = checks.Where(it => it.IsChecked == true).AsParallel();
+            foreach (System.Windows.Controls.CheckBox it in spuntati) {
                 it.Checked -= FansubberCheck;
                 it.Unchecked -= FansubberUnCheck;
                 it.IsChecked = false;
                 it.Checked += FansubberCheck;
                 it.Unchecked += FansubberUnCheck;
             }
-            a = a.OrderBy(c => c.Content.ToString()).ToList();
-            ParallelQuery<string> n = (from f in App.DB.Fansubbers
+            checks = checks.OrderBy(c => c.Content.ToString()).ToList();
+            ParallelQuery<string> nomi = (from f in App.DB.Fansubbers
                                              from r in App.DB.Anime_Fansubbers
                                              where
                                                  (r.IDAnime == ris.ID
                                                              && (f.ID == r.IDFansubber))
                                              select f.Nome).AsParallel();
-            foreach (string ri in n) {
-                IEnumerable<System.Windows.Controls.CheckBox> l = a.Where(s => s.Content.ToString() == ri);
-                if (l.Count() > 0) {
-                    System.Windows.Controls.CheckBox m = l.Single();
-                    a.Remove(m);
-                    m.Checked -= FansubberCheck;
-                    m.Unchecked -= FansubberUnCheck;
-                    m.IsChecked = true;
-                    m.Checked += FansubberCheck;
-                    m.Unchecked += FansubberUnCheck;
-                    a.Insert(0, m);
+            foreach (string ri in nomi) {
+                IEnumerable<System.Windows.Controls.CheckBox> trovati = checks.Where(s => s.Content.ToString() == ri);
+                if (trovati.Count() > 0) {
+                    System.Windows.Controls.CheckBox chk = trovati.Single();
+                    checks.Remove(chk);
+                    chk.Checked -= FansubberCheck;
+                    chk.Unchecked -= FansubberUnCheck;
+                    chk.IsChecked = true;
+                    chk.Checked += FansubberCheck;
+                    chk.Unchecked += FansubberUnCheck;
+                    checks.Insert(0, chk);
                 }
             }
-            lstFansubbers.ItemsSource = a;
-            var sel = a.Where(r => r.Content.ToString() == ToSelect);
+            lstFansubbers.ItemsSource = checks;
+            var sel = checks.Where(r => r.Content.ToString() == ToSelect);
             if (sel.Count() > 0) {
                 lstFansubbers.SelectedIndex = lstFansubbers.Items.IndexOf(sel.First());
                 lstFansubbers.ScrollIntoView(lstFansubbers.SelectedItem);
