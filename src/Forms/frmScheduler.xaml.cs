@@ -53,12 +53,7 @@ namespace AnimeVision.Forms
             else
                 lblEpN.Content = "All episodes!!!";
 
-            var dif = DateTime.Now - dat;
-            var ts = TimeSpan.Parse(dif.ToString());
-            TimeSpan ts2;
-
-            int days;
-            int hours;
+            var ts = DateTime.Now - dat;
 
             if (ts.Days == 0 && ts.Hours == 0)
             {
@@ -66,10 +61,7 @@ namespace AnimeVision.Forms
             }
             else
             {
-                days = ts.Days;
-                ts2 = new TimeSpan(ts.Days, 0, 0, 0);
-                hours = ts.Subtract(ts2).Hours;
-                lblT.Content = days + " days and " + hours + " hours";
+                lblT.Content = ts.Days + " days and " + ts.Hours + " hours";
             }
             lblTit.Cursor = Cursors.Hand;
             
@@ -155,17 +147,17 @@ namespace AnimeVision.Forms
         }
         private void ImpostaScheduler(object sender, System.Windows.RoutedEventArgs e)
         {
-            CheckBox Sended = ((CheckBox)sender);
-            Anime AnimeM = App.Animes.Search(Sended.Content.ToString());
-            AnimeM.Scheduler = !Sended.IsChecked.Value;
+            CheckBox chk = (CheckBox)sender;
+            Anime AnimeM = App.Animes.Search(chk.Content.ToString());
+            AnimeM.Scheduler = !chk.IsChecked.Value;
             App.DB.SubmitChanges();
             CaricaScheduler(true, true);
         }
 
         private void ClickVisionaAnime(object sender, System.Windows.RoutedEventArgs e)
         {
-            var Sended = (Button)sender;
-            var AnimeToSee = (Label)Sended.Tag;
+            var cmd = (Button)sender;
+            var AnimeToSee = (Label)cmd.Tag;
             VisioneAnime(AnimeToSee.Content.ToString());
         }
         private void VisioneAnime(String Titolo)
