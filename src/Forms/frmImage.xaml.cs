@@ -14,8 +14,6 @@ namespace AnimeVision.Forms
 	/// <summary>
 	/// Logica di interazione per frmImage.xaml
 	/// </summary>
-	/// <seealso cref="T:System.Windows.Window" />
-	/// <seealso cref="T:System.Windows.Markup.IComponentConnector" />
 	public partial class frmImage : Window
 	{
 		#region Variabili globali
@@ -57,8 +55,8 @@ namespace AnimeVision.Forms
 		{
 			if (lstImg.Count > Index)
 			{
-				Dest.Source = lstImg.ToArray()[Index].Source;
-				Dest.Tag = lstImg.ToArray()[Index].Tag;
+				Dest.Source = lstImg[Index].Source;
+				Dest.Tag = lstImg[Index].Tag;
 			}
 			else
 			{
@@ -182,40 +180,40 @@ namespace AnimeVision.Forms
                 bool? result = ofd.ShowDialog();
                 if (Convert.ToBoolean(result))
 				{
-					System.IO.FileStream fs2 = System.IO.File.Open(ofd.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-					byte[] img = new byte[fs2.Length];
-					fs2.Read(img, 0, (int)fs2.Length);
-					fs2.Close();
+					System.IO.FileStream fs = System.IO.File.Open(ofd.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+					byte[] img = new byte[fs.Length];
+					fs.Read(img, 0, (int)fs.Length);
+					fs.Close();
 
 					System.Windows.Controls.Image i = Generic.Functions.SetImage(img, -1);
 					if (i.Source.Width > 640 && i.Source.Height > 480)
 					{
 						if (MessageBox.Show("Your image is very big, do you want to automatically resize to an appropriate size?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
 						{
-							System.IO.MemoryStream mm = Generic.Functions.CopyAndResizeImage(System.Drawing.Image.FromFile(ofd.FileName), 640);
-							img = mm.ToArray();
+							System.IO.MemoryStream ridotta = Generic.Functions.CopyAndResizeImage(System.Drawing.Image.FromFile(ofd.FileName), 640);
+							img = ridotta.ToArray();
 							i = Generic.Functions.SetImage(img, -1);
 						}
 					}
-					System.Data.Linq.Binary data1 = new System.Data.Linq.Binary(img);
+					System.Data.Linq.Binary data = new System.Data.Linq.Binary(img);
 
 					Anime a = App.Animes.Search(App.frmBase.SelectedAnime);
-					Anime_Image ii = new Anime_Image();
-						ii.IDAnime = a.ID;
+					Anime_Image nuova = new Anime_Image();
+						nuova.IDAnime = a.ID;
 					if (a.Anime_Images.Count > 0)
 					{
-						ii.IDImage = (a.Anime_Images.Max(aa => aa.IDImage)) + 1;
+						nuova.IDImage = (a.Anime_Images.Max(aa => aa.IDImage)) + 1;
 					}
 					else
 					{
-						ii.IDImage = 0;
+						nuova.IDImage = 0;
 					}
-					ii.Image = data1;
+					nuova.Image = data;
 
-					a.Anime_Images.Add(ii);
+					a.Anime_Images.Add(nuova);
 					App.DB.SubmitChanges();
 
-					i.Tag = ii.IDImage;
+					i.Tag = nuova.IDImage;
 					lstImg.Add(i);
 
 					Activate(Index);
@@ -278,19 +276,19 @@ namespace AnimeVision.Forms
 			if (MessageBox.Show("Are you sure you want to delete this image?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
 			{
 				System.Windows.Controls.MenuItem mi = ((System.Windows.Controls.MenuItem)sender);
-				System.Windows.Controls.Image I = (System.Windows.Controls.Image)mi.Tag;
+				System.Windows.Controls.Image selezionata = (System.Windows.Controls.Image)mi.Tag;
 
-				if (Convert.ToInt32(I.Tag) != -1)
+				if (Convert.ToInt32(selezionata.Tag) != -1)
 				{
 					var v = from i in App.DB.Anime_Images
 							where i.IDAnime == App.Animes.Search(App.frmBase.SelectedAnime).ID &&
-										i.IDImage == Convert.ToInt32(I.Tag)
+										i.IDImage == Convert.ToInt32(selezionata.Tag)
 							select i;
 
 					App.DB.Anime_Images.DeleteAllOnSubmit(v);
 					App.DB.SubmitChanges();
 
-					lstImg.Remove(lstImg.Find(a => a.Source == I.Source && a.Tag == I.Tag));
+					lstImg.Remove(lstImg.Find(a => a.Source == selezionata.Source && a.Tag == selezionata.Tag));
 					Activate(Index);
 				}
 			}
@@ -325,8 +323,8 @@ namespace AnimeVision.Forms
 			_200.Click += new RoutedEventHandler(ZoomAction);
 
 			//Zoom Items
-			System.Windows.Controls.MenuItem zoomm = new System.Windows.Controls.MenuItem();
-			zoomm.Header = "Zoom";
+			System.Windows.Controls.MenuItem zoom = new System.Windows.Controls.MenuItem();
+			zoom.Header = "Zoom";
 
             switch (Settings.Default.Zoom)
             {
@@ -358,12 +356,12 @@ namespace AnimeVision.Forms
 			System.Windows.Controls.ContextMenu main = new System.Windows.Controls.ContextMenu();
 			main.Items.Add(save);
 			main.Items.Add(resize);
-			zoomm.Items.Add(_50);
-			zoomm.Items.Add(_75);
-			zoomm.Items.Add(_100);
-			zoomm.Items.Add(_150);
-			zoomm.Items.Add(_200);
-			main.Items.Add(zoomm);
+			zoom.Items.Add(_50);
+			zoom.Items.Add(_75);
+			zoom.Items.Add(_100);
+			zoom.Items.Add(_150);
+			zoom.Items.Add(_200);
+			main.Items.Add(zoom);
 
 			return main;
 		}
@@ -387,10 +385,10 @@ namespace AnimeVision.Forms
 					System.IO.MemoryStream stream = (System.IO.MemoryStream)src.StreamSource;
 
 				//Converti da System.Windows.Controls.Image a System.Drawing.Image
-					System.Drawing.Image qq = System.Drawing.Image.FromStream(stream);
+					System.Drawing.Image originale = System.Drawing.Image.FromStream(stream);
 
 				//Resize
-					System.IO.MemoryStream resized = Generic.Functions.CopyAndResizeImage(qq, Convert.ToInt32(ch.txtTitoloVisione.Text));
+					System.IO.MemoryStream resized = Generic.Functions.CopyAndResizeImage(originale, Convert.ToInt32(ch.txtTitoloVisione.Text));
 
 				//Imposta
 					if (Convert.ToInt32(img.Tag) != -1)
@@ -421,9 +419,9 @@ namespace AnimeVision.Forms
 			SaveFileDialog sfd = new SaveFileDialog();
 			sfd.Title = "Save the selected image as...";
             sfd.Filter = "Joint Photographic Experts Group - JPEG (*.JPEG, *.JPG)| *.jpg; *.jpeg";
-            bool? main = sfd.ShowDialog();
+            bool? result = sfd.ShowDialog();
 
-            if (Convert.ToBoolean(main))
+            if (Convert.ToBoolean(result))
 			{
 				//Prendi immagine
 					BitmapImage src = (BitmapImage)img.Source;
@@ -439,17 +437,17 @@ namespace AnimeVision.Forms
 
 		private void ZoomAction(object sender, RoutedEventArgs e)
 		{
-			System.Windows.Controls.MenuItem s = (System.Windows.Controls.MenuItem)sender;
-			if (s.IsChecked)
+			System.Windows.Controls.MenuItem mi = (System.Windows.Controls.MenuItem)sender;
+			if (mi.IsChecked)
 			{
-				s.IsChecked = false;
+				mi.IsChecked = false;
 			}
 			else
 			{
-				s.IsChecked = true;
+				mi.IsChecked = true;
 			}
 
-			Properties.Settings.Default.Zoom = Convert.ToInt32(s.Header.ToString().Substring(0, 3));
+			Properties.Settings.Default.Zoom = Convert.ToInt32(mi.Header.ToString().Substring(0, 3));
 			Properties.Settings.Default.Save();
 			VisualizzaImg(img.Source, Convert.ToInt32(img.Tag));
 		}
