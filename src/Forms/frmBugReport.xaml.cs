@@ -26,13 +26,13 @@ namespace AnimeVision.Forms
                 {
                     if (RegularExpressions.CheckIfEmailValid(txtEmail.Text))
                     {
-                        WebClient WB = new WebClient();
-                        TextReader t = new StreamReader(WB.OpenRead(App.AppURL + "web/BugReport.php?email=" + WebUtility.UrlEncode(txtEmail.Text) + "&body=" + WebUtility.UrlEncode(txtDescription.Text.Replace(Environment.NewLine, ""))));
-                        String s = t.ReadToEnd();
+                        WebClient client = new WebClient();
+                        TextReader tr = new StreamReader(client.OpenRead(App.AppURL + "web/BugReport.php?email=" + WebUtility.UrlEncode(txtEmail.Text) + "&body=" + WebUtility.UrlEncode(txtDescription.Text.Replace(Environment.NewLine, ""))));
+                        String Risposta = tr.ReadToEnd();
 
                         Functions.CambiaSetting("Email", txtEmail.Text);
 
-                        if (s == "CORRECT")
+                        if (Risposta == "CORRECT")
                         {
                             MessageBox.Show("Bug Report sent with success", "Information", MessageBoxButton.OK, MessageBoxImage.Information);
                             this.Close();

@@ -60,12 +60,12 @@ namespace AnimeVision.Forms
 
         private void cmdBrowse_Click(object sender, RoutedEventArgs e)
         {
-            OpenFileDialog b = new OpenFileDialog();
-            b.Title = "Select the AnimeVision Database File...";
-            b.Filter = "AnimeVision Database (*.MDF)| *.mdf";
-            b.InitialDirectory = App.AppPath;
-            if (Convert.ToBoolean(b.ShowDialog()))
-                txtDatabase.Text = b.FileName;
+            OpenFileDialog ofd = new OpenFileDialog();
+            ofd.Title = "Select the AnimeVision Database File...";
+            ofd.Filter = "AnimeVision Database (*.MDF)| *.mdf";
+            ofd.InitialDirectory = App.AppPath;
+            if (Convert.ToBoolean(ofd.ShowDialog()))
+                txtDatabase.Text = ofd.FileName;
         }
 
         private void Window_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
@@ -78,9 +78,9 @@ namespace AnimeVision.Forms
 
         private void cmdBugReport_Click(object sender, RoutedEventArgs e)
         {
-            frmBugReport b = new frmBugReport();
-            b.Icon = App.icona;
-            b.ShowDialog();
+            frmBugReport formbr = new frmBugReport();
+            formbr.Icon = App.icona;
+            formbr.ShowDialog();
         }
 
         private void cmdSearch_Click(object sender, RoutedEventArgs e)

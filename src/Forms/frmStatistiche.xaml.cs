@@ -73,10 +73,10 @@ namespace AnimeVision.Forms
         private void lblOtherEpisodes_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App.frmFiltri.ClearFiltri();
-            App.frmFiltri.AddFiltro("Episodes Nr.", 12.ToString(), false, true, true, ConfrontoOperande.EQUAL);
-            App.frmFiltri.AddFiltro("Episodes Nr.", 13.ToString(), false, true, true, ConfrontoOperande.EQUAL);
-            App.frmFiltri.AddFiltro("Episodes Nr.", 24.ToString(), false, true, true, ConfrontoOperande.EQUAL);
-            App.frmFiltri.AddFiltro("Episodes Nr.", 26.ToString(), true, true, true, ConfrontoOperande.EQUAL);
+            App.frmFiltri.AddFiltro("Episodes Nr.", "12", false, true, true, ConfrontoOperande.EQUAL);
+            App.frmFiltri.AddFiltro("Episodes Nr.", "13", false, true, true, ConfrontoOperande.EQUAL);
+            App.frmFiltri.AddFiltro("Episodes Nr.", "24", false, true, true, ConfrontoOperande.EQUAL);
+            App.frmFiltri.AddFiltro("Episodes Nr.", "26", true, true, true, ConfrontoOperande.EQUAL);
         }
 
         private void cmdRefresh3_Click(object sender, RoutedEventArgs e)
