@@ -300,11 +300,11 @@ namespace AnimeVision.Forms
                                  "Information", MessageBoxButton.YesNo, MessageBoxImage.Information) ==
                 MessageBoxResult.Yes)
             {
-                var instruction1 = new SQLInstruction(@"UPDATE anime SET CurrentVisione=NULL");
-                var instruction2 = new SQLInstruction(@"DELETE FROM anime_visioni;");
-                var instruction3 = new SQLInstruction(@"DELETE FROM anime_location;");
+                var resetVisioneCorrente = new SQLInstruction(@"UPDATE anime SET CurrentVisione=NULL");
+                var cancellaVisioni = new SQLInstruction(@"DELETE FROM anime_visioni;");
+                var cancellaLocazioni = new SQLInstruction(@"DELETE FROM anime_location;");
 
-                var ok = instruction1.Execute() && instruction2.Execute() && instruction3.Execute();
+                var ok = resetVisioneCorrente.Execute() && cancellaVisioni.Execute() && cancellaLocazioni.Execute();
 
                 if (!ok)
                 {
@@ -379,13 +379,10 @@ namespace AnimeVision.Forms
             calc.Icon = App.icona;
 
             calc.txtSize.Text =
-                Convert.ToInt32((string.IsNullOrEmpty(txtDimensioni.Text) ? "0" : (Convert.ToInt32(txtDimensioni.Text)/
-                                                                                   (string.IsNullOrEmpty(txtPuntateTotali.Text)
-                                                                                        ? 1
-                                                                                        : Math.Max(1, Convert.ToInt32(
-                                                                                                          txtPuntateTotali.
-                                                                                                              Text)))).
-                                                              ToString())).ToString();
+                (string.IsNullOrEmpty(txtDimensioni.Text) ? 0 : Convert.ToInt32(txtDimensioni.Text)/
+                                                                (string.IsNullOrEmpty(txtPuntateTotali.Text)
+                                                                     ? 1
+                                                                     : Math.Max(1, Convert.ToInt32(txtPuntateTotali.Text)))).ToString();
 
             calc.ShowDialog();
 

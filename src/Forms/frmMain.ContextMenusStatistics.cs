@@ -52,14 +52,14 @@ namespace AnimeVision.Forms
             SaveFileDialog dSave = new SaveFileDialog();
             dSave.Title = "Save the cover image of this anime as...";
             dSave.Filter = "Joint Photographic Experts Group - JPEG (*.JPEG, *.JPG)| *.jpg; *.jpeg";
-            bool d = Convert.ToBoolean(dSave.ShowDialog());
-            if (d && imgAnime.Source != null)
+            bool result = Convert.ToBoolean(dSave.ShowDialog());
+            if (result && imgAnime.Source != null)
             {
-                BitmapImage s = (BitmapImage)imgAnime.Source;
-                MemoryStream img = (MemoryStream)s.StreamSource;
-                FileStream str = new FileStream(dSave.FileName, FileMode.Create);
-                str.Write(img.ToArray(), 0, Convert.ToInt32(img.Length));
-                str.Close();
+                BitmapImage cover = (BitmapImage)imgAnime.Source;
+                MemoryStream img = (MemoryStream)cover.StreamSource;
+                FileStream fs = new FileStream(dSave.FileName, FileMode.Create);
+                fs.Write(img.ToArray(), 0, Convert.ToInt32(img.Length));
+                fs.Close();
             }
         }
 
