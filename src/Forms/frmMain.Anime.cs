@@ -751,13 +751,13 @@ namespace AnimeVision.Forms
         {
             if (chkTrayIcon.IsChecked == true)
             {
-                Functions.CambiaSetting("Trayicon", Boolean.Parse("true"));
+                Functions.CambiaSetting("Trayicon", true);
 
                 App.nf.Visible = true;
             }
             else
             {
-                Functions.CambiaSetting("Trayicon", Boolean.Parse("false"));
+                Functions.CambiaSetting("Trayicon", false);
 
                 App.nf.Visible = false;
             }
