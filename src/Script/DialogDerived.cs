@@ -22,7 +22,7 @@ namespace AnimeVision.Script
             Dialog.Title = DialogTitle;
             Dialog.Filter = DialogTypes + "|" + DialogFilters;
             var result = Dialog.ShowDialog();
-            if (result == true && result.HasValue)
+            if (result == true)
                 s.Stack.Push(Dialog.FileName);
             else
                 s.Stack.Push("");
@@ -64,7 +64,7 @@ namespace AnimeVision.Script
                     Img = MessageBoxImage.Error;
                     break;
                 default:
-                    Img = new MessageBoxImage();
+                    Img = MessageBoxImage.None;
                     break;
             }
 
