@@ -11,9 +11,13 @@ using AnimeVision.Generic;
 using AnimeVision.Script;
 using System.Timers;
 using System.Windows.Threading;
+using System.Xml.XPath;
 
 namespace AnimeVision.Forms
 {
+    /// <summary>
+    /// Logica di interazione per frmMain.xaml
+    /// </summary>
     public partial class frmMain : Window
     {
         public string SelectedAnime;
