@@ -249,11 +249,13 @@ namespace AnimeVision.Generic
                 .Where(a => a.ag.Director.Direttore.Contains(val.Trim()))
                 .Select(a => a.a)
                 .AsParallel()
+                .Distinct()
                 .ToList();
             return lst.SelectMany(a => a.Anime_Directors, (a, ag) => new { a, ag })
                 .Where(a => a.ag.Director.Direttore.ToLower().Contains(val.Trim().ToLower()))
                 .Select(a => a.a)
                 .AsParallel()
+                .Distinct()
                 .ToList();
         }
         static List<Anime> ApplyStudio(List<Anime> lst, String val)
@@ -263,11 +265,13 @@ namespace AnimeVision.Generic
                 .Where(a => a.ag.Studio.Studios.Contains(val.Trim()))
                 .Select(a => a.a)
                 .AsParallel()
+                .Distinct()
                 .ToList();
             return lst.SelectMany(a => a.Anime_Studios, (a, ag) => new { a, ag })
                 .Where(a => a.ag.Studio.Studios.ToLower().Contains(val.Trim().ToLower()))
                 .Select(a => a.a)
                 .AsParallel()
+                .Distinct()
                 .ToList();
         }
         static List<Anime> ApplyFansubs(List<Anime> lst, String val)

@@ -226,6 +226,7 @@ namespace AnimeVision.Generic
             System.IO.MemoryStream output = new System.IO.MemoryStream();
             imgOut.Save(output, ImageFormat.Jpeg);
 
+            objGraphics.Dispose();
             imgOriginal.Dispose();
             imgOut.Dispose();
 

@@ -38,7 +38,7 @@ namespace AnimeVision.Generic
         {
             if (SearchUpdate(Value.Rev) != null)
             {
-                Updates.Remove(Value);
+                Updates.Remove(SearchUpdate(Value.Rev));
                 return true;
             }
             else return false;

@@ -25,6 +25,8 @@ namespace AnimeVision.Generic {
         public static void CreateTrayIcon() {
             if (Properties.Settings.Default.UpdateCheck && App.frmAggiornamenti.UpdNum > 0 && App.frmAggiornamenti.Visibility != Visibility.Visible) {
                 if (App.frmAggiornamenti.nf == null || !App.frmAggiornamenti.nf.Visible) { 
+                    if (App.frmAggiornamenti.nf != null)
+                        App.frmAggiornamenti.nf.Dispose();
                     App.frmAggiornamenti.nf = new NotifyIcon();
                     App.frmAggiornamenti.nf.Icon = Properties.Resources.globe;
                     App.frmAggiornamenti.nf.Click += new EventHandler(OpenUpdateWindow);

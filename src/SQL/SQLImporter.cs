@@ -31,6 +31,7 @@ namespace AnimeVision.SQL
 
             // Qui leggo il file e tiro fuori le istruzioni :)
             string[] v = tr.ReadToEnd().Split(Functions.sepPuntoVirgola);
+            tr.Close();
 
             SQLInstruction sql;
 

@@ -54,6 +54,7 @@ namespace AnimeVision.Tests
             System.IO.File.WriteAllText(File, "<List>not zipped</List>");
 
             Assert.ThrowsAny<Exception>(() => ExportImport.ImportAll(File));
+            using (new FileStream(File, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
         }
     }
 }

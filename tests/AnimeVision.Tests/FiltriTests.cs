@@ -51,6 +51,19 @@ namespace AnimeVision.Tests
             Assert.Equal(new[] { 1, 2 }, Trovati.Select(a => a.ID).OrderBy(i => i).ToArray());
         }
 
+        [Fact]
+        public void DirectorAndStudioListASeriesWithSeveralMatchesOnce()
+        {
+            var Film = new Anime { ID = 5, Titolo = "Spirited Away" };
+            Film.Anime_Directors.Add(new Anime_Director { Director = new Director { Direttore = "Hayao Miyazaki" } });
+            Film.Anime_Directors.Add(new Anime_Director { Director = new Director { Direttore = "Goro Miyazaki" } });
+            Film.Anime_Studios.Add(new Anime_Studio { Studio = new Studio { Studios = "Studio Ghibli" } });
+            Film.Anime_Studios.Add(new Anime_Studio { Studio = new Studio { Studios = "Studio Ponoc" } });
+            var Lista = new List<Anime> { Film };
+            Assert.Single(AnimeVision.Generic.Filtri.ApplyFilters(Lista, new List<AppFilter> { Filtro(Generic.Filtro.Director, "miyazaki") }, false));
+            Assert.Single(AnimeVision.Generic.Filtri.ApplyFilters(Lista, new List<AppFilter> { Filtro(Generic.Filtro.Studio, "studio") }, false));
+        }
+
         [Theory]
         [InlineData(ConfrontoOperande.EQUAL, new[] { 4 })]
         [InlineData(ConfrontoOperande.HIGHER, new[] { 1, 2 })]

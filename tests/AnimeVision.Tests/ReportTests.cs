@@ -28,5 +28,14 @@ namespace AnimeVision.Tests
             Assert.False(Gruppo.InsertUpdate(new Update(5, "Again", "updates/b.sap")));
             Assert.Equal("First", Assert.Single(Gruppo.Updates).Description);
         }
+
+        [Fact]
+        public void DeleteRemovesTheUpdateOfThatRevision()
+        {
+            var Gruppo = new UpdateGroup("Modules");
+            Gruppo.InsertUpdate(new Update(5, "First", "updates/a.sap"));
+            Assert.True(Gruppo.DeleteUpdate(new Update(5, "First", "updates/a.sap")));
+            Assert.Empty(Gruppo.Updates);
+        }
     }
 }

@@ -72,10 +72,8 @@ namespace AnimeVision.Libraries.Mobile {
         }
 
         public static List<MobileAnime> ImportAll(string Filename) {
-            FileStream str = File.OpenRead(Filename);
-            List<MobileAnime> retValue = ImportAll(str);
-            str.Close();
-            return retValue;
+            using (FileStream str = File.OpenRead(Filename))
+                return ImportAll(str);
         }
     }
 }

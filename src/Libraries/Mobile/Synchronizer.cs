@@ -108,13 +108,17 @@ namespace AnimeVision.Libraries.Mobile
             MemoryStream ms = new MemoryStream();
             ms = (MemoryStream)ExportImport.ExportAll(ms);
 
-            FileStream fs = File.Open(App.AppPath + @"\net.asa", FileMode.Create);
-            fs.Write(ms.ToArray(), 0, Convert.ToInt32(ms.Length));
-            fs.Close();
+            using (FileStream fs = File.Open(App.AppPath + @"\net.asa", FileMode.Create))
+                fs.Write(ms.ToArray(), 0, Convert.ToInt32(ms.Length));
 
-            myWebClient.UploadFile(Url, App.AppPath + @"\net.asa");
-
-            File.Delete(App.AppPath + @"\net.asa");
+            try
+            {
+                myWebClient.UploadFile(Url, App.AppPath + @"\net.asa");
+            }
+            finally
+            {
+                File.Delete(App.AppPath + @"\net.asa");
+            }
         }
     }
 }
