@@ -170,8 +170,8 @@ namespace AnimeVision.Script
                 byte g = Convert.ToByte(Parametri[i].Substring(3, 3));
                 byte b = Convert.ToByte(Parametri[i].Substring(6, 3));
                 System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.InstalledUICulture;
-                string offset = Parametri[i + 1].Replace(",", ci.NumberFormat.CurrencyDecimalSeparator).Replace(".", ci.NumberFormat.CurrencyDecimalSeparator);
-                GradientStop stop = new GradientStop(Color.FromRgb(r, g, b), Convert.ToDouble(offset));
+                string offset = Parametri[i + 1].Replace(",", ci.NumberFormat.NumberDecimalSeparator).Replace(".", ci.NumberFormat.NumberDecimalSeparator);
+                GradientStop stop = new GradientStop(Color.FromRgb(r, g, b), Convert.ToDouble(offset, ci));
                 brush.GradientStops.Add(stop);
             }
             s.Stack.Push(brush);

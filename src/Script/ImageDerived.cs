@@ -21,7 +21,7 @@ namespace AnimeVision.Script
                 img.Source = (ImageSource)s.ExecuteIfOperation(Parametri[1]);
             else
             {
-                FileStream fileStream = new FileStream(Parametri[1], FileMode.Open); //leggo l'immagine .jpg
+                FileStream fileStream = new FileStream(Parametri[1], FileMode.Open, FileAccess.Read); //leggo l'immagine .jpg
                 byte[] bytes = new byte[fileStream.Length]; //creo l'array
                 fileStream.Read(bytes, 0, Convert.ToInt32(fileStream.Length)); //leggo il contenuto
                 fileStream.Close(); //chiudo l'accesso al file

@@ -86,7 +86,7 @@ namespace AnimeVision.Script
         }
         public void StopScript(string Name)
         {
-            Script s = ScriptLoaded.Exists(a => a.Name == Name) ? ScriptLoaded.Find(a => a.Name == Name) : null;
+            Script s = GetScript(Name);
             if (s != null)
                 s.Stop(LoadEnable);
         }
