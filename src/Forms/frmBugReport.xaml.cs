@@ -29,6 +29,7 @@ namespace AnimeVision.Forms
                         WebClient client = new WebClient();
                         TextReader tr = new StreamReader(client.OpenRead(App.AppURL + "web/BugReport.php?email=" + WebUtility.UrlEncode(txtEmail.Text) + "&body=" + WebUtility.UrlEncode(txtDescription.Text.Replace(Environment.NewLine, ""))));
                         String Risposta = tr.ReadToEnd();
+                        tr.Close();
 
                         Functions.CambiaSetting("Email", txtEmail.Text);
 

@@ -39,7 +39,7 @@ namespace AnimeVision.Forms
             {
                 var item = (MenuItem)sender;
                 var lbl = (Label)item.Tag;
-                App.DB.Websites.DeleteAllOnSubmit(App.DB.Websites.Where(w => w.Titolo == lbl.Content.ToString()));
+                App.DB.Websites.DeleteOnSubmit(lstWeb[this.Index + Convert.ToInt32(lbl.Tag)]);
                 App.DB.SubmitChanges();
                 Activate(this.Index);
             }
@@ -169,13 +169,13 @@ namespace AnimeVision.Forms
             var frmInserimento = new frmInsertWebsite();
             frmInserimento.Icon = App.icona;
             frmInserimento.ShowDialog();
+            frmInserimento.Close();
             if (frmInserimento.Action)
             {
                 var newWebsite = new Website();
                 newWebsite.Titolo = frmInserimento.txtTitolo.Text;
                 newWebsite.URL = frmInserimento.txtURL.Text;
                 newWebsite.DescBreve = frmInserimento.txtDescBreve.Text;
-                frmInserimento.Close();
                 App.DB.Websites.InsertOnSubmit(newWebsite);
                 App.DB.SubmitChanges();
                 Activate(Index);

@@ -54,7 +54,7 @@ namespace AnimeVision.Forms
             if (fil.IndexOf("=") != -1)
             {
                 if (fil.IndexOf("!=") != -1)
-                    Val = fil.Replace("!", "").Split(Functions.sepUguale);
+                    Val = fil.Replace("!=", "=").Split(Functions.sepUguale);
                 else
                     Val = fil.Split(Functions.sepUguale);
                 Operatore = ConfrontoOperande.EQUAL;

@@ -278,12 +278,12 @@ namespace AnimeVision.Forms
             if (ris.Demographic1 != null)
             {
                 cmbDemographic.SelectedIndex = cmbDemographic.Items.IndexOf(ris.Demographic1.Name);
-                cmbDemographic.ToolTip = null;
+                cmbDemographic.ToolTip = cmbDemographic.SelectedItem.ToString();
             }
             else
             {
                 cmbDemographic.SelectedIndex = 0;
-                cmbDemographic.ToolTip = cmbDemographic.SelectedItem.ToString();
+                cmbDemographic.ToolTip = null;
             }
             #endregion
             #region Aggiornamento prequel

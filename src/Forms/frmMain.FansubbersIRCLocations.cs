@@ -126,7 +126,7 @@ namespace AnimeVision.Forms
         {
             cmbIRCServer.Items.Clear();
             cmbIRCServer.Items.Add("None");
-            var items = (from i in App.DB.IRCServers orderby i.Server select i.Server).AsParallel();
+            var items = (from i in App.DB.IRCServers orderby i.Server select i.Server).AsParallel().AsOrdered();
             foreach (var item in items)
             {
                 cmbIRCServer.Items.Add(item);
@@ -170,7 +170,7 @@ namespace AnimeVision.Forms
         //Locazione
         void LoadLocazioni()
         {
-            var items = (from l in App.DB.Locations orderby l.Locazione select l.Locazione).AsParallel();
+            var items = (from l in App.DB.Locations orderby l.Locazione select l.Locazione).AsParallel().AsOrdered();
             List<CheckBox> checks = new List<CheckBox>();
             foreach (var item in items)
             {

@@ -200,7 +200,7 @@ namespace AnimeVision.Forms
 									 orderby g
 									 select g;
 
-			var StudiDisponibili = StudiP.AsParallel().Except(studio.AsParallel());
+			var StudiDisponibili = StudiP.AsParallel().AsOrdered().Except(studio.AsParallel());
 
 			cmbStudio.Items.Clear();
 

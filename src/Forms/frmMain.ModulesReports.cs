@@ -48,9 +48,9 @@ namespace AnimeVision.Forms
         {
             ListBoxItem lbi = (ListBoxItem)lstModules.SelectedItem;
             String nomescript = lbi.Content.ToString().Split(Functions.sepBarra)[0].Trim();
-            App.sc.CloseScript(nomescript);
             if (MessageBox.Show("Do you want to permanently remove this module?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
+                App.sc.CloseScript(nomescript);
                 String path = App.AppPath + @"\Script\" + nomescript + ".sap";
                 File.Delete(path);
             }

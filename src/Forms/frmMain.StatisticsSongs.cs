@@ -123,7 +123,7 @@ namespace AnimeVision.Forms
             var Vals = from a in ris.Anime_Songs.OrderBy(a => a.Tipo) select a;
             lstSongs.Items.Clear();
             MouseButtonEventHandler SongBoxClick = new MouseButtonEventHandler(SongDoubleClick);
-            foreach (Anime_Song song in Vals.AsParallel())
+            foreach (Anime_Song song in Vals.AsParallel().AsOrdered())
             {
                 ListBoxItem item = new ListBoxItem();
                 item.MouseDoubleClick += SongBoxClick;

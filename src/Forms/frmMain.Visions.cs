@@ -178,7 +178,7 @@ namespace AnimeVision.Forms
         public void ActivateVisione(Anime ris, int? Indirizzo, int Posizione)
         {
             this.CurrentVisions = (from vis in ris.Anime_Visionis
-                                   select vis).AsParallel().ToArray();
+                                   select vis).AsParallel().AsOrdered().ToArray();
             if (this.CurrentVisions.Count() > 0)
             {
                 Anime_Visioni corrente;

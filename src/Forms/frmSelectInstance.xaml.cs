@@ -89,13 +89,19 @@ namespace AnimeVision.Forms
             {
                 Task t = Task.Factory.StartNew(o =>
                     {
-                        SqlDataSourceEnumerator instance = SqlDataSourceEnumerator.Instance;
-
-                        Servers = new List<string>();
-
-                        foreach (System.Data.DataRow row in instance.GetDataSources().Rows)
+                        try
                         {
-                            Servers.Add(row[0].ToString() + "\\" + row[1].ToString());
+                            SqlDataSourceEnumerator instance = SqlDataSourceEnumerator.Instance;
+
+                            Servers = new List<string>();
+
+                            foreach (System.Data.DataRow row in instance.GetDataSources().Rows)
+                            {
+                                Servers.Add(row[0].ToString() + "\\" + row[1].ToString());
+                            }
+                        }
+                        catch (Exception)
+                        {
                         }
 
                         txtInstance.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal,

@@ -248,7 +248,8 @@ namespace AnimeVision.Forms
                 txtLog.Text = txtLog.Text + "An error occurred while trying to contact the website. Please check if your internet connection is available" + Environment.NewLine;
             }
             UpdatesOngoing -= 1;
-            cmdCheck.IsEnabled = true;
+            if (UpdatesOngoing == 0)
+                cmdCheck.IsEnabled = true;
         }
 
         private void ExpandTreeView(TreeView dest)
