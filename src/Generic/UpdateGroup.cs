@@ -36,9 +36,10 @@ namespace AnimeVision.Generic
 
         public bool DeleteUpdate(Update Value)
         {
-            if (SearchUpdate(Value.Rev) != null)
+            Update trovato = SearchUpdate(Value.Rev);
+            if (trovato != null)
             {
-                Updates.Remove(SearchUpdate(Value.Rev));
+                Updates.Remove(trovato);
                 return true;
             }
             else return false;
